@@ -1,0 +1,125 @@
+using UnityEngine;
+
+public class EnemyJumpScript : MonoBehaviour {
+	private	Rigidbody rb;
+	private  Animator anim;
+	private float radius;
+	private  Vector3 pos;
+	private  CapsuleCollider capsule;
+	public LayerMask myLayerMask;
+	private  float timeSinceJump;
+	public  bool randomBumpOn;
+    [HideInInspector]
+	public bool		bottomHit;
+	public bool animated = true;
+	public float maximumTimeWithoutJumping = 4f;
+	public float	jumpForce = 5f;
+	private float	bottom = 0.6f;
+	private bool	doThisOnce;
+	private float	randomAmount = 8f;
+	private float	nextRandom = 3f;
+	private float	randomX;
+	private float	randomZ;
+	public float	maxHorizontalSpeed = 2f;
+	private int		randomTimer;
+	private int		randomOnOff;
+	private float initialJumpForce;
+
+	void Start() {
+		initialJumpForce = jumpForce;
+		rb = GetComponent<Rigidbody>();
+		anim = GetComponentInChildren<Animator>();
+		InvokeRepeating("GroundCheck", 1f, 0.1f);
+		randomTimer = Random.Range(-3, 3);
+	}
+
+	void Jump() {
+		timeSinceJump = 0f;
+		rb.AddForce(0f, jumpForce, 0f, ForceMode.Impulse);
+		if (animated) {
+			anim.Play("JumperTest", 0, 0f);
+		}
+		if (randomBumpOn) {
+			randomTimer += 1;
+			if (randomTimer >= nextRandom) {
+				SetRandomAmount();
+				randomTimer = 0;
+			}
+		}
+	}
+
+	void SetRandomAmount() {
+		randomX = Random.Range(-randomAmount, randomAmount);
+		randomZ = Random.Range(-randomAmount, randomAmount);
+		randomOnOff = Random.Range(0, 2);
+	}
+
+	void FixedUpdate() {
+		timeSinceJump += 0.01f;
+		if (randomBumpOn && randomOnOff == 1) {
+			rb.AddForce(randomX, 0f, randomZ, ForceMode.Acceleration);
+		}
+		ClampHorizontalVelovity();
+	}
+
+	 float saveVelocityY;
+
+	void ClampHorizontalVelovity() {
+		saveVelocityY = rb.velocity.y;
+		rb.velocity = Vector3.ClampMagnitude(rb.velocity, maxHorizontalSpeed);
+		rb.velocity = new Vector3(rb.velocity.x, saveVelocityY, rb.velocity.z);
+	}
+
+	void SetJumpHeight() {
+		if (jumpForce == initialJumpForce) {
+			jumpForce = initialJumpForce * 2f;
+		} else {
+			jumpForce = initialJumpForce;
+		}
+	}
+
+	void GroundCheck() {
+		bottomHit = false;
+		pos = new Vector3(capsule.transform.position.x, capsule.transform.position.y - bottom, capsule.transform.position.z);
+		bottomHit = Physics.CheckSphere(pos, radius, myLayerMask);
+		if (bottomHit) {
+			doThisOnce = true;
+			SetJumpHeight();
+		}
+		if (timeSinceJump >= maximumTimeWithoutJumping && bottomHit == false) {
+			doThisOnce = true;
+			jumpForce = initialJumpForce * 3f;
+		}
+
+		if (doThisOnce) {
+			doThisOnce = false;
+			Jump();
+			if (GetComponent<RadialProjectilesScript>()) {
+				if (jumpForce == initialJumpForce) {
+					GetComponent<RadialProjectilesScript>().circleDivisions = 32f;
+					GetComponent<RadialProjectilesScript>().projectileForce = 2f;
+					GetComponent<RadialProjectilesScript>().enabled = true;
+				} else {
+					GetComponent<RadialProjectilesScript>().circleDivisions = 4f;
+					GetComponent<RadialProjectilesScript>().projectileForce = 3f;
+					GetComponent<RadialProjectilesScript>().enabled = true;
+				}
+			}
+		}
+	}
+
+	void OnDrawGizmos() {
+		capsule = GetComponent<CapsuleCollider>();
+		radius = GetComponent<CapsuleCollider>().radius * 0.8f;
+		pos = new Vector3(capsule.transform.position.x, capsule.transform.position.y - bottom, capsule.transform.position.z);
+		Gizmos.color = Color.red;
+		Gizmos.DrawWireSphere(pos, radius);
+	}
+
+	void Awake() {
+		capsule = GetComponent<CapsuleCollider>();
+		radius = GetComponent<CapsuleCollider>().radius * 0.8f;
+		pos = new Vector3(capsule.transform.position.x, capsule.transform.position.y - bottom, capsule.transform.position.z);
+	}
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ExitProgram_Script : MonoBehaviour {
+	void Start() {
+		Application.Quit();
+	}
+}

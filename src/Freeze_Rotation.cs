@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Freeze_Rotation : MonoBehaviour {
+
+	void LateUpdate () {
+        transform.rotation = Quaternion.identity;
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class HideSpriteWhenInAirship_Script : MonoBehaviour
+{
+	void OnEnable () {
+		if(SceneManager.GetActiveScene().name == "AirshipScene"){
+			GetComponent<SpriteRenderer>().enabled = false;
+		}
+	}
+
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class SummonerSeedScript : MonoBehaviour
+{
+    public GameObject SpawnedObject;
+
+    Transform myTransform;
+
+    // Use this for initialization
+    void Start()
+    {
+
+
+        myTransform = transform;
+
+    }
+
+
+
+
+    void OnTriggerEnter(Collider col)
+    {
+
+        if (col.gameObject.CompareTag("LevelGeometry"))
+        {
+
+            if (PokedManHealthScript.PokedManQuantity < 33)
+            {
+                GameObject newPickUp = Instantiate(SpawnedObject, myTransform.TransformPoint(0, 6.5f, 0), myTransform.rotation) as GameObject;
+            }
+            Destroy(gameObject);
+
+
+
+
+        }
+        else if (col.gameObject.CompareTag("Enemy"))
+        {
+
+            Destroy(gameObject);
+
+
+
+        }
+
+
+    }
+
+
+
+
+}

@@ -1,0 +1,48 @@
+/*
+ * Moves the object back and forth along world X while enabled and restores its starting position
+ * on disable.
+ */
+using UnityEngine;
+
+public class VibratorX : MonoBehaviour
+{
+	Vector3 myTransform;
+	Vector3 initialTransform;
+
+	float timer = 0.5f;
+	int facing = 1;
+
+	public float speed = 0.25f;
+	public float moveAmountX = 0.2f;
+
+    void OnEnable()
+	{
+		myTransform = transform.position;
+		initialTransform = transform.position;
+	}
+
+	void FixedUpdate()
+	{
+		// With the timer starting at 0.5 and a speed of 0.25, the push lands on the second step
+		// and the pull eight steps later, so the object toggles between its start and start plus
+		// moveAmountX.
+		if(timer >= 1f)
+		{
+			facing = -1;
+			myTransform = new Vector3(myTransform.x + moveAmountX, myTransform.y, myTransform.z);
+		}
+		if(timer <= -1f) 
+		{
+			facing = 1;
+			myTransform = new Vector3(myTransform.x - moveAmountX, myTransform.y, myTransform.z);
+		}
+		transform.position = myTransform;
+		timer += (facing * speed);
+	}
+
+	void OnDisable()
+	{
+		transform.position = initialTransform;
+	}
+
+}

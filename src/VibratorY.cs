@@ -1,0 +1,46 @@
+/*
+ * Runs the same toggling motion along world Y and restores the starting position on disable.
+ */
+using UnityEngine;
+
+public class VibratorY : MonoBehaviour
+{
+	Vector3 myTransform;
+	Vector3 initialTransform;
+
+	public float timer = 0.5f;
+	int facing = 1;
+
+	public float speed = 0.4f;
+	public float moveAmountY = 0.2f;
+
+    void OnEnable()
+	{
+		myTransform = transform.position;
+		initialTransform = transform.position;
+	}
+
+	void FixedUpdate()
+	{
+		// With the defaults (timer 0.5, speed 0.4), the timer reaches 1.3 before the first push
+		// and then falls to -1.1 before the pull, so the object alternates between start plus
+		// moveAmountY and its start.
+		if(timer >= 1f)
+		{
+			facing = -1;
+			myTransform = new Vector3(myTransform.x, myTransform.y + moveAmountY, myTransform.z);
+		}
+		if(timer <= -1f)
+		{
+			facing = 1;
+			myTransform = new Vector3(myTransform.x, myTransform.y - moveAmountY, myTransform.z);
+		}
+		transform.position = myTransform;
+		timer += (facing * speed);
+	}
+
+	void OnDisable()
+	{
+		transform.position = initialTransform;
+	}
+}
