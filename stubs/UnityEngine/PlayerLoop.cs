@@ -1,0 +1,205 @@
+// Engine stand-in: the player loop, the host's one entry that advances the game by frames. Each frame:
+// Start for new scripts, FixedUpdate at the fixed step (then the physics step), Update, due Invokes,
+// coroutines, LateUpdate, end-of-frame coroutines, then the destroys that are due.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class PlayerLoop
+    {
+        internal enum Phase { Fixed, Update, EndOfFrame }
+
+        sealed class InvokeCall
+        {
+            public MonoBehaviour target;
+            public string method;
+            public float time;
+            public float repeat;
+        }
+
+        static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
+        static readonly List<InvokeCall> s_Invokes = new List<InvokeCall>();
+        static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+
+        // The physics stand-in's step, run after each FixedUpdate.
+        internal static event Action FixedStep;
+
+        // The length of one frame, in seconds, when the host gives none.
+        public static float frameTime = 1f / 60f;
+
+        public static GameObject Prefab(string name) { return GameObject.NewAsset(name); }
+
+        // Advances the game by the given number of frames.
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++) Frame(frameTime);
+        }
+
+        // Advances the game by frames until the given number of seconds of game time have passed.
+        public static void Run(float seconds)
+        {
+            float end = Time.time + seconds - 1e-4f;
+            while (Time.time < end) Frame(frameTime);
+        }
+
+        public static void Frame(float deltaTime)
+        {
+            Time.frameCount++;
+            Time.unscaledDeltaTime = deltaTime;
+            Time.unscaledTime += deltaTime;
+            Time.deltaTime = deltaTime * Time.timeScale;
+            Time.time += Time.deltaTime;
+            Time.timeSinceLevelLoad += Time.deltaTime;
+
+            CallStarts();
+            float frameDelta = Time.deltaTime;
+            while (Time.timeScale > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+            {
+                Time.fixedTime += Time.fixedDeltaTime;
+                Time.deltaTime = Time.fixedDeltaTime;
+                Time.inFixedTimeStep = true;
+                Send("FixedUpdate");
+                if (FixedStep != null) FixedStep();
+                RunCoroutines(Phase.Fixed);
+                Time.inFixedTimeStep = false;
+            }
+            Time.deltaTime = frameDelta;
+
+            CallStarts();
+            Send("Update");
+            RunInvokes();
+            RunCoroutines(Phase.Update);
+            Send("LateUpdate");
+            RunCoroutines(Phase.EndOfFrame);
+            RunDestroys();
+        }
+
+        // Clears the scene, the clock and every pending call, so that the next test starts anew.
+        public static void Reset()
+        {
+            foreach (GameObject go in GameObject.SceneObjects()) go.DestroyNow();
+            GameObject.ClearScene();
+            s_Behaviours.Clear();
+            s_Invokes.Clear();
+            s_Destroys.Clear();
+            Time.Reset();
+            if (Cleared != null) Cleared();
+        }
+
+        // Each part of the stand-in that keeps state of its own clears it here.
+        internal static event Action Cleared;
+
+        internal static void Register(MonoBehaviour mb) { s_Behaviours.Add(mb); }
+
+        static IEnumerable<MonoBehaviour> Running()
+        {
+            s_Behaviours.RemoveAll(mb => mb.m_Destroyed);
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            {
+                if (!mb.m_Destroyed && mb.m_Enabled && mb.m_GameObject.m_Live) yield return mb;
+            }
+        }
+
+        static void CallStarts()
+        {
+            foreach (MonoBehaviour mb in Running())
+            {
+                if (mb.m_Started || mb.m_Destroyed || !mb.m_Enabled || !mb.m_GameObject.m_Live) continue;
+                mb.m_Started = true;
+                mb.Send("Start");
+            }
+        }
+
+        static void Send(string message)
+        {
+            foreach (MonoBehaviour mb in Running())
+            {
+                if (mb.m_Started && !mb.m_Destroyed && mb.m_Enabled && mb.m_GameObject.m_Live) mb.Send(message);
+            }
+        }
+
+        static void RunCoroutines(Phase phase)
+        {
+            foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+            {
+                foreach (Coroutine c in mb.m_Coroutines.ToArray())
+                {
+                    if (!mb.m_Destroyed && c.Ready(phase)) c.Advance();
+                }
+                mb.m_Coroutines.RemoveAll(c => c.m_Done);
+            }
+        }
+
+        internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
+        {
+            s_Invokes.Add(new InvokeCall { target = target, method = method, time = Time.time + time, repeat = repeat });
+        }
+
+        internal static void CancelInvokes(MonoBehaviour target, string method)
+        {
+            s_Invokes.RemoveAll(c => c.target == target && (method == null || c.method == method));
+        }
+
+        internal static bool IsInvoking(MonoBehaviour target, string method)
+        {
+            return s_Invokes.Exists(c => c.target == target && c.method == method);
+        }
+
+        static void RunInvokes()
+        {
+            foreach (InvokeCall call in s_Invokes.ToArray())
+            {
+                if (!s_Invokes.Contains(call) || call.time > Time.time + 1e-5f) continue;
+                if (call.target.m_Destroyed)
+                {
+                    s_Invokes.Remove(call);
+                    continue;
+                }
+                if (call.repeat > 0f) call.time += call.repeat;
+                else s_Invokes.Remove(call);
+                call.target.Send(call.method);
+            }
+        }
+
+        internal static void ScheduleDestroy(Object obj, float time)
+        {
+            s_Destroys.Add(new KeyValuePair<Object, float>(obj, time));
+        }
+
+        static void RunDestroys()
+        {
+            foreach (var pair in s_Destroys.ToArray())
+            {
+                if (pair.Value > Time.time + 1e-5f) continue;
+                s_Destroys.Remove(pair);
+                pair.Key.DestroyNow();
+            }
+        }
+    }
+
+    public static class Time
+    {
+        public static float time { get; internal set; }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float fixedTime { get; internal set; }
+        public static float fixedDeltaTime { get; set; }
+        public static float timeScale { get; set; }
+        public static float timeSinceLevelLoad { get; internal set; }
+        public static int frameCount { get; internal set; }
+        public static bool inFixedTimeStep { get; internal set; }
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
+
+        static Time() { Reset(); }
+
+        internal static void Reset()
+        {
+            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = timeSinceLevelLoad = 0f;
+            fixedDeltaTime = 0.02f;
+            timeScale = 1f;
+            frameCount = 0;
+        }
+    }
+}
