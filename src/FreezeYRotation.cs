@@ -6,11 +6,11 @@ public class FreezeYRotation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		initialY = transform.rotation.y;
+		initialY = transform.eulerAngles.y;
 	}
 	
 	// Update is called once per frame
 	void LateUpdate () {
-		transform.rotation = Quaternion.Euler(transform.rotation.x, initialY, transform.rotation.z);
+		transform.rotation = Quaternion.Euler(transform.eulerAngles.x, initialY, transform.eulerAngles.z);
 	}
 }

@@ -22,6 +22,23 @@ public abstract class GameTest
         return go;
     }
 
+    // Adds a script with its fields set before its Awake and OnEnable, as a scene or prefab would.
+    protected static T Add<T>(GameObject go, Action<T> setup) where T : Component
+    {
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        setup(c);
+        go.SetActive(active);
+        return c;
+    }
+
+    // The scene objects of that name, such as the copies a script spawned.
+    protected static Transform[] Named(string name)
+    {
+        return Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name);
+    }
+
     // Reads a private field of a script, where the job's result is kept only there.
     protected static T Field<T>(object target, string name)
     {

@@ -52,16 +52,15 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.m_DontDestroy = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
+        // Every T on an active scene object (the tests use it to count what the scripts spawned).
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
+            var found = new List<T>();
             foreach (GameObject go in GameObject.SceneObjects())
             {
-                if (!go.activeInHierarchy) continue;
-                if (go is T) return (T)(Object)go;
-                T c = go.GetComponent<T>();
-                if (c != null) return c;
+                if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
             }
-            return null;
+            return found.ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, Vector3.zero, Quaternion.identity); }
