@@ -22,6 +22,42 @@ public abstract class GameTest
         return go;
     }
 
+    // An object with a box collider and a rigidbody, as the player or an enemy would have.
+    protected static GameObject Body(string name, Vector3 position, string tag)
+    {
+        var go = Make(name, position);
+        go.tag = tag;
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Rigidbody>();
+        return go;
+    }
+
+    protected static GameObject Body2D(string name, Vector3 position, string tag)
+    {
+        var go = Make(name, position);
+        go.tag = tag;
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<Rigidbody2D>();
+        return go;
+    }
+
+    protected static T Trigger<T>(GameObject go) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        if (c is Collider) (c as Collider).isTrigger = true;
+        if (c is Collider2D) (c as Collider2D).isTrigger = true;
+        return c;
+    }
+
+    // A prefab with a rigidbody, as the game's projectiles are.
+    protected static GameObject Shot(string name)
+    {
+        var prefab = PlayerLoop.Prefab(name);
+        prefab.AddComponent<Rigidbody>();
+        prefab.AddComponent<Rigidbody2D>();
+        return prefab;
+    }
+
     // Adds a script with its fields set before its Awake and OnEnable, as a scene or prefab would.
     protected static T Add<T>(GameObject go, Action<T> setup) where T : Component
     {

@@ -22,9 +22,6 @@ namespace UnityEngine
         static readonly List<InvokeCall> s_Invokes = new List<InvokeCall>();
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
 
-        // The physics stand-in's step, run after each FixedUpdate.
-        internal static event Action FixedStep;
-
         // The length of one frame, in seconds, when the host gives none.
         public static float frameTime = 1f / 60f;
 
@@ -60,7 +57,8 @@ namespace UnityEngine
                 Time.deltaTime = Time.fixedDeltaTime;
                 Time.inFixedTimeStep = true;
                 Send("FixedUpdate");
-                if (FixedStep != null) FixedStep();
+                Physics.Simulate();
+                Physics2D.Simulate();
                 RunCoroutines(Phase.Fixed);
                 Time.inFixedTimeStep = false;
             }
@@ -84,11 +82,9 @@ namespace UnityEngine
             s_Invokes.Clear();
             s_Destroys.Clear();
             Time.Reset();
-            if (Cleared != null) Cleared();
+            Physics.Clear();
+            Physics2D.Clear();
         }
-
-        // Each part of the stand-in that keeps state of its own clears it here.
-        internal static event Action Cleared;
 
         internal static void Register(MonoBehaviour mb) { s_Behaviours.Add(mb); }
 
@@ -148,9 +144,12 @@ namespace UnityEngine
 
         static void RunInvokes()
         {
-            foreach (InvokeCall call in s_Invokes.ToArray())
+            // Due calls run in the order of their times, as Unity's delayed calls do.
+            var due = s_Invokes.FindAll(c => c.time <= Time.time + 1e-5f);
+            due.Sort((a, b) => a.time != b.time ? a.time.CompareTo(b.time) : s_Invokes.IndexOf(a).CompareTo(s_Invokes.IndexOf(b)));
+            foreach (InvokeCall call in due)
             {
-                if (!s_Invokes.Contains(call) || call.time > Time.time + 1e-5f) continue;
+                if (!s_Invokes.Contains(call)) continue;
                 if (call.target.m_Destroyed)
                 {
                     s_Invokes.Remove(call);
