@@ -49,6 +49,8 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
 
+            Input.NextFrame();
+            UnityEngine.SceneManagement.SceneManager.Tick();
             CallStarts();
             float frameDelta = Time.deltaTime;
             while (Time.timeScale > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
@@ -68,10 +70,22 @@ namespace UnityEngine
             Send("Update");
             RunInvokes();
             RunCoroutines(Phase.Update);
+            foreach (GameObject go in GameObject.SceneObjects())
+            {
+                foreach (Animator a in go.GetComponents<Animator>()) a.Tick(Time.deltaTime);
+                foreach (AI.NavMeshAgent agent in go.GetComponents<AI.NavMeshAgent>()) agent.Tick(Time.deltaTime);
+            }
             Send("LateUpdate");
             RunCoroutines(Phase.EndOfFrame);
             RunDestroys();
+            foreach (Action after in s_AfterDestroys.ToArray()) after();
+            s_AfterDestroys.Clear();
         }
+
+        static readonly List<Action> s_AfterDestroys = new List<Action>();
+
+        // Runs the action at the end of this frame, after its destroys (a scene load).
+        internal static void AfterDestroys(Action action) { s_AfterDestroys.Add(action); }
 
         // Clears the scene, the clock and every pending call, so that the next test starts anew.
         public static void Reset()
@@ -84,6 +98,10 @@ namespace UnityEngine
             Time.Reset();
             Physics.Clear();
             Physics2D.Clear();
+            Input.Clear();
+            Resources.Clear();
+            UnityEngine.SceneManagement.SceneManager.Clear();
+            s_AfterDestroys.Clear();
         }
 
         internal static void Register(MonoBehaviour mb) { s_Behaviours.Add(mb); }
