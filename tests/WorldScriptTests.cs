@@ -106,6 +106,7 @@ public class WorldScriptTests : GameTest
         });
         AudioManagerScript.mazePathSoundBool = true;
         AudioManagerScript.mazeGF_Up_SoundBool = true;
+        AudioManagerScript.mazeGF_Down_SoundBool = false;
         PlayerLoop.Frames(2);
         Assert.Equal(new[] { path }, source.played);
         Assert.True(AudioManagerScript.mazeGF_Up_SoundBool);
