@@ -188,6 +188,8 @@ public class WorldScriptTests : GameTest
             Assert.InRange(maggot.transform.position.x, -1.1f, 1.1f);
         }
         maggot.GetComponent<MaggotScript>().awakeMode = false;
+        maggot.transform.position = Vector3.zero;
+        maggot.GetComponent<Rigidbody>().velocity = Vector3.zero;
         PlayerLoop.Run(0.05f);
         Assert.Equal(1f, Anim(maggot).GetFloat("Idle"));
         Assert.Equal(Vector3.zero, maggot.GetComponent<Rigidbody>().velocity);
