@@ -12,6 +12,7 @@ public abstract class GameTest
     protected GameTest()
     {
         PlayerLoop.Reset();
+        ORKFramework.ORK.NewGame();
         Debug.history.Clear();
     }
 
