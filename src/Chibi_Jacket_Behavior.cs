@@ -263,6 +263,7 @@ public class Chibi_Jacket_Behavior : MonoBehaviour {
 
 		wallPos = new Vector2 (capsule.transform.position.x, capsule.transform.position.y + wallYOffset);
 		wallSize = new Vector2 (capsule.bounds.extents.x*wallSizeMultiplier, capsule.bounds.extents.y*wallHeight);
+		projectileSensorSize = new Vector2 (capsule.bounds.extents.x * 12, capsule.bounds.extents.y * 1.5f);
 
 
 

@@ -82,3 +82,58 @@ public class ChibiEnemyTests : GameTest
         Assert.Equal(3f, Anim(flat).GetFloat("ModeNumber"));
     }
 }
+
+public class ChibiJacketTests : GameTest
+{
+    static Chibi_Jacket_Behavior Jacket(out GameObject standing, out GameObject runRight)
+    {
+        var jacket = Make("jacket", Vector3.zero);
+        jacket.layer = LayerMask.NameToLayer("Enemy");
+        jacket.SetActive(false);
+        jacket.AddComponent<SpriteRenderer>();
+        jacket.AddComponent<Animator>();
+        jacket.AddComponent<Rigidbody2D>();
+        jacket.AddComponent<CapsuleCollider2D>();
+        jacket.AddComponent<LD41_Enemy_Health>();
+        var j = jacket.AddComponent<Chibi_Jacket_Behavior>();
+        standing = new GameObject("standing");
+        runRight = new GameObject("runRight");
+        j.standingCollider = standing; j.runColliderRight = runRight; j.runColliderLeft = new GameObject("runLeft");
+        j.maxSpeed = 1f; j.myLayerMask = 1; j.projectileLayerMask = 1 << LayerMask.NameToLayer("PlayerProjectile");
+        jacket.SetActive(true);
+        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
+        return j;
+    }
+
+    [Fact]
+    public void JacketSprintsForThreeSecondsWhenWounded()
+    {
+        GameObject standing, runRight;
+        var jacket = Jacket(out standing, out runRight);
+        PlayerLoop.Run(0.1f);
+        Assert.True(standing.activeSelf);
+        jacket.GetComponent<LD41_Enemy_Health>().publicWoundBool = true;
+        PlayerLoop.Run(0.1f);
+        Assert.False(standing.activeSelf);
+        Assert.True(runRight.activeSelf);
+        Assert.Equal(3f, jacket.GetComponent<Animator>().GetFloat("ModeNumber"));
+        PlayerLoop.Run(3f);
+        Assert.True(standing.activeSelf);
+        Assert.False(runRight.activeSelf);
+        Assert.False(jacket.GetComponent<LD41_Enemy_Health>().publicWoundBool);
+    }
+
+    [Fact]
+    public void JacketHopsOverASensedProjectile()
+    {
+        GameObject standing, runRight;
+        var jacket = Jacket(out standing, out runRight);
+        PlayerLoop.Run(0.1f);
+        var shot = Make("shot", new Vector3(2, 1.4f, 0));
+        shot.layer = LayerMask.NameToLayer("PlayerProjectile");
+        Trigger<BoxCollider2D>(shot);
+        PlayerLoop.Run(0.05f);
+        Assert.True(jacket.GetComponent<Rigidbody2D>().velocity.y >= 9f);
+        Assert.Equal(2f, jacket.GetComponent<Animator>().GetFloat("ModeNumber"));
+    }
+}
