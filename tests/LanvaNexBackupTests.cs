@@ -1,0 +1,84 @@
+using ORKFramework;
+using UnityEngine;
+using Xunit;
+
+// The older keyboard and Unity-joystick input managers, which mirror their keys in ORK.
+public class LanvaNexBackupTests : GameTest
+{
+    static GameObject Manager<T>() where T : Component
+    {
+        var go = new GameObject("LanvaNex");
+        go.tag = "LanvaNexGO_Tag";
+        go.AddComponent<T>();
+        return go;
+    }
+
+    static void Tap(string key)
+    {
+        Input.Press(key);
+        PlayerLoop.Frames(1);
+        Input.Release(key);
+        PlayerLoop.Frames(1);
+    }
+
+    [Fact]
+    public void BackupMirrorsItsKeysInOrkAndFeedsOrkInputKeys()
+    {
+        var old = Manager<LanvaNex_Backup>();
+        var lanva = Manager<LanvaNex_Backup>();
+        PlayerLoop.Frames(1);
+        Assert.True(old == null);
+        Assert.Equal("Space", ORK.Game.Variables.GetString("ORK_Key_Jump"));
+        Assert.Equal("W", ORK.Game.Variables.GetString("ORK_Key_Up"));
+        Input.Press("d");
+        Input.Press("space");
+        PlayerLoop.Frames(1);
+        var manager = lanva.GetComponent<LanvaNex_Backup>();
+        Assert.Equal(1, manager.HorizontalAxisInt);
+        Assert.Equal(1f, ORK.InputKeys.Get(8).Axis);
+        Assert.Equal(1f, ORK.InputKeys.Get(11).Axis);
+        Input.Release("d");
+        Input.SetAxis("JoyAxisY", -1f);
+        PlayerLoop.Frames(1);
+        Assert.Equal(1, manager.VerticalAxisInt);
+        Assert.True(manager.joystickRunBool);
+    }
+
+    [Fact]
+    public void BackupRebindsAKeyButNotTheReservedOnes()
+    {
+        var lanva = Manager<LanvaNex_Backup>();
+        PlayerLoop.Frames(1);
+        ORK.Game.Variables.Set("ORK_KeyToRebind", "Jump");
+        Tap("5");
+        Assert.Equal("Failed_Defaults", ORK.Game.Variables.GetString("ORK_KeybindingStatusVariable"));
+        Tap("x");
+        Assert.Equal("Success", ORK.Game.Variables.GetString("ORK_KeybindingStatusVariable"));
+        Assert.Equal("X", ORK.Game.Variables.GetString("ORK_Key_Jump"));
+        Assert.Equal("", ORK.Game.Variables.GetString("ORK_KeyToRebind"));
+        Input.Press("x");
+        PlayerLoop.Frames(1);
+        Assert.True(lanva.GetComponent<LanvaNex_Backup>().GetButton("Jump"));
+    }
+
+    [Fact]
+    public void Backup2UsesArrowKeysAndHonoursACancelledRebind()
+    {
+        var lanva = Manager<LanvaNex_Backup2>();
+        PlayerLoop.Frames(2);
+        Assert.Equal("Return", ORK.Game.Variables.GetString("ORK_Key_Accept"));
+        Input.Press("left");
+        PlayerLoop.Frames(1);
+        Assert.Equal(-1, lanva.GetComponent<LanvaNex_Backup2>().HorizontalAxisInt);
+        Assert.Equal(1f, ORK.InputKeys.Get(7).Axis);
+        Input.Release("left");
+        ORK.Game.Variables.Set("ORK_KeyToRebind", "Slap");
+        ORK.Game.Variables.Set("ORK_BindingFailed", true);
+        Tap("v");
+        Assert.Equal("X", ORK.Game.Variables.GetString("ORK_Key_Slap"));
+        ORK.Game.Variables.Set("ORK_BindingFailed", false);
+        ORK.Game.Variables.Set("ORK_KeyToRebind", "Slap");
+        Tap("v");
+        Assert.Equal("V", ORK.Game.Variables.GetString("ORK_Key_Slap"));
+    }
+}
