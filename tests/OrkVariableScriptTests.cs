@@ -168,3 +168,31 @@ public class OrkVariableScriptTests : GameTest
         Assert.True(shot == null);
     }
 }
+
+public class RandomTextTests : GameTest
+{
+    [Fact]
+    public void InteractorGetsANewRandomSentenceForTheDialogue()
+    {
+        var statue = Make("statue", Vector3.zero);
+        Trigger<BoxCollider>(statue);
+        Add<Random_Text_Script>(statue, r => r.specialNouns = new string[0]);
+        var stranger = Body("Stranger", Vector3.zero, "Untagged");
+        PlayerLoop.Run(0.05f);
+        Assert.Equal("", ORK.Game.Variables.GetString("DialogueSentence"));
+        stranger.name = "Interactor";
+        stranger.transform.position = new Vector3(9, 0, 0);
+        PlayerLoop.Run(0.05f);
+        var sentences = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            stranger.transform.position = Vector3.zero;
+            PlayerLoop.Run(0.05f);
+            sentences.Add(ORK.Game.Variables.GetString("DialogueSentence"));
+            stranger.transform.position = new Vector3(9, 0, 0);
+            PlayerLoop.Run(0.05f);
+        }
+        Assert.DoesNotContain("", sentences);
+        Assert.True(sentences.Count > 1);
+    }
+}
