@@ -13,6 +13,7 @@ public abstract class GameTest
     {
         PlayerLoop.Reset();
         ORKFramework.ORK.NewGame();
+        Rewired.ReInput.players.Clear();
         Debug.history.Clear();
     }
 
