@@ -60,6 +60,24 @@ public abstract class GameTest
         return prefab;
     }
 
+    // Player 0's actions on the keyboard, as the game's Rewired input data maps them.
+    protected static Rewired.Player FieldKeys()
+    {
+        Rewired.Player input = Rewired.ReInput.players.GetPlayer(0);
+        input.MapAxis("HorizontalAxis", "left", "right");
+        input.MapAxis("VerticalAxis", "down", "up");
+        input.MapButton("Run", "z");
+        input.MapButton("Jump", "space");
+        input.MapButton("Dodge", "c");
+        input.MapButton("Slap", "x");
+        input.MapButton("Accept", "return");
+        input.MapButton("Menu", "q");
+        input.MapButton("Cancel", "escape");
+        input.MapButton("ZoomOut", "[");
+        input.MapButton("ZoomIn", "]");
+        return input;
+    }
+
     // Adds a script with its fields set before its Awake and OnEnable, as a scene or prefab would.
     protected static T Add<T>(GameObject go, Action<T> setup) where T : Component
     {
