@@ -214,4 +214,75 @@ public class ChibiPlayerTests : GameTest
         PlayerLoop.Run(3f);
         Assert.True(chibi == null);
     }
+
+    // A booth with its particles, the trigger button in front of it, and the chibi walking in.
+    GameObject Booth<T>(System.Action<T> setup) where T : MonoBehaviour
+    {
+        Chibi();
+        var sprite = chibi.GetComponentInChildren<SpriteRenderer>();
+        Add<ChibiCaldavel_Health>(chibi, h => { h.spRend = sprite; h.healthPointObjects = new GameObject[0]; });
+        var root = new GameObject("stage");
+        var booth = Make("booth", new Vector3(4, 0, 0));
+        booth.transform.SetParent(root.transform);
+        booth.AddComponent<Animator>().Play("Idle", 0, 2f);
+        Trigger<BoxCollider2D>(booth).size = new Vector2(3, 3);
+        new GameObject("sparkles").AddComponent<ParticleSystem>().transform.SetParent(booth.transform);
+        var script = Add<T>(booth, setup);
+        var button = Make("button", new Vector3(4, 0, 0));
+        Trigger<BoxCollider2D>(button);
+        Add<ChibiBooth_TriggerButton_Script>(button, b => { b.CBS = script as Chibi_Booth_Script; b.CBSS = script as Chibi_BoothSage_Script; });
+        PlayerLoop.Frames(1);
+        return booth;
+    }
+
+    [Fact]
+    public void BoothWelcomesTheChibiAndZoomsItAway()
+    {
+        SceneManager.Register("LD41_Level");
+        ORK.Game.Variables.Set("ORKVariable_spawnPositionHasBeenSet", true);
+        var ship = new GameObject("ship");
+        ship.AddComponent<Animator>();
+        var booth = Booth<Chibi_Booth_Script>(b => { b.myChibiCaldavel = null; b.mySpaceShip = ship; });
+        booth.GetComponent<Chibi_Booth_Script>().myChibiCaldavel = chibi;
+        Add<SetAnimNumberOnEnable>(ship, l => { l.desiredFloat = 7f; l.enabled = false; });
+        var particles = booth.GetComponentInChildren<ParticleSystem>();
+        particles.Stop();
+        chibi.transform.position = new Vector3(4, 0, 0);
+        PlayerLoop.Run(0.1f);
+        Assert.True(particles.isPlaying);
+        PlayerLoop.Run(1.1f);
+        Assert.True(particles.isStopped);
+        Assert.Null(GameObject.Find("button"));
+        Assert.False(chibi.GetComponent<Mover_ChibiCaldavel>().enabled);
+        Assert.False(chibi.GetComponent<Rigidbody2D>().simulated);
+        Assert.False(chibi.GetComponentInChildren<SpriteRenderer>().enabled);
+        Assert.Same(booth.transform.root, chibi.transform.parent);
+        Assert.True(chibi.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("ChibiCaldavel_Clip_BoothZoom"));
+        Assert.False(ORK.Game.Variables.GetBool("ORKVariable_spawnPositionHasBeenSet"));
+        PlayerLoop.Run(8f);
+        Assert.Equal(7f, ship.GetComponent<Animator>().GetFloat("AnimNumber"));
+    }
+
+    [Fact]
+    public void SageBoothAnimatesInAndOutWithTheChibi()
+    {
+        SceneManager.Register("Beach");
+        var booth = Booth<Chibi_BoothSage_Script>(b => { });
+        booth.GetComponent<Chibi_BoothSage_Script>().myChibiCaldavel = chibi;
+        Object.Destroy(GameObject.Find("button"));
+        var particles = booth.GetComponentInChildren<ParticleSystem>();
+        particles.Stop();
+        chibi.transform.position = new Vector3(4, 0, 0);
+        PlayerLoop.Run(0.05f);
+        Assert.True(particles.isPlaying);
+        Assert.Equal(2f, booth.GetComponent<Animator>().GetFloat("ModeNumber"));
+        chibi.transform.position = new Vector3(20, 0, 0);
+        PlayerLoop.Run(1.1f);
+        Assert.True(particles.isStopped);
+        Assert.Equal(5f, booth.GetComponent<Animator>().GetFloat("ModeNumber"));
+        booth.GetComponent<Chibi_BoothSage_Script>().boothActivationBool = true;
+        PlayerLoop.Frames(1);
+        Assert.Equal(6f, booth.GetComponent<Animator>().GetFloat("ModeNumber"));
+        Assert.True(chibi.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("ChibiCaldavel_Clip_BoothZoom_BeachSage"));
+    }
 }
