@@ -27,11 +27,12 @@ public class PushWallTests : GameTest
         return wall;
     }
 
-    static void Push()
+    // Accept, as Unity's input names it or as the game's Rewired map puts it on the return key.
+    static void Push(string key = "Accept")
     {
-        Input.Press("Accept");
+        Input.Press(key);
         PlayerLoop.Frames(1);
-        Input.Release("Accept");
+        Input.Release(key);
         PlayerLoop.Run(30f);
     }
 
@@ -119,5 +120,54 @@ public class PushWallTests : GameTest
         PlayerLoop.Run(0.05f);
         Push();
         Assert.Equal(stops[0].position, wall.transform.position);
+    }
+
+    [Fact]
+    public void LeverWallsSlideAfterTheLeverAndRememberTheirPlaceInOrk()
+    {
+        FieldKeys();
+        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        var lever = new GameObject("lever");
+        var leverAnim = lever.AddComponent<Animator>();
+        var wall = Wall<Dungeon_FourthWallPush_Script>(3, (w, s) =>
+        {
+            w.position1 = s[0]; w.position2 = s[1]; w.position3 = s[2]; w.lever1 = lever;
+            w.playerPosition_1 = spot1; w.playerPosition_2 = spot2; w.timeTakenDuringLerp = 0.1f;
+        });
+        PlayerLoop.Run(0.05f);
+        Input.Press("return");
+        PlayerLoop.Frames(1);
+        Input.Release("return");
+        Assert.Equal(1f, leverAnim.GetFloat("AnimNumber"));
+        Assert.Equal(3f, ORKFramework.ORK.Game.Variables.GetFloat("PushWall4_CurrentPosition_ORKVariable"));
+        PlayerLoop.Run(0.4f);
+        Assert.Equal(stops[0].position, wall.transform.position);
+        PlayerLoop.Run(1f);
+        Assert.Equal(stops[2].position, wall.transform.position);
+        Assert.Equal(0f, leverAnim.GetFloat("AnimNumber"));
+        StandAt(spot2);
+        Push("return");
+        Assert.Equal(stops[1].position, wall.transform.position);
+        Assert.Equal(2f, ORKFramework.ORK.Game.Variables.GetFloat("PushWall4_CurrentPosition_ORKVariable"));
+    }
+
+    [Fact]
+    public void FifthWallSlidesOnceAndThenOnlyRocksItsLever()
+    {
+        FieldKeys();
+        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        var lever = new GameObject("lever");
+        var leverAnim = lever.AddComponent<Animator>();
+        var wall = Wall<Dungeon_FifthWallPush_Script>(2, (w, s) =>
+        {
+            w.position1 = s[0]; w.position2 = s[1]; w.lever1 = lever; w.playerPosition_1 = spot1; w.timeTakenDuringLerp = 0.1f;
+        });
+        PlayerLoop.Run(0.05f);
+        Push("return");
+        Assert.Equal(stops[1].position, wall.transform.position);
+        Assert.Equal(2f, ORKFramework.ORK.Game.Variables.GetFloat("PushWall5_CurrentPosition_ORKVariable"));
+        Push("return");
+        Assert.Equal(stops[1].position, wall.transform.position);
+        Assert.Equal(2f, leverAnim.GetFloat("AnimNumber"));
     }
 }
