@@ -25,7 +25,7 @@ public class BarbedSpike_Script : MonoBehaviour {
 
     public float speed;
 
-    SpriteColorLerpScript SCLS;
+    ColorLerpScript SCLS;
 
     float castRange = 5f;
     float delayTime = 0.5f;
@@ -33,7 +33,7 @@ public class BarbedSpike_Script : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        SCLS = GetComponentInChildren<SpriteColorLerpScript>();
+        SCLS = GetComponentInChildren<ColorLerpScript>();
 
         rb = GetComponent<Rigidbody2D>();
         anim = GetComponentInChildren<Animator>();

@@ -51,7 +51,7 @@ public class BossScript : MonoBehaviour {
 				GetComponentInChildren<Animator>().SetFloat("Mode", 1f);
 				movementMode = 2;
 				rb.mass = 5000f;
-				GetComponent<SpawnFlames>().enabled = true;
+				GetComponent<SpawnPrefabWithinBox>().enabled = true;
 				GetComponent<Boss_Chase>().flee = true;
 				GetComponent<Boss_Chase>().speed = initialChaseSpeed*4f;
 				Invoke ("ChangeMode", standardChangeModeRepeatRate);
@@ -59,7 +59,7 @@ public class BossScript : MonoBehaviour {
 			else if (movementMode == 2) //radial projectiles
 			{
 				rb.mass = 1f;
-				GetComponent<SpawnFlames>().enabled = false;
+				GetComponent<SpawnPrefabWithinBox>().enabled = false;
 				movementMode = 3;
 				SFPS.mode = 6f;
 				SFPS.resetBool = true;
@@ -93,7 +93,7 @@ public class BossScript : MonoBehaviour {
                 GetComponent<SummonerScript>().CancelInvoke();
                 GetComponent<SummonerScript>().enabled = false;
                 GetComponent<Boss_Chase>().speed = initialChaseSpeed*2f;
-                GetComponent<SpawnFlames>().enabled = true;
+                GetComponent<SpawnPrefabWithinBox>().enabled = true;
                 Invoke("ChangeMode", standardChangeModeRepeatRate);
             }
             else if (movementMode == 5) //randomize
@@ -115,7 +115,7 @@ public class BossScript : MonoBehaviour {
 		loopInt = 0;
 		while (loopInt <= 10)
 		{
-			GetComponent<RadialProjectilesScript>().enabled = true;
+			GetComponent<LD40_2D_RadialProjectilesScript>().enabled = true;
 			yield return new WaitForSeconds (.05f);
 			loopInt++;
 		}

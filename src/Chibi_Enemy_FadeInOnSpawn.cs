@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class Chibi_Enemy_FadeInOnSpawn : MonoBehaviour {
-	public SpriteColorLerpScript SCLS;
+	public ColorLerpScript SCLS;
 
 	// Use this for initialization
 	void OnEnable () 
 	{
-		SCLS = GetComponent<SpriteColorLerpScript> ();
+		SCLS = GetComponent<ColorLerpScript> ();
 		SCLS.enabled = true;
 		Invoke ("setTag", 1f);
 	}

@@ -14,9 +14,9 @@ public class CoinParent_2DMaze_Script : MonoBehaviour {
         {
             foreach (Transform child in transform)
             {
-                if (child.GetComponent<SpriteColorLerpScript>())
+                if (child.GetComponent<ColorLerpScript>())
                 {
-                    child.GetComponent<SpriteColorLerpScript>().enabled = true;
+                    child.GetComponent<ColorLerpScript>().enabled = true;
                 }
             }
         }

@@ -94,15 +94,15 @@ public class EnemyJumpScript : MonoBehaviour {
 		if (doThisOnce) {
 			doThisOnce = false;
 			Jump();
-			if (GetComponent<RadialProjectilesScript>()) {
+			if (GetComponent<LD40_2D_RadialProjectilesScript>()) {
 				if (jumpForce == initialJumpForce) {
-					GetComponent<RadialProjectilesScript>().circleDivisions = 32f;
-					GetComponent<RadialProjectilesScript>().projectileForce = 2f;
-					GetComponent<RadialProjectilesScript>().enabled = true;
+					GetComponent<LD40_2D_RadialProjectilesScript>().circleDivisions = 32f;
+					GetComponent<LD40_2D_RadialProjectilesScript>().projectileForce = 2f;
+					GetComponent<LD40_2D_RadialProjectilesScript>().enabled = true;
 				} else {
-					GetComponent<RadialProjectilesScript>().circleDivisions = 4f;
-					GetComponent<RadialProjectilesScript>().projectileForce = 3f;
-					GetComponent<RadialProjectilesScript>().enabled = true;
+					GetComponent<LD40_2D_RadialProjectilesScript>().circleDivisions = 4f;
+					GetComponent<LD40_2D_RadialProjectilesScript>().projectileForce = 3f;
+					GetComponent<LD40_2D_RadialProjectilesScript>().enabled = true;
 				}
 			}
 		}

@@ -100,8 +100,8 @@ public class FieldEnemyHiderScript : MonoBehaviour {
 					fieldEnemy.GetComponent<NodePatrolScript_SelfToggling>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<PatrolNodes>()){
-					fieldEnemy.GetComponent<PatrolNodes>().enabled = false;
+				if (fieldEnemy.GetComponent<NodePatrolScript_SelfToggling>()){
+					fieldEnemy.GetComponent<NodePatrolScript_SelfToggling>().enabled = false;
 				}
 
 				if (fieldEnemy.GetComponent<Navmesh_Wander_Script>()){
@@ -124,8 +124,8 @@ public class FieldEnemyHiderScript : MonoBehaviour {
 					fieldEnemy.GetComponent<Navmesh_Chase_SetTarget>().enabled = false;
 				}
 	
-				if (fieldEnemy.GetComponent<OtherJumperScript>()){
-					fieldEnemy.GetComponent<OtherJumperScript>().enabled = false;
+				if (fieldEnemy.GetComponent<EnemyJumpScript>()){
+					fieldEnemy.GetComponent<EnemyJumpScript>().enabled = false;
 				}
 			}
 

@@ -54,10 +54,10 @@ public class LurkingJumper_SightCone_RayCast : MonoBehaviour
 					if (anim) {
 						anim.speed = 1.5f;
 					}
-					// PatrolNodes takes priority; Navmesh_Wander_Script is disabled only when no
-					// PatrolNodes is found in the parents.
-					if (transform.GetComponentInParent<PatrolNodes> ()) {
-						transform.GetComponentInParent<PatrolNodes> ().enabled = false;
+					// NodePatrolScript_SelfToggling takes priority; Navmesh_Wander_Script is disabled only when no
+					// NodePatrolScript_SelfToggling is found in the parents.
+					if (transform.GetComponentInParent<NodePatrolScript_SelfToggling> ()) {
+						transform.GetComponentInParent<NodePatrolScript_SelfToggling> ().enabled = false;
 						}
 					else if (transform.GetComponentInParent<Navmesh_Wander_Script> ()) {
 						transform.GetComponentInParent<Navmesh_Wander_Script> ().enabled = false;
@@ -90,8 +90,8 @@ public class LurkingJumper_SightCone_RayCast : MonoBehaviour
 					if (anim) {
 						anim.speed = 1.5f;
 					}
-					if (transform.GetComponentInParent<PatrolNodes> ()) {
-						transform.GetComponentInParent<PatrolNodes> ().enabled = false;
+					if (transform.GetComponentInParent<NodePatrolScript_SelfToggling> ()) {
+						transform.GetComponentInParent<NodePatrolScript_SelfToggling> ().enabled = false;
 						}
 					else if (transform.GetComponentInParent<Navmesh_Wander_Script> ()) {
 						transform.GetComponentInParent<Navmesh_Wander_Script> ().enabled = false;

@@ -18,16 +18,16 @@ public class Navmesh_Chase : MonoBehaviour
     private Quaternion rotation;
     private Animator anim;
 
-    private PatrolNodes PN;
+    private NodePatrolScript_SelfToggling PN;
     private SightCone_RayCast SCRC;
     private Navmesh_Wander_Script NW;
 
     // Use this for initialization
     void Start () 
 	{
-        if (GetComponent<PatrolNodes>())
+        if (GetComponent<NodePatrolScript_SelfToggling>())
         {
-            PN = GetComponent<PatrolNodes>();
+            PN = GetComponent<NodePatrolScript_SelfToggling>();
         }
         if (GetComponent<Navmesh_Wander_Script>())
         {

@@ -19,7 +19,7 @@ public class Navmesh_Chase_NoSightCone : MonoBehaviour
     private float initialSpeed;
     private Animator anim;
 
-    private PatrolNodes PN;
+    private NodePatrolScript_SelfToggling PN;
     private SightCone_RayCast SCRC;
     // Use this for initialization
     void Start () 

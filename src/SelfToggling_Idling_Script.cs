@@ -21,7 +21,7 @@ public class SelfToggling_Idling_Script : MonoBehaviour {
             if (GetComponent<SpriteFacingMecanim>())
             {
 
-                GetComponent<SpriteFacingMecanim>().mode = SpriteFacingMecanim.Mode.Idle;
+                GetComponent<SpriteFacingMecanim>().mode = 0;
             }
         }
 

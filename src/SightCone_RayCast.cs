@@ -58,10 +58,10 @@ public class SightCone_RayCast : MonoBehaviour
 						anim.speed = 1.5f;
 					}
 
-					// PatrolNodes is checked first, and Navmesh_Wander_Script is disabled only
-					// when no PatrolNodes is found.
-					if (GetComponentInParent<PatrolNodes> ()) {
-						GetComponentInParent<PatrolNodes> ().enabled = false;
+					// NodePatrolScript_SelfToggling is checked first, and Navmesh_Wander_Script is disabled only
+					// when no NodePatrolScript_SelfToggling is found.
+					if (GetComponentInParent<NodePatrolScript_SelfToggling> ()) {
+						GetComponentInParent<NodePatrolScript_SelfToggling> ().enabled = false;
 					} else if (GetComponentInParent<Navmesh_Wander_Script> ()) {
 						GetComponentInParent<Navmesh_Wander_Script> ().enabled = false;
 					}
@@ -103,8 +103,8 @@ public class SightCone_RayCast : MonoBehaviour
 						anim.speed = 1.5f;
 					}
 
-					if (GetComponentInParent<PatrolNodes> ()) {
-						GetComponentInParent<PatrolNodes> ().enabled = false;
+					if (GetComponentInParent<NodePatrolScript_SelfToggling> ()) {
+						GetComponentInParent<NodePatrolScript_SelfToggling> ().enabled = false;
 					} else if (GetComponentInParent<Navmesh_Wander_Script> ()) {
 						GetComponentInParent<Navmesh_Wander_Script> ().enabled = false;
 					}

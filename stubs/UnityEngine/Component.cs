@@ -21,6 +21,10 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            return Array.FindAll(m_GameObject.GetComponentsInChildren<Component>(includeInactive), type.IsInstanceOfType);
+        }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
         // Called once the component sits on its game object, before Awake.

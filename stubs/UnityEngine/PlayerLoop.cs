@@ -76,6 +76,7 @@ namespace UnityEngine
                 foreach (AI.NavMeshAgent agent in go.GetComponents<AI.NavMeshAgent>()) agent.Tick(Time.deltaTime);
             }
             Send("LateUpdate");
+            Render();
             RunCoroutines(Phase.EndOfFrame);
             RunDestroys();
             foreach (Action after in s_AfterDestroys.ToArray()) after();
@@ -142,6 +143,29 @@ namespace UnityEngine
                     if (!mb.m_Destroyed && c.Ready(phase)) c.Advance();
                 }
                 mb.m_Coroutines.RemoveAll(c => c.m_Done);
+            }
+        }
+
+        // Nothing is drawn; each enabled camera still tells the scripts on objects with an enabled
+        // renderer that they are about to be rendered.
+        static void Render()
+        {
+            List<GameObject> objects = GameObject.SceneObjects();
+            int cameras = 0;
+            foreach (GameObject go in objects)
+            {
+                if (go.m_Live) cameras += go.GetComponents<Camera>().Length - System.Array.FindAll(go.GetComponents<Camera>(), c => !c.enabled).Length;
+            }
+            for (int i = 0; i < cameras; i++)
+            {
+                foreach (GameObject go in objects)
+                {
+                    if (!go.m_Live || !System.Array.Exists(go.GetComponents<Renderer>(), r => r.enabled)) continue;
+                    foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+                    {
+                        if (mb.m_Enabled && !mb.m_Destroyed) mb.Send("OnWillRenderObject");
+                    }
+                }
             }
         }
 

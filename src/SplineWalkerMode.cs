@@ -1,8 +1,0 @@
- using UnityEngine;
- 
- public enum SplineWalkerMode
- {
-     Once,
-     Loop,
-     PingPong
- }
