@@ -51,8 +51,8 @@ public class FollowerPositionsCreator : MonoBehaviour {
 		delayedPosition1_z = transform.position.z;
 
 		// check to see if they aren't too close together
-		if (Mathf.Abs(Mathf.Abs(delayedPosition1_x)) - Mathf.Abs(delayedPosition2_x) >=
-			minimumDistance || Mathf.Abs(Mathf.Abs(delayedPosition1_z)) - Mathf.Abs(delayedPosition2_z) >= minimumDistance ){
+		if (Mathf.Abs(delayedPosition1_x - delayedPosition2_x) >=
+			minimumDistance || Mathf.Abs(delayedPosition1_z - delayedPosition2_z) >= minimumDistance ){
 
 			// if true, set value
 			followerPosition1 = new Vector3 (delayedPosition2_x, delayedPosition2_y, delayedPosition2_z);

@@ -44,7 +44,7 @@ public class GibScript : MonoBehaviour {
         if (randomClipNumber == 18) { anim.Play("GibS_Clip"); }
 
         Invoke("IncreaseDrag", 0.4f);
-        Invoke("IncreaseDrag", 0.75f);
+        Invoke("IncreaseDragMore", 0.75f);
 
         if (dripOn) {
             InvokeRepeating("Drip", 0.5f, 1f);

@@ -30,7 +30,7 @@ public class TurretScript : MonoBehaviour
 
         firingPoint = transform.gameObject.transform.GetChild(0);
 
-        initialTransformPosition = firingPoint.position;
+        initialTransformPosition = transform.position;
 
 
         if (facePlayer)
