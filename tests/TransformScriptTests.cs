@@ -242,3 +242,19 @@ public class TransformScriptTests : GameTest
         Assert.Equal(100, StaticArrayDeclarer.inventoryVector4Array.Length);
     }
 }
+
+public class EditorAidTests : GameTest
+{
+    [Fact]
+    public void DrawRayBetweenObjectsDrawsToTheOtherWhenSelected()
+    {
+        var a = Make("a", new Vector3(1, 0, 0));
+        var b = Make("b", new Vector3(4, 4, 0));
+        Add<DrawRayBetweenObjects>(a, d => d.otherObject = b.transform);
+        PlayerLoop.DrawGizmos(null);
+        Assert.Empty(Debug.rays);
+        PlayerLoop.DrawGizmos(a);
+        Assert.Equal(new Vector3(1, 0, 0), Debug.rays[0].Key);
+        Assert.Equal(new Vector3(3, 4, 0), Debug.rays[0].Value);
+    }
+}

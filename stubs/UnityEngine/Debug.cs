@@ -1,5 +1,5 @@
-// Engine stand-in: Unity's Debug: messages go to the console and are kept in Debug.history, for the
-// host to read; draw calls draw nothing.
+// Engine stand-in: Unity's Debug: messages go to the console and are kept in Debug.history, and the
+// rays asked for in Debug.rays (start and direction), for the host to read; nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +8,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static readonly List<string> history = new List<string>();
+        public static readonly List<KeyValuePair<Vector3, Vector3>> rays = new List<KeyValuePair<Vector3, Vector3>>();
 
         static void Write(string kind, object message)
         {
@@ -21,12 +22,9 @@ namespace UnityEngine
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
 
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { rays.Add(new KeyValuePair<Vector3, Vector3>(start, dir)); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { DrawRay(start, dir); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { DrawRay(start, dir); }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { DrawRay(start, dir); }
     }
 }

@@ -88,6 +88,17 @@ namespace UnityEngine
         // Runs the action at the end of this frame, after its destroys (a scene load).
         internal static void AfterDestroys(Action action) { s_AfterDestroys.Add(action); }
 
+        // Host side, as the editor's scene view: OnDrawGizmos to every script in play, and
+        // OnDrawGizmosSelected to the scripts on the selected object.
+        public static void DrawGizmos(GameObject selected)
+        {
+            foreach (MonoBehaviour mb in Running())
+            {
+                mb.Send("OnDrawGizmos");
+                if (mb.gameObject == selected) mb.Send("OnDrawGizmosSelected");
+            }
+        }
+
         // Clears the scene, the clock and every pending call, so that the next test starts anew.
         public static void Reset()
         {
@@ -97,6 +108,7 @@ namespace UnityEngine
             s_Invokes.Clear();
             s_Destroys.Clear();
             Time.Reset();
+            Debug.rays.Clear();
             Physics.Clear();
             Physics2D.Clear();
             Input.Clear();
