@@ -9,8 +9,7 @@ public class AirshipTests : GameTest
 
     void Airship(Vector3 at)
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         sun = new GameObject("Sun");
         sun.AddComponent<Light>().shadows = LightShadows.Soft;
         ocean = new GameObject("Ocean");

@@ -5,12 +5,6 @@ using Xunit;
 // The LD40 flying carpet and the field player's sprite animator.
 public class CarpetAndCyclopsTests : GameTest
 {
-    static void Keys()
-    {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
-    }
-
     [Fact]
     public void CarpetFliesTheChibiAndReturnsHomeWhenItsTimeIsUp()
     {

@@ -12,8 +12,7 @@ public class ChibiPlayerTests : GameTest
 
     void Chibi()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         Check_If_Grounded_ChibiCaldavel.isGrounded_ChibiCaldavel = true;
         Check_If_Grounded_ChibiCaldavel.eastSideHit2D_Chibi = Check_If_Grounded_ChibiCaldavel.westSideHit2D_Chibi = false;
         Check_If_Grounded_ChibiCaldavel.high_eastSideHit2D_Chibi = Check_If_Grounded_ChibiCaldavel.high_westSideHit2D_Chibi = false;

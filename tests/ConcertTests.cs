@@ -18,19 +18,10 @@ public class ConcertTests : GameTest
         }
     }
 
-    static void Tap(string key)
-    {
-        Input.Press(key);
-        PlayerLoop.Frames(1);
-        Input.Release(key);
-        PlayerLoop.Frames(1);
-    }
-
     [Fact]
     public void EachButtonPlaysItsInstrumentAndTheStickPicksTheNote()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var band = Add<ConcertControl_Script>(new GameObject("band"), Wire);
         Assert.True(band.guitArrowSprite.activeSelf);
         Input.Press("up");
@@ -54,8 +45,7 @@ public class ConcertTests : GameTest
     [Fact]
     public void EveryThirtyNotesAnotherListenerAppears()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var band = Add<ConcertControl_Script>(new GameObject("band"), Wire);
         band.dropletNPC_1.SetActive(false);
         band.dropletNPC_2.SetActive(false);
@@ -69,8 +59,7 @@ public class ConcertTests : GameTest
     [Fact]
     public void DodgeMakesANewLyricSentence()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         Add<Concert_Random_Text_Script>(new GameObject("lyrics"), l => l.specialNouns = new[] { "ドラム" });
         Tap("c");
         Assert.NotEqual("", ORK.Game.Variables.GetString("DialogueSentence"));

@@ -6,12 +6,6 @@ using Xunit;
 // The dungeon's secret wall and the airship's landing check.
 public class DungeonAndAirshipTests : GameTest
 {
-    static void Keys()
-    {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
-    }
-
     [Fact]
     public void SecretWallMeltsWhenPushedAndWakesItsEnemy()
     {

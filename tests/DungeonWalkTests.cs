@@ -18,8 +18,7 @@ public class DungeonWalkTests : GameTest
 
     void Dungeon()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var lever = new GameObject("lever");
         lever.AddComponent<Animator>();
         var stop = new GameObject("stop").transform;
@@ -37,7 +36,7 @@ public class DungeonWalkTests : GameTest
         PlayerLoop.Frames(1);
     }
 
-    static void Tap(string key)
+    static void Step(string key)
     {
         Input.Press(key);
         PlayerLoop.Frames(1);
@@ -51,13 +50,13 @@ public class DungeonWalkTests : GameTest
         Dungeon();
         Assert.Equal(new Vector3(0, 1, 0), walker.transform.position);
         Node(new Vector3(0, 1, 2.5f), 0);
-        Tap("up");
+        Step("up");
         Assert.Equal(new Vector3(0, 1, 5), walker.transform.position);
         Assert.Equal(new Vector3(0, 1, 5), ORK.Game.Variables.GetVector3("Dungeon_PlayerPosition_GameVariable"));
-        Tap("right");
+        Step("right");
         Assert.Equal(90f, walker.transform.eulerAngles.y, 1);
         Node(new Vector3(2.5f, 1, 5), 0);
-        Tap("up");
+        Step("up");
         Assert.Equal(new Vector3(5, 1, 5), walker.transform.position);
     }
 
@@ -66,11 +65,11 @@ public class DungeonWalkTests : GameTest
     {
         Dungeon();
         Node(new Vector3(0, 1, 2.5f), 1);
-        Tap("up");
+        Step("up");
         Assert.Equal(new Vector3(0, 1, 0), walker.transform.position);
         Node(new Vector3(2.5f, 1, 0), 0);
         Input.Press("z");
-        Tap("right");
+        Step("right");
         Assert.Equal(new Vector3(5, 1, 0), walker.transform.position);
         Assert.Equal(0f, walker.transform.eulerAngles.y, 1);
     }
@@ -80,7 +79,7 @@ public class DungeonWalkTests : GameTest
     {
         Dungeon();
         Node(new Vector3(0, 1, 2.5f), 7).GetComponent<DungeonNode_Data>().distanceToFall = 6f;
-        Tap("up");
+        Step("up");
         PlayerLoop.Run(1f);
         Assert.Equal(new Vector3(0, -5, 5), walker.transform.position);
     }
@@ -91,7 +90,7 @@ public class DungeonWalkTests : GameTest
         Dungeon();
         Node(new Vector3(0, 1, 2.5f), 0);
         ORK.Menu.AnyMenu = true;
-        Tap("up");
+        Step("up");
         Assert.Equal(new Vector3(0, 1, 0), walker.transform.position);
     }
 }

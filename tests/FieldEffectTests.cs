@@ -31,8 +31,7 @@ public class FieldEffectTests : GameTest
     [Fact]
     public void AirshipDustBlowsWhileFlyingLow()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var dust = Make("dust", Vector3.zero);
         var particles = dust.AddComponent<ParticleSystem>();
         var emission = particles.emission;
@@ -94,8 +93,7 @@ public class FieldEffectTests : GameTest
     [Fact]
     public void GlideAndDashSoundsFadeInThenOutAndLeave()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         Check_If_Grounded.isGrounded = false;
         Mover.isAirDashingProne = false;
         var clip = new AudioClip();

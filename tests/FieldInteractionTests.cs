@@ -10,8 +10,7 @@ public class FieldInteractionTests : GameTest
     [Fact]
     public void AcceptCollectsTheItemThePlayerStandsAt()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var item = Make("potion", Vector3.zero);
         Trigger<BoxCollider>(item);
         var collector = item.AddComponent<ItemCollector>();

@@ -14,8 +14,7 @@ public class FieldPlayerTests : GameTest
         SceneManager.Register("Field");
         Check_If_Grounded.isGrounded = Check_If_Grounded.eastSideHit = Check_If_Grounded.westSideHit = false;
         Mover.isDodging = Mover.isAirDashing = Mover.isAirDashingProne = false;
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var ground = Make("Ground", new Vector3(0, -0.5f, 0));
         ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
         player = Make("Player_Field", new Vector3(0, 1, 0));

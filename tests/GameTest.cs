@@ -78,6 +78,22 @@ public abstract class GameTest
         return input;
     }
 
+    // The keyboard map above with the game's input manager, LanvaNex, in the scene.
+    protected static void Keys()
+    {
+        FieldKeys();
+        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+    }
+
+    // A key pressed for one frame and released for the next.
+    protected static void Tap(string key)
+    {
+        Input.Press(key);
+        PlayerLoop.Frames(1);
+        Input.Release(key);
+        PlayerLoop.Frames(1);
+    }
+
     // Adds a script with its fields set before its Awake and OnEnable, as a scene or prefab would.
     protected static T Add<T>(GameObject go, Action<T> setup) where T : Component
     {

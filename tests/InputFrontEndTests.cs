@@ -11,8 +11,7 @@ public class InputFrontEndTests : GameTest
     [Fact]
     public void LanvaNexReadsAxesAndButtonsThroughRewired()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         Input.Press("left");
         Input.Press("space");
         PlayerLoop.Frames(1);
@@ -30,8 +29,7 @@ public class InputFrontEndTests : GameTest
     [Fact]
     public void FullTiltCountsAsRunOnlyWithTheSwitchOn()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         Input.Press("up");
         PlayerLoop.Frames(1);
         Assert.False(LanvaNex.GetButton("Run"));
@@ -46,8 +44,7 @@ public class InputFrontEndTests : GameTest
     [Fact]
     public void BattleCursorRepeatsAtMostEveryQuarterSecond()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         ORK.Battle.InBattle = true;
         LanvaNex.cursorTimeSinceLastTrue_Right = -1f;
         Input.Press("right");

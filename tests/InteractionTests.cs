@@ -7,20 +7,6 @@ using Xunit;
 // Things the player works with Accept, the zoom keys and the slap key, and the LD40 save floppies.
 public class InteractionTests : GameTest
 {
-    static void Keys()
-    {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
-    }
-
-    static void Tap(string key)
-    {
-        Input.Press(key);
-        PlayerLoop.Frames(1);
-        Input.Release(key);
-        PlayerLoop.Frames(1);
-    }
-
     [Fact]
     public void AcceptStartsTheEventThePlayerStandsAtAndShowsTheMazeMark()
     {

@@ -13,14 +13,6 @@ public class LanvaNexBackupTests : GameTest
         return go;
     }
 
-    static void Tap(string key)
-    {
-        Input.Press(key);
-        PlayerLoop.Frames(1);
-        Input.Release(key);
-        PlayerLoop.Frames(1);
-    }
-
     [Fact]
     public void BackupMirrorsItsKeysInOrkAndFeedsOrkInputKeys()
     {

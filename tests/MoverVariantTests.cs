@@ -31,8 +31,7 @@ public class MoverVariantTests : GameTest
     [Fact]
     public void Mover2DWalksEightWaysAndRuns()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var avatar = new GameObject("avatar");
         var anim = avatar.AddComponent<Animator>();
         var rb = avatar.AddComponent<Rigidbody2D>();

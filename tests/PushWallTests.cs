@@ -125,8 +125,7 @@ public class PushWallTests : GameTest
     [Fact]
     public void LeverWallsSlideAfterTheLeverAndRememberTheirPlaceInOrk()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var lever = new GameObject("lever");
         var leverAnim = lever.AddComponent<Animator>();
         var wall = Wall<Dungeon_FourthWallPush_Script>(3, (w, s) =>
@@ -154,8 +153,7 @@ public class PushWallTests : GameTest
     [Fact]
     public void FifthWallSlidesOnceAndThenOnlyRocksItsLever()
     {
-        FieldKeys();
-        new GameObject("LanvaNex").AddComponent<LanvaNex>();
+        Keys();
         var lever = new GameObject("lever");
         var leverAnim = lever.AddComponent<Animator>();
         var wall = Wall<Dungeon_FifthWallPush_Script>(2, (w, s) =>

@@ -190,7 +190,7 @@ namespace UnityEngine
         public const int AllLayers = ~0;
         public static bool queriesHitTriggers = true;
 
-        static Dictionary<string, KeyValuePair<Collider, Collider>> s_Contacts = new Dictionary<string, KeyValuePair<Collider, Collider>>();
+        static readonly Contact.Set<Collider> s_Contacts = new Contact.Set<Collider>();
 
         internal static void Clear()
         {
@@ -216,29 +216,16 @@ namespace UnityEngine
                 Rigidbody rb = go.activeInHierarchy ? go.GetComponent<Rigidbody>() : null;
                 if (rb != null) rb.Step(Time.fixedDeltaTime);
             }
-            var now = new Dictionary<string, KeyValuePair<Collider, Collider>>();
-            List<Collider> all = Colliders();
-            for (int i = 0; i < all.Count; i++)
-            {
-                for (int j = i + 1; j < all.Count; j++)
-                {
-                    Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra == null && rb == null || ra == rb) continue;
-                    if (ra != null && !ra.detectCollisions || rb != null && !rb.detectCollisions) continue;
-                    if (!a.bounds.Intersects(b.bounds)) continue;
-                    now[Key(a, b)] = new KeyValuePair<Collider, Collider>(a, b);
-                }
-            }
-            foreach (var pair in now) Touch(pair.Value.Key, pair.Value.Value, s_Contacts.ContainsKey(pair.Key) ? "Stay" : "Enter");
-            foreach (var pair in s_Contacts)
-            {
-                if (!now.ContainsKey(pair.Key) && pair.Value.Key.InPlay && pair.Value.Value.InPlay) Touch(pair.Value.Key, pair.Value.Value, "Exit");
-            }
-            s_Contacts = now;
+            s_Contacts.Step(Colliders(), Touching, c => c.InPlay, Touch);
         }
 
-        static string Key(Object a, Object b) { return a.GetHashCode() + ":" + b.GetHashCode(); }
+        static bool Touching(Collider a, Collider b)
+        {
+            Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+            if (ra == null && rb == null || ra == rb) return false;
+            if (ra != null && !ra.detectCollisions || rb != null && !rb.detectCollisions) return false;
+            return a.bounds.Intersects(b.bounds);
+        }
 
         static void Touch(Collider a, Collider b, string phase)
         {
@@ -316,9 +303,40 @@ namespace UnityEngine
         }
     }
 
-    // What 3D and 2D contacts share: delivery of the messages and the normal of a box face.
+    // What 3D and 2D contacts share: the pairs touching from step to step, delivery of the messages
+    // and the normal of a box face.
     internal static class Contact
     {
+        internal static string Key(Object a, Object b) { return a.GetHashCode() + ":" + b.GetHashCode(); }
+
+        // The pairs of colliders that touched at the last fixed step.
+        internal sealed class Set<T> where T : Component
+        {
+            Dictionary<string, KeyValuePair<T, T>> m_Last = new Dictionary<string, KeyValuePair<T, T>>();
+
+            internal void Clear() { m_Last.Clear(); }
+
+            // Sends Enter or Stay for each touching pair, and Exit for each pair that no longer touches
+            // while both colliders are still in play.
+            internal void Step(List<T> all, Func<T, T, bool> touching, Func<T, bool> inPlay, Action<T, T, string> touch)
+            {
+                var now = new Dictionary<string, KeyValuePair<T, T>>();
+                for (int i = 0; i < all.Count; i++)
+                {
+                    for (int j = i + 1; j < all.Count; j++)
+                    {
+                        if (touching(all[i], all[j])) now[Key(all[i], all[j])] = new KeyValuePair<T, T>(all[i], all[j]);
+                    }
+                }
+                foreach (var pair in now) touch(pair.Value.Key, pair.Value.Value, m_Last.ContainsKey(pair.Key) ? "Stay" : "Enter");
+                foreach (var pair in m_Last)
+                {
+                    if (!now.ContainsKey(pair.Key) && inPlay(pair.Value.Key) && inPlay(pair.Value.Value)) touch(pair.Value.Key, pair.Value.Value, "Exit");
+                }
+                m_Last = now;
+            }
+        }
+
         // Contact messages go to every script on the object, enabled or not, as in Unity, and to
         // the object of the rigidbody the collider belongs to.
         internal static void Send(Component c, string message, object arg)

@@ -161,7 +161,7 @@ namespace UnityEngine
         public static bool queriesHitTriggers = true;
 
         static readonly HashSet<string> s_Ignored = new HashSet<string>();
-        static Dictionary<string, KeyValuePair<Collider2D, Collider2D>> s_Contacts = new Dictionary<string, KeyValuePair<Collider2D, Collider2D>>();
+        static readonly Contact.Set<Collider2D> s_Contacts = new Contact.Set<Collider2D>();
 
         internal static void Clear()
         {
@@ -170,20 +170,18 @@ namespace UnityEngine
             queriesHitTriggers = true;
         }
 
-        static string Key(Object a, Object b) { return a.GetHashCode() + ":" + b.GetHashCode(); }
-
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2) { IgnoreCollision(collider1, collider2, true); }
         public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore)
         {
             if (ignore)
             {
-                s_Ignored.Add(Key(collider1, collider2));
-                s_Ignored.Add(Key(collider2, collider1));
+                s_Ignored.Add(Contact.Key(collider1, collider2));
+                s_Ignored.Add(Contact.Key(collider2, collider1));
             }
             else
             {
-                s_Ignored.Remove(Key(collider1, collider2));
-                s_Ignored.Remove(Key(collider2, collider1));
+                s_Ignored.Remove(Contact.Key(collider1, collider2));
+                s_Ignored.Remove(Contact.Key(collider2, collider1));
             }
         }
 
@@ -219,25 +217,14 @@ namespace UnityEngine
                 Rigidbody2D rb = go.activeInHierarchy ? go.GetComponent<Rigidbody2D>() : null;
                 if (rb != null) rb.Step(Time.fixedDeltaTime);
             }
-            var now = new Dictionary<string, KeyValuePair<Collider2D, Collider2D>>();
-            List<Collider2D> all = Colliders();
-            for (int i = 0; i < all.Count; i++)
-            {
-                for (int j = i + 1; j < all.Count; j++)
-                {
-                    Collider2D a = all[i], b = all[j];
-                    Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if (ra == null && rb == null || ra == rb || s_Ignored.Contains(Key(a, b))) continue;
-                    if (!Overlap(a.bounds, b.bounds)) continue;
-                    now[Key(a, b)] = new KeyValuePair<Collider2D, Collider2D>(a, b);
-                }
-            }
-            foreach (var pair in now) Touch(pair.Value.Key, pair.Value.Value, s_Contacts.ContainsKey(pair.Key) ? "Stay" : "Enter");
-            foreach (var pair in s_Contacts)
-            {
-                if (!now.ContainsKey(pair.Key) && pair.Value.Key.InPlay && pair.Value.Value.InPlay) Touch(pair.Value.Key, pair.Value.Value, "Exit");
-            }
-            s_Contacts = now;
+            s_Contacts.Step(Colliders(), Touching, c => c.InPlay, Touch);
+        }
+
+        static bool Touching(Collider2D a, Collider2D b)
+        {
+            Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+            if (ra == null && rb == null || ra == rb || s_Ignored.Contains(Contact.Key(a, b))) return false;
+            return Overlap(a.bounds, b.bounds);
         }
 
         static void Touch(Collider2D a, Collider2D b, string phase)
