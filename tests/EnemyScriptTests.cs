@@ -251,14 +251,14 @@ public class EnemyScriptTests : GameTest
         var chibi = Make("chibi", new Vector3(1, 2, 0));
         var sr = chibi.AddComponent<SpriteRenderer>();
         sr.sprite = new Sprite();
-        sr.color = Color.cyan;
+        sr.color = Color.blue;
         var trail = Add<After_Image>(chibi, a => { a.spawnRate = 0.1f; a.destroyTime = 0.25f; });
         PlayerLoop.Run(0.15f);
         var copies = System.Array.FindAll(Object.FindObjectsOfType<Afterimage_Lerp>(), a => a != null);
         Assert.Equal(2, copies.Length);
         var copy = copies[0].GetComponent<SpriteRenderer>();
         Assert.Same(sr.sprite, copy.sprite);
-        Assert.Equal(Color.cyan, copy.color);
+        Assert.Equal(Color.blue, copy.color);
         Assert.Equal(new Vector3(1, 2, 0), copy.transform.position);
         Assert.NotNull(copy.GetComponent<Layer_Order>());
         trail.enabled = false;

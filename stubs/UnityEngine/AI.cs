@@ -10,15 +10,12 @@ namespace UnityEngine.AI
     public class NavMeshPath
     {
         public NavMeshPathStatus status { get; internal set; }
-        public Vector3[] corners { get; internal set; }
-        public NavMeshPath() { status = NavMeshPathStatus.PathInvalid; corners = new Vector3[0]; }
+        public NavMeshPath() { status = NavMeshPathStatus.PathInvalid; }
     }
 
     public struct NavMeshHit
     {
         public Vector3 position { get; internal set; }
-        public float distance { get; internal set; }
-        public bool hit { get; internal set; }
     }
 
     public static class NavMesh
@@ -27,7 +24,7 @@ namespace UnityEngine.AI
 
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition, distance = 0f, hit = true };
+            hit = new NavMeshHit { position = sourcePosition };
             return true;
         }
     }
@@ -40,7 +37,6 @@ namespace UnityEngine.AI
         public float speed = 3.5f;
         public bool autoBraking = true;
         public bool isStopped;
-        public float stoppingDistance;
 
         public bool isOnNavMesh { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
@@ -57,7 +53,6 @@ namespace UnityEngine.AI
 
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
         {
-            path.corners = new[] { transform.position, targetPosition };
             path.status = NavMeshPathStatus.PathComplete;
             return true;
         }

@@ -18,8 +18,6 @@ namespace UnityEngine
     {
         internal string m_Name;
         public float normalizedTime { get; internal set; }
-        public float length { get { return 1f; } }
-        public int shortNameHash { get { return Animator.StringToHash(m_Name); } }
 
         // The state's own name, or its path on the base layer.
         public bool IsName(string name) { return name == m_Name || name == "Base Layer." + m_Name; }
@@ -33,11 +31,8 @@ namespace UnityEngine
 
         public float speed = 1f;
         public RuntimeAnimatorController runtimeAnimatorController;
-        public bool applyRootMotion;
 
         public bool isInitialized { get { return m_Enabled && gameObject.activeInHierarchy; } }
-
-        public static int StringToHash(string name) { return name == null ? 0 : name.GetHashCode(); }
 
         T Get<T>(string name)
         {
@@ -47,7 +42,6 @@ namespace UnityEngine
 
         public float GetFloat(string name) { return Get<float>(name); }
         public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) { m_Parameters[name] = value; }
         public int GetInteger(string name) { return Get<int>(name); }
         public void SetInteger(string name, int value) { m_Parameters[name] = value; }
         public bool GetBool(string name) { return Get<bool>(name); }

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
@@ -16,7 +13,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
 
         // Host side: every clip this source was asked to play, in order, for the host to read.
@@ -39,7 +35,6 @@ namespace UnityEngine
         bool m_Emitting = true;
         public bool isPlaying { get; private set; } = true;
         public bool isStopped { get { return !isPlaying; } }
-        public bool isEmitting { get { return isPlaying && m_Emitting; } }
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }

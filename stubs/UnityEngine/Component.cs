@@ -52,8 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
-
         internal virtual void OnEnabledChanged() { }
     }
 }

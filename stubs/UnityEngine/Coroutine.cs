@@ -17,21 +17,10 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour m_Owner;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
-        internal string m_MethodName;
         internal bool m_Done;
         object m_Waiting;
         float m_ResumeTime;
@@ -48,7 +37,6 @@ namespace UnityEngine
         {
             if (m_Done) return false;
             if (m_Waiting is WaitForEndOfFrame) return phase == PlayerLoop.Phase.EndOfFrame;
-            if (m_Waiting is WaitForFixedUpdate) return phase == PlayerLoop.Phase.Fixed;
             if (phase != PlayerLoop.Phase.Update) return false;
             if (m_Waiting is WaitForSeconds) return Time.time >= m_ResumeTime;
             if (m_Waiting is Coroutine) return ((Coroutine)m_Waiting).m_Done;
@@ -100,6 +88,5 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; }
     }
 }

@@ -116,8 +116,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { PlayerLoop.CancelInvokes(this, methodName); }
 
-        public bool IsInvoking(string methodName) { return PlayerLoop.IsInvoking(this, methodName); }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!m_GameObject.activeInHierarchy)
@@ -141,23 +139,12 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            var c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-            if (c != null) c.m_MethodName = methodName;
-            return c;
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in m_Coroutines) if (c.m_MethodName == methodName) c.m_Done = true;
+            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
         }
 
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in m_Coroutines) c.m_Done = true;
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

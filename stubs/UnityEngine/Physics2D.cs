@@ -100,12 +100,9 @@ namespace UnityEngine
         }
     }
 
-    public enum CapsuleDirection2D { Vertical = 0, Horizontal = 1 }
-
     public class CapsuleCollider2D : Collider2D
     {
         public Vector2 size = Vector2.one;
-        public CapsuleDirection2D direction;
         internal override Vector2 LocalSize() { return size; }
     }
 
@@ -156,8 +153,6 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = ~4;
-        public const int AllLayers = ~0;
         public static bool queriesHitTriggers = true;
 
         static readonly HashSet<string> s_Ignored = new HashSet<string>();
@@ -246,8 +241,6 @@ namespace UnityEngine
             return (layerMask & (1 << c.gameObject.layer)) != 0 && (!c.isTrigger || queriesHitTriggers);
         }
 
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return BoxCast(origin, Vector2.zero, 0f, direction, distance, layerMask); }
 
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        internal enum Phase { Fixed, Update, EndOfFrame }
+        internal enum Phase { Update, EndOfFrame }
 
         sealed class InvokeCall
         {
@@ -43,8 +43,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
-            Time.unscaledTime += deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
@@ -57,12 +55,9 @@ namespace UnityEngine
             {
                 Time.fixedTime += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                Time.inFixedTimeStep = true;
                 Send("FixedUpdate");
                 Physics.Simulate();
                 Physics2D.Simulate();
-                RunCoroutines(Phase.Fixed);
-                Time.inFixedTimeStep = false;
             }
             Time.deltaTime = frameDelta;
 
@@ -191,11 +186,6 @@ namespace UnityEngine
             s_Invokes.RemoveAll(c => c.target == target && (method == null || c.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return s_Invokes.Exists(c => c.target == target && c.method == method);
-        }
-
         static void RunInvokes()
         {
             // Due calls run in the order of their times, as Unity's delayed calls do.
@@ -235,21 +225,17 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedTime { get; internal set; }
         public static float fixedDeltaTime { get; set; }
         public static float timeScale { get; set; }
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static bool inFixedTimeStep { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
 
         static Time() { Reset(); }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = timeSinceLevelLoad = 0f;
+            time = deltaTime = fixedTime = timeSinceLevelLoad = 0f;
             fixedDeltaTime = 0.02f;
             timeScale = 1f;
             frameCount = 0;

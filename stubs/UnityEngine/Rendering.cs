@@ -28,11 +28,6 @@ namespace UnityEngine
 
     public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { }
-    }
-
     public class Sprite : Object { }
 
     public class Material : Object
@@ -62,7 +57,6 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
         public Color GetColor(string name) { return Get(name, Color.white); }
         public void SetColor(string name, Color value) { m_Properties[name] = value; }
@@ -151,9 +145,6 @@ namespace UnityEngine
         public bool orthographic;
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public Color backgroundColor;
 
         public static Camera main
         {
@@ -202,7 +193,6 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color = Color.white;
-        public float intensity = 1f;
         public LightShadows shadows;
     }
 

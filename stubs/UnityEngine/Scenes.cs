@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -38,12 +37,9 @@ namespace UnityEngine.SceneManagement
             sceneLoaded = null;
         }
 
-        public static int sceneCountInBuildSettings { get { return s_Build.Count; } }
-
         public static Scene GetActiveScene() { return s_Active; }
 
         public static void LoadScene(string sceneName) { LoadScene(s_Build.IndexOf(sceneName), sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, "#" + sceneBuildIndex); }
 
         static void LoadScene(int index, string asked)
@@ -77,7 +73,8 @@ namespace UnityEngine.SceneManagement
                 Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded because it has not been added to the build settings");
                 return null;
             }
-            var op = new AsyncOperation { allowSceneActivation = true };
+
+            var op = new AsyncOperation();
             s_Loading.Add(new KeyValuePair<AsyncOperation, int>(op, sceneBuildIndex));
             return op;
         }
@@ -88,7 +85,7 @@ namespace UnityEngine.SceneManagement
             {
                 AsyncOperation op = pair.Key;
                 op.progress = Mathf.Min(0.9f, op.progress + 0.3f);
-                if (op.progress < 0.9f || !op.allowSceneActivation) continue;
+                if (op.progress < 0.9f) continue;
                 s_Loading.Remove(pair);
                 LoadScene(pair.Value, "#" + pair.Value);
                 PlayerLoop.AfterDestroys(() => { op.progress = 1f; op.isDone = true; });
