@@ -59,7 +59,6 @@ namespace ORKFramework
         public Vector3 GetVector3(string key) { return Get(vectors, key, Vector3.zero); }
 
         public bool Check(string key, bool value) { return GetBool(key) == value; }
-        public bool Check(string key, float value) { return GetFloat(key) == value; }
         public bool Check(string key, string value) { return GetString(key) == value; }
 
         internal void Clear()

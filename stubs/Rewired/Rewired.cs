@@ -18,7 +18,7 @@ namespace Rewired
         public Player GetPlayer(int playerId)
         {
             Player p;
-            if (!byId.TryGetValue(playerId, out p)) byId[playerId] = p = new Player(playerId);
+            if (!byId.TryGetValue(playerId, out p)) byId[playerId] = p = new Player();
             return p;
         }
 
@@ -53,9 +53,6 @@ namespace Rewired
 
     public class Player
     {
-        internal Player(int id) { this.id = id; }
-
-        public readonly int id;
         public readonly ControllerHelper controllers = new ControllerHelper();
 
         // Host side: maps a button action to a key, or an axis action to its negative and positive keys.
