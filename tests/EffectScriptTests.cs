@@ -227,6 +227,7 @@ public class EffectScriptTests : GameTest
         Input.Press("Up");
         PlayerLoop.Run(1.5f);
         Assert.InRange(rend.material.GetFloat("_blurSizeXY"), 1.45f, 1.55f);
+        Assert.Contains("Current value: 1.", GUI.shown[0]);
         Input.Release("Up");
         Input.Press("Down");
         PlayerLoop.Run(2f);

@@ -1,6 +1,7 @@
 // Engine stand-in: the player loop, the host's one entry that advances the game by frames. Each frame:
 // Start for new scripts, FixedUpdate at the fixed step (then the physics step), Update, due Invokes,
-// coroutines, LateUpdate, end-of-frame coroutines, then the destroys that are due.
+// coroutines, LateUpdate, rendering (OnWillRenderObject, OnGUI), end-of-frame coroutines, then the
+// destroys that are due.
 using System;
 using System.Collections.Generic;
 
@@ -72,6 +73,8 @@ namespace UnityEngine
             }
             Send("LateUpdate");
             Render();
+            GUI.shown.Clear();
+            Send("OnGUI");
             RunCoroutines(Phase.EndOfFrame);
             RunDestroys();
             foreach (Action after in s_AfterDestroys.ToArray()) after();

@@ -240,9 +240,16 @@ namespace UnityEngine
         public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 
+    // The immediate-mode GUI: what the scripts' OnGUI showed in the last frame is kept in GUI.shown.
     public static class GUI
     {
-        public static string TextArea(Rect position, string text) { return text; }
+        public static readonly List<string> shown = new List<string>();
+
+        public static string TextArea(Rect position, string text)
+        {
+            shown.Add(text);
+            return text;
+        }
     }
 }
 
