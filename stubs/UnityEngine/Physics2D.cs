@@ -131,12 +131,9 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other, Collider2D own) { collider = other; otherCollider = own; }
+        internal Collision2D(Collider2D other) { collider = other; }
         public Collider2D collider { get; private set; }
-        public Collider2D otherCollider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct RaycastHit2D
@@ -145,8 +142,6 @@ namespace UnityEngine
         public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
         public Collider2D collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
@@ -231,8 +226,8 @@ namespace UnityEngine
             }
             else
             {
-                Contact.Send(a, "OnCollision" + phase + "2D", new Collision2D(b, a));
-                Contact.Send(b, "OnCollision" + phase + "2D", new Collision2D(a, b));
+                Contact.Send(a, "OnCollision" + phase + "2D", new Collision2D(b));
+                Contact.Send(b, "OnCollision" + phase + "2D", new Collision2D(a));
             }
         }
 
