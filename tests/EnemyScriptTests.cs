@@ -94,7 +94,7 @@ public class EnemyScriptTests : GameTest
         new GameObject("spine").transform.SetParent(root.transform);
         var view = new GameObject("view").AddComponent<ViewSkeleton>();
         view.rootNode = root.transform;
-        view.PopulateChildren();
+        PlayerLoop.DrawGizmos(null);
         Assert.Equal(2, view.childNodes.Length);
     }
 

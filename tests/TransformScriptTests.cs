@@ -238,7 +238,12 @@ public class TransformScriptTests : GameTest
     [Fact]
     public void StaticArrayDeclarerSurvivesAsTheInventoryHolder()
     {
-        new GameObject("holder").AddComponent<StaticArrayDeclarer>();
+        UnityEngine.SceneManagement.SceneManager.Register("Maze", "Town");
+        var holder = new GameObject("holder");
+        holder.AddComponent<StaticArrayDeclarer>();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Town");
+        PlayerLoop.Frames(1);
+        Assert.True(holder != null);
         Assert.Equal(100, StaticArrayDeclarer.inventoryVector4Array.Length);
     }
 }
