@@ -76,7 +76,7 @@ public class NavmeshAiTests : GameTest
         wander.wanderRadius = 5f;
         wander.wanderTimer = 100f;
         npc.SetActive(true);
-        PlayerLoop.Run(6.1f);
+        for (int i = 0; i < 370 && wander.enabled; i++) PlayerLoop.Frames(1);
         Assert.False(wander.enabled);
         Assert.True(patrol.enabled || idle.enabled);
     }
