@@ -32,8 +32,6 @@ namespace UnityEngine
             return m;
         }
 
-        internal bool HasMessage(string name) { return FindMethod(GetType(), name) != null; }
-
         // Sends a message by name; a message that returns IEnumerator runs as a coroutine, as in Unity.
         internal void Send(string name, params object[] args)
         {
