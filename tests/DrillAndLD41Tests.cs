@@ -52,13 +52,8 @@ public class DrillAndLD41Tests : GameTest
         var cam = new GameObject("FollowingCamera");
         var thing = Make("thing", new Vector3(2, 0, 0));
         var v = Add<VibratorVariableSpeed>(thing, s => { s.shakeCam = true; s.randomizeVibrationAmount = false; s.randomSpeedBool = false; s.maxMoveAmountX = 0.1f; });
-        float min = 2f, max = 2f;
-        for (int i = 0; i < 30; i++)
-        {
-            PlayerLoop.Frames(1);
-            min = Mathf.Min(min, thing.transform.position.x);
-            max = Mathf.Max(max, thing.transform.position.x);
-        }
+        float min, max;
+        Sweep(30, () => thing.transform.position.x, out min, out max);
         Assert.Equal(1.9f, min, 3);
         Assert.Equal(2.1f, max, 3);
         Assert.NotEqual(0f, cam.transform.localPosition.x);

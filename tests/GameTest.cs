@@ -94,6 +94,18 @@ public abstract class GameTest
         PlayerLoop.Frames(1);
     }
 
+    // The lowest and highest value read over the given number of frames, from the value now.
+    protected static void Sweep(int frames, Func<float> read, out float min, out float max)
+    {
+        min = max = read();
+        for (int i = 0; i < frames; i++)
+        {
+            PlayerLoop.Frames(1);
+            min = Mathf.Min(min, read());
+            max = Mathf.Max(max, read());
+        }
+    }
+
     // Adds a script with its fields set before its Awake and OnEnable, as a scene or prefab would.
     protected static T Add<T>(GameObject go, Action<T> setup) where T : Component
     {

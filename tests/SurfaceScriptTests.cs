@@ -130,13 +130,8 @@ public class SurfaceScriptTests : GameTest
         var go = Make("couture", new Vector3(10, 0, 0));
         go.AddComponent<Animator>();
         Add<ChibiCoutureBehaviorScript>(go, c => { c.xLength = 2; c.yHeight = 1; c.speed = 0.4f; });
-        float min = 99, max = -99;
-        for (int i = 0; i < 200; i++)
-        {
-            PlayerLoop.Frames(1);
-            min = Mathf.Min(min, go.transform.position.x);
-            max = Mathf.Max(max, go.transform.position.x);
-        }
+        float min, max;
+        Sweep(200, () => go.transform.position.x, out min, out max);
         Assert.Equal(8f, min, 1);
         Assert.Equal(12f, max, 1);
     }

@@ -88,13 +88,8 @@ public class TransformScriptTests : GameTest
     {
         var go = Make("bob", new Vector3(0, 1, 0));
         Add<Freeze_Then_Move_Child_Position_>(go, f => { f.amplitude = 0.5f; f.speed = 0.25f; });
-        float min = 1f, max = 1f;
-        for (int i = 0; i < 30; i++)
-        {
-            PlayerLoop.Frames(1);
-            min = Mathf.Min(min, go.transform.position.y);
-            max = Mathf.Max(max, go.transform.position.y);
-        }
+        float min, max;
+        Sweep(30, () => go.transform.position.y, out min, out max);
         Assert.Equal(0.5f, min, 3);
         Assert.Equal(1.5f, max, 3);
     }
