@@ -57,7 +57,7 @@ public class AirshipTests : GameTest
         Assert.Equal("Airship_Root", ship.name);
         Assert.True(Airship_Controller_Script.inAirship);
         Assert.Equal(LightShadows.None, sun.GetComponent<Light>().shadows);
-        Assert.Same(transparent, ocean.GetComponent<Renderer>().material);
+        Assert.Same(transparent, ocean.GetComponent<Renderer>().sharedMaterial);
         Assert.True(mirror.GetComponent<MirrorScript>().enabled);
         Assert.True(RenderSettings.fog);
         PlayerLoop.Frames(2);
@@ -66,7 +66,7 @@ public class AirshipTests : GameTest
         Assert.False(Airship_Controller_Script.inAirship);
         Assert.Equal(LightShadows.Soft, sun.GetComponent<Light>().shadows);
         Assert.False(mirror.GetComponent<MirrorScript>().enabled);
-        Assert.NotSame(transparent, ocean.GetComponent<Renderer>().material);
+        Assert.NotSame(transparent, ocean.GetComponent<Renderer>().sharedMaterial);
     }
 
     [Fact]

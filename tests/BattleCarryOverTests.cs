@@ -63,8 +63,10 @@ public class BattleCarryOverTests : GameTest
         mesh.vertices = new[] { Vector3.zero, Vector3.right, Vector3.forward, Vector3.zero, Vector3.up, Vector3.right };
         mesh.triangles = new[] { 0, 2, 1, 3, 1, 4 };
         mesh.RecalculateNormals();
+        var plain = Make("plain", Vector3.zero);
+        plain.AddComponent<MeshFilter>().sharedMesh = mesh;
         var mat = new Material((Shader)null);
-        Add<Demonstration_MeshProcessing>(new GameObject("demo"), d => { d.g = new[] { cube }; d.mat = mat; });
+        Add<Demonstration_MeshProcessing>(new GameObject("demo"), d => { d.g = new[] { cube, plain }; d.mat = mat; });
         PlayerLoop.Frames(1);
         var outline = GameObject.Find("corner processed outline");
         Assert.Equal(new Vector3(1, 2, 3), outline.transform.position);
@@ -76,5 +78,6 @@ public class BattleCarryOverTests : GameTest
         Assert.Equal(n[1], n[5]);
         Assert.Equal((mesh.normals[0] + mesh.normals[3]).normalized, n[0]);
         Assert.Equal(0.025f, outline.GetComponent<MeshRenderer>().material.GetFloat("_Width"));
+        Assert.Equal(0.05f, GameObject.Find("plain processed outline").GetComponent<MeshRenderer>().material.GetFloat("_Width"));
     }
 }

@@ -6,28 +6,36 @@ using Xunit;
 public class CarpetAndCyclopsTests : GameTest
 {
     [Fact]
-    public void CarpetFliesTheChibiAndReturnsHomeWhenItsTimeIsUp()
+    public void CarpetFliesTheChibiReturnsHomeWhenItsTimeIsUpAndFliesAgain()
     {
         Keys();
-        Moving_Platform_2D_Script.inside2D = true;
-        Moving_Platform_2D_Script.onCarpet = true;
         Mover_ChibiCaldavel.facingRight = true;
         Check_If_Grounded_ChibiCaldavel.topSideHit2D_Chibi = false;
-        var carpet = Make("LD40_Carpet", new Vector3(0, 2, 0));
-        carpet.AddComponent<SpriteRenderer>();
-        carpet.AddComponent<BoxCollider2D>();
-        Add<LD40_CarpetScript>(carpet, c => { c.carpetPrefab = PlayerLoop.Prefab("homeCarpet"); c.myLayerMask = 1; });
-        var rider = Make("rider", new Vector3(0, 2.5f, 0));
-        rider.transform.SetParent(carpet.transform);
+        var prefab = PlayerLoop.Prefab("LD40_Carpet");
+        prefab.tag = "MovingPlatform";
+        prefab.AddComponent<SpriteRenderer>();
+        Trigger<BoxCollider2D>(prefab);
+        var script = prefab.AddComponent<LD40_CarpetScript>();
+        script.carpetPrefab = prefab; script.myLayerMask = 1;
+        var carpet = Object.Instantiate(prefab, new Vector3(0, 2, 0), Quaternion.identity);
+        var rider = Body2D("rider", new Vector3(0, 2.5f, 0), "Player");
+        rider.layer = LayerMask.NameToLayer("Player");
+        rider.AddComponent<Moving_Platform_2D_Script>();
         Input.Press("up");
         PlayerLoop.Run(1f);
+        Assert.Same(carpet.transform, rider.transform.parent);
         Assert.InRange(carpet.transform.position.x, 1.1f, 1.4f);
         Assert.True(carpet.transform.position.y > 3f);
         Input.Release("up");
         PlayerLoop.Run(11.6f);
         Assert.True(carpet == null);
         Assert.Null(rider.transform.parent);
-        Assert.Equal(new Vector3(0, 2, 0), GameObject.Find("homeCarpet(Clone)").transform.position);
+        var home = Named("LD40_Carpet(Clone)(Clone)")[0];
+        Assert.Equal(new Vector3(0, 2, 0), home.position);
+        rider.transform.position = new Vector3(0, 2.5f, 0);
+        PlayerLoop.Run(0.5f);
+        Assert.Same(home, rider.transform.parent);
+        Assert.True(home.position.x > 0.5f);
     }
 
     [Fact]

@@ -47,6 +47,8 @@ public class Chibi2DScriptTests : GameTest
         Assert.True(respawned != null);
         Assert.Equal(2f, respawned.GetComponent<Simple_2D_Movement_AI>().maxSpeed);
         Assert.InRange(Vector3.Distance(last, respawned.transform.position), 0f, 0.2f);
+        PlayerLoop.Run(0.5f);
+        Assert.NotEqual(0f, respawned.GetComponent<Rigidbody2D>().velocity.x);
     }
 
     [Fact]

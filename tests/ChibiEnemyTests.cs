@@ -50,6 +50,10 @@ public class ChibiEnemyTests : GameTest
         var copy = GameObject.Find("poolman(Clone)");
         Assert.Equal(new Vector3(-5, 0, 0), copy.transform.position);
         Assert.Equal(-1, copy.GetComponent<ChibiPoolman_Behavior>().facing);
+        Assert.Equal(1f, Anim(copy).GetFloat("AnimNumber"));
+        Assert.Equal(2f, Anim(copy).GetFloat("ModeNumber"));
+        Assert.Equal(0, copy.GetComponent<LD41_Enemy_Health>().health);
+        Assert.Equal(0f, Anim(prefab).GetFloat("ModeNumber"));
         PlayerLoop.Run(1f);
         Assert.True(pool == null);
     }

@@ -28,7 +28,6 @@ public class ChibiPlayerTests : GameTest
         sprite.AddComponent<After_Image>().enabled = false;
         sprite.transform.SetParent(chibi.transform, false);
         var charge = new GameObject("charge");
-        charge.AddComponent<MeshRenderer>();
         var mover = chibi.AddComponent<Mover_ChibiCaldavel>();
         mover.chargedShotSystem = charge.AddComponent<ParticleSystem>();
         mover.swordPrefab = Shot("sword");
@@ -77,6 +76,7 @@ public class ChibiPlayerTests : GameTest
         Tap("x", 80);
         Assert.NotNull(GameObject.Find("bigShot(Clone)"));
         Assert.Equal(4f, GameObject.Find("bigShot(Clone)").GetComponent<Rigidbody2D>().velocity.x);
+        Assert.Equal("Layer_2", GameObject.Find("charge").GetComponent<Renderer>().sortingLayerName);
     }
 
     [Fact]

@@ -25,9 +25,9 @@ public class ColorAndGroundScriptTests : GameTest
     }
 
     [Fact]
-    // The stand-in's whole ground is walkable, so the first check hands the follower back.
-    public void FlyingFollowerChasesThenHandsBackToTheNavmesh()
+    public void FlyingFollowerChasesThenHandsBackToTheNavmeshOnlyOverTheGround()
     {
+        Ground(0f);
         var leader = Body("leader", new Vector3(0, 0, 4), "Player");
         leader.layer = LayerMask.NameToLayer("Player");
         leader.GetComponent<Rigidbody>().isKinematic = true;
@@ -35,7 +35,7 @@ public class ColorAndGroundScriptTests : GameTest
         follower.layer = LayerMask.NameToLayer("Follower");
         follower.SetActive(false);
         follower.AddComponent<CapsuleCollider>();
-        follower.AddComponent<Rigidbody>();
+        var body = follower.AddComponent<Rigidbody>();
         follower.AddComponent<NavMeshAgent>();
         var grounded = follower.AddComponent<Follower_CheckIfGrounded>();
         grounded.myLayerMask = 1;
@@ -44,10 +44,20 @@ public class ColorAndGroundScriptTests : GameTest
         var flying = follower.AddComponent<Follower_Chase_Flying>();
         flying.detectionLayer = 1 << leader.layer;
         follower.SetActive(true);
-        Assert.Equal(10f, follower.GetComponent<Rigidbody>().velocity.y);
+        Assert.Equal(10f, body.velocity.y);
         Assert.True(follower.GetComponent<CapsuleCollider>().enabled);
         PlayerLoop.Run(0.3f);
-        Assert.True(follower.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.True(body.velocity.z > 0);
+        Assert.True(follower.transform.position.y > 1f);
+        Assert.True(flying.enabled);
+        Assert.False(nav.enabled);
+        // The stand-in has no gravity: the host brings the follower down and holds it on the ground.
+        for (int i = 0; i < 60 && flying.enabled; i++)
+        {
+            follower.transform.position = new Vector3(follower.transform.position.x, 0.25f, follower.transform.position.z);
+            body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
+            PlayerLoop.Frames(1);
+        }
         Assert.True(nav.enabled);
         Assert.False(flying.enabled);
     }

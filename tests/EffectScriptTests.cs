@@ -122,17 +122,21 @@ public class EffectScriptTests : GameTest
     }
 
     [Fact]
-    public void WaveGenMovesTheMeshVerticesUpAndDown()
+    public void WaveGenMovesEachTilesOwnMeshUpAndDown()
     {
-        var sea = new GameObject("sea");
-        var filter = sea.AddComponent<MeshFilter>();
-        filter.mesh.vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 0, 1) };
-        filter.mesh.triangles = new[] { 0, 2, 1 };
-        Add<WaveGen>(sea, w => w.noiseStrength = 0f);
+        var asset = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 0, 1) }, triangles = new[] { 0, 2, 1 } };
+        var filters = new MeshFilter[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var tile = new GameObject("sea");
+            filters[i] = tile.AddComponent<MeshFilter>();
+            filters[i].sharedMesh = asset;
+            Add<WaveGen>(tile, w => w.noiseStrength = 0f);
+        }
         PlayerLoop.Frames(1);
-        float y1 = filter.mesh.vertices[1].y;
-        Assert.Equal(Mathf.Sin(Time.time + 1f) * 0.1f, y1, 4);
-        Assert.True(filter.mesh.normals[0].y > 0.9f);
+        foreach (MeshFilter filter in filters) Assert.Equal(Mathf.Sin(Time.time + 1f) * 0.1f, filter.mesh.vertices[1].y, 4);
+        Assert.Equal(0f, asset.vertices[1].y);
+        Assert.True(filters[0].mesh.normals[0].y > 0.9f);
     }
 
     [Fact]

@@ -197,7 +197,7 @@ public class EnemyScriptTests : GameTest
     }
 
     [Fact]
-    public void ShrimpLeapsAtJetmanWhenClose()
+    public void ShrimpLeapsAtJetmanWhenCloseThenWalksUntilTheNextCheck()
     {
         var jetman = new GameObject("Jetman");
         new GameObject("sprite").transform.SetParent(jetman.transform);
@@ -213,10 +213,12 @@ public class EnemyScriptTests : GameTest
         float before = Vector3.Distance(shrimp.transform.position, new Vector3(2, 1, 0));
         PlayerLoop.Run(0.5f);
         Assert.Equal(before - 1f, Vector3.Distance(shrimp.transform.position, new Vector3(2, 1, 0)), 1);
-        jetman.transform.GetChild(1).position = new Vector3(50, 0, 0);
-        PlayerLoop.Run(0.6f);
+        PlayerLoop.Run(0.55f);
         Assert.True(ai.enabled);
         Assert.Equal(1f, shrimp.GetComponent<Rigidbody2D>().gravityScale);
+        Assert.True(shrimp.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Jetman_Shrimp_Walk_Left"));
+        PlayerLoop.Run(1f);
+        Assert.False(ai.enabled);
     }
 
     [Fact]

@@ -90,6 +90,15 @@ public class FieldEffectTests : GameTest
         Assert.False(Directory.Exists(Application.persistentDataPath));
     }
 
+    // A sound prefab as Mover spawns it: an AudioSource and its script.
+    static GameObject Sound<T>(string name, System.Action<T> setup) where T : Component
+    {
+        var prefab = PlayerLoop.Prefab(name);
+        prefab.AddComponent<AudioSource>();
+        setup(prefab.AddComponent<T>());
+        return Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+    }
+
     [Fact]
     public void GlideAndDashSoundsFadeInThenOutAndLeave()
     {
@@ -97,10 +106,9 @@ public class FieldEffectTests : GameTest
         Check_If_Grounded.isGrounded = false;
         Mover.isAirDashingProne = false;
         var clip = new AudioClip();
-        var glide = new GameObject("glide");
-        var glideSource = glide.AddComponent<AudioSource>();
-        Add<GlideSoundPrefabScript>(glide, g => { g.glideSoundClip = clip; g.maxVolume = 1f; });
         Input.Press("space");
+        var glide = Sound<GlideSoundPrefabScript>("glide", g => { g.glideSoundClip = clip; g.maxVolume = 1f; });
+        var glideSource = glide.GetComponent<AudioSource>();
         PlayerLoop.Run(0.3f);
         Assert.Equal(new[] { clip }, glideSource.played);
         Assert.InRange(glideSource.volume, 0.2f, 0.3f);
@@ -109,11 +117,10 @@ public class FieldEffectTests : GameTest
         Assert.True(glide == null);
 
         Mover.isAirDashingProne = true;
-        var dash = new GameObject("dash");
-        var dashSource = dash.AddComponent<AudioSource>();
-        Add<ProneAirDashSoundPrefabScript1>(dash, d => { d.mySoundClip = clip; d.maxVolume = 1f; });
+        var dash = Sound<ProneAirDashSoundPrefabScript1>("dash", d => { d.mySoundClip = clip; d.maxVolume = 1f; });
         PlayerLoop.Run(0.5f);
         Assert.True(dash != null);
+        Assert.Equal(new[] { clip }, dash.GetComponent<AudioSource>().played);
         Mover.isAirDashingProne = false;
         PlayerLoop.Run(0.6f);
         Assert.True(dash == null);

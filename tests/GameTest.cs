@@ -24,6 +24,14 @@ public abstract class GameTest
         return go;
     }
 
+    // Static level geometry whose top, at the given height, is the ground navigation walks on.
+    protected static GameObject Ground(float top)
+    {
+        var ground = Make("ground", new Vector3(0, top - 0.5f, 0));
+        ground.AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
+        return ground;
+    }
+
     // An object with a box collider and a rigidbody, as the player or an enemy would have.
     protected static GameObject Body(string name, Vector3 position, string tag)
     {

@@ -41,6 +41,7 @@ public class HealthScriptTests : GameTest
     [Fact]
     public void NavmeshFollowerRunsWhenFarAndWalksWhenNear()
     {
+        Ground(0f);
         var leader = Body("leader", new Vector3(6, 0, 0), "Player");
         leader.layer = LayerMask.NameToLayer("Player");
         var follower = new GameObject("follower");
@@ -59,6 +60,13 @@ public class HealthScriptTests : GameTest
         PlayerLoop.Run(1f);
         Assert.Equal(1f, follower.GetComponent<NavMeshAgent>().speed);
         Assert.InRange(follower.transform.position.x, 3f, 6f);
+        leader.transform.position = new Vector3(6, 5, 0);
+        PlayerLoop.Run(0.8f);
+        Assert.True(chase.enabled);
+        PlayerLoop.Run(0.1f);
+        Assert.False(chase.enabled);
+        Assert.False(follower.GetComponent<NavMeshAgent>().enabled);
+        Assert.True(follower.GetComponent<Follower_Chase_Flying>().enabled);
     }
 
     [Fact]
@@ -145,13 +153,13 @@ public class HealthScriptTests : GameTest
     [Fact]
     public void GibFliesSlowsSticksAndSplashes()
     {
-        var gib = Body("gib", new Vector3(0, 5, 0), "Untagged");
-        gib.AddComponent<Animator>();
-        Add<GibScript>(gib, g =>
-        {
-            g.destroyOnCollision = true; g.destroyTime = 1f; g.splashOnDeath = true; g.splashPrefab = PlayerLoop.Prefab("splash");
-            g.dripOn = true; g.Droplet = PlayerLoop.Prefab("drip"); g.moveBackBool = true; g.moveBackSpeed = 0.1f;
-        });
+        var prefab = Shot("gib");
+        prefab.AddComponent<BoxCollider>();
+        prefab.AddComponent<Animator>();
+        var g = prefab.AddComponent<GibScript>();
+        g.destroyOnCollision = true; g.destroyTime = 1f; g.splashOnDeath = true; g.splashPrefab = PlayerLoop.Prefab("splash");
+        g.dripOn = true; g.Droplet = PlayerLoop.Prefab("drip"); g.moveBackBool = true; g.moveBackSpeed = 0.1f;
+        var gib = Object.Instantiate(prefab, new Vector3(0, 5, 0), Quaternion.identity);
         PlayerLoop.Frames(1);
         Assert.InRange(gib.GetComponent<Rigidbody>().velocity.y, 4f, 15f);
         PlayerLoop.Run(0.5f);

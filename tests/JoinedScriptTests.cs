@@ -123,16 +123,17 @@ public class JoinedScriptTests : GameTest
     [Fact]
     public void ColourLerpsFadeInSpawnsAndMazeCoins()
     {
-        var enemy = new GameObject("spawned");
-        enemy.AddComponent<SpriteRenderer>();
-        enemy.SetActive(false);
-        var lerp = enemy.AddComponent<ColorLerpScript>();
-        lerp.enabled = false;
-        enemy.AddComponent<Chibi_Enemy_FadeInOnSpawn>();
-        enemy.SetActive(true);
-        Assert.True(lerp.enabled);
+        var prefab = PlayerLoop.Prefab("spawned");
+        prefab.AddComponent<SpriteRenderer>();
+        var fade = prefab.AddComponent<ColorLerpScript>();
+        fade.enabled = false; fade.setInitialColor = true; fade.CustomInitialColor = Color.clear; fade.TargetColor = Color.white;
+        prefab.AddComponent<Chibi_Enemy_FadeInOnSpawn>();
+        var enemy = Object.Instantiate(prefab);
+        Assert.True(enemy.GetComponent<ColorLerpScript>().enabled);
         Assert.Equal("Untagged", enemy.tag);
-        PlayerLoop.Run(1.05f);
+        PlayerLoop.Run(0.5f);
+        Assert.InRange(enemy.GetComponent<SpriteRenderer>().material.color.a, 0.4f, 0.6f);
+        PlayerLoop.Run(0.55f);
         Assert.Equal("Enemy", enemy.tag);
 
         var parent = Make("coins", Vector3.zero);

@@ -32,18 +32,19 @@ public class JumperAndSlopeTests : GameTest
     }
 
     [Fact]
-    public void JetmanIsPulledOntoAnUphillSlopeWhileWalking()
+    public void JetmanIsLiftedUpATwentyDegreeSlopeWhileWalking()
     {
         Mover_2D_Jetman.facingRight = true;
-        var jetman = Make("jetman", Vector3.zero);
+        var jetman = Make("jetman", new Vector3(0, 0.1f, 0));
         jetman.layer = LayerMask.NameToLayer("Player");
         jetman.AddComponent<Jetman_SlopeCheckRaycast>().myLayerMask = 1;
-        Make("low", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider2D>();
-        Make("high", new Vector3(0.75f, -0.3f, 0)).AddComponent<BoxCollider2D>();
-        PlayerLoop.Run(0.3f);
-        Assert.Equal(0f, jetman.transform.position.y);
+        float rise = 3f * Mathf.Tan(20f * Mathf.Deg2Rad);
+        Make("slope", Vector3.zero).AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-3, -rise), new Vector2(3, rise), new Vector2(3, -3), new Vector2(-3, -3) };
+        PlayerLoop.Frames(1);
+        Assert.Equal(20f, float.Parse(Debug.history[Debug.history.Count - 1], System.Globalization.CultureInfo.InvariantCulture), 3);
+        Assert.Equal(0.1f, jetman.transform.position.y);
         Input.Press("right");
-        PlayerLoop.Run(0.3f);
-        Assert.True(jetman.transform.position.y > 0.1f);
+        PlayerLoop.Frames(3);
+        Assert.Equal(0.1f + 2.5f * 3f / 60f, jetman.transform.position.y, 4);
     }
 }

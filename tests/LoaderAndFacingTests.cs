@@ -52,7 +52,9 @@ public class LoaderAndFacingTests : GameTest
     [Fact]
     public void MaterialFactoryReusesOneMaterialPerShaderUntilDisposed()
     {
+        Shader.Register("Hidden/Post FX/Bloom");
         var factory = new MaterialFactory();
+        Assert.Throws<System.ArgumentException>(() => factory.Get("Hidden/Post FX/Blur"));
         var bloom = factory.Get("Hidden/Post FX/Bloom");
         Assert.Same(bloom, factory.Get("Hidden/Post FX/Bloom"));
         Assert.Equal("PostFX - Bloom", bloom.name);

@@ -151,6 +151,7 @@ public class NavmeshAiTests : GameTest
         cone.patrolSpeed = 2f;
         cone.chaseSpeed = 4f;
         chase.detectionRadius = 20f;
+        Ground(0f);
         PlayerLoop.Run(0.1f);
         var player = Player(new Vector3(3, 0, 0));
         PlayerLoop.Frames(2);

@@ -178,10 +178,11 @@ public class PhysicsScriptTests : GameTest
     [Fact]
     public void JetmanProjectileFliesAlongItsTurnedRightAndDiesOnGeometry()
     {
-        var shot = Make("shot", Vector3.zero);
-        shot.AddComponent<Jetman_Projectile_Movement_Script>();
-        Trigger<BoxCollider2D>(shot);
-        shot.AddComponent<Rigidbody2D>();
+        var prefab = PlayerLoop.Prefab("shot");
+        prefab.AddComponent<Jetman_Projectile_Movement_Script>();
+        Trigger<BoxCollider2D>(prefab);
+        prefab.AddComponent<Rigidbody2D>();
+        var shot = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
         PlayerLoop.Run(0.1f);
         Assert.Equal(0f, shot.transform.position.x, 3);
         Assert.Equal(-0.75f, shot.transform.position.y, 3);

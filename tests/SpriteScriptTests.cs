@@ -32,11 +32,18 @@ public class SpriteScriptTests : GameTest
     }
 
     [Fact]
-    public void DropletDriesUpAfterTwoSeconds()
+    public void SpawnedDropletOnARockDriesUpAfterTwoSeconds()
     {
-        var drop = Sprite("drop", Vector3.zero);
-        drop.AddComponent<LD40_Droplet_Script>();
-        PlayerLoop.Run(2.05f);
+        var prefab = PlayerLoop.Prefab("drop");
+        prefab.AddComponent<SpriteRenderer>();
+        Trigger<BoxCollider2D>(prefab);
+        prefab.AddComponent<Rigidbody2D>();
+        prefab.AddComponent<LD40_Droplet_Script>();
+        Make("Rock", Vector3.zero).AddComponent<BoxCollider2D>();
+        var drop = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        PlayerLoop.Run(1.9f);
+        Assert.True(drop != null);
+        PlayerLoop.Run(0.15f);
         Assert.True(drop == null);
     }
 
@@ -84,8 +91,10 @@ public class SpriteScriptTests : GameTest
     {
         var blast = PlayerLoop.Prefab("blast");
         var hit = PlayerLoop.Prefab("hitbox");
-        var bomb = Make("bomb", new Vector3(2, 0, 0));
-        Add<LD40_Bomb_Script>(bomb, b => { b.explosionGraphicsPrefab = blast; b.hitBoxPrefab = hit; });
+        var prefab = PlayerLoop.Prefab("bomb");
+        var script = prefab.AddComponent<LD40_Bomb_Script>();
+        script.explosionGraphicsPrefab = blast; script.hitBoxPrefab = hit;
+        var bomb = Object.Instantiate(prefab, new Vector3(2, 0, 0), Quaternion.identity);
         PlayerLoop.Run(2.9f);
         Assert.Null(GameObject.Find("blast(Clone)"));
         PlayerLoop.Run(0.3f);

@@ -16,7 +16,7 @@ public class SurfaceScriptTests : GameTest
             t.mat_1 = mats[0]; t.mat_2 = mats[1]; t.mat_3 = mats[2]; t.mat_4 = mats[3]; t.mat_5 = mats[4]; t.mat_6 = mats[5];
         });
         PlayerLoop.Frames(1);
-        Assert.Contains(rend.material, mats);
+        Assert.Contains(rend.sharedMaterial, mats);
     }
 
     [Fact]

@@ -1,6 +1,8 @@
-// Engine stand-in: Unity's navigation. The whole ground counts as walkable: an agent that is enabled
-// and not stopped moves straight toward its destination at its speed each frame, SamplePosition finds
-// the point itself and CalculatePath gives a complete straight path.
+// Engine stand-in: Unity's navigation. Walkable ground is the top of the static geometry (non-trigger
+// colliders without a rigidbody): SamplePosition finds it straight below the point (or at it) within
+// maxDistance, and CalculatePath is complete when the target has such ground within 2 units (an
+// agent's height) below it, partial otherwise. An agent that is enabled and not stopped moves straight
+// toward its destination at its speed each frame.
 using System;
 
 namespace UnityEngine.AI
@@ -24,8 +26,19 @@ namespace UnityEngine.AI
 
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            hit = new NavMeshHit();
+            bool found = false;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                Bounds b = c.bounds;
+                float below = sourcePosition.y - b.max.y;
+                if (!c.enabled || c.isTrigger || c.attachedRigidbody != null || below < -1e-4f || below > maxDistance) continue;
+                if (sourcePosition.x < b.min.x || sourcePosition.x > b.max.x || sourcePosition.z < b.min.z || sourcePosition.z > b.max.z) continue;
+                if (found && b.max.y <= hit.position.y) continue;
+                found = true;
+                hit = new NavMeshHit { position = new Vector3(sourcePosition.x, b.max.y, sourcePosition.z) };
+            }
+            return found;
         }
     }
 
@@ -53,7 +66,8 @@ namespace UnityEngine.AI
 
         public bool CalculatePath(Vector3 targetPosition, NavMeshPath path)
         {
-            path.status = NavMeshPathStatus.PathComplete;
+            NavMeshHit hit;
+            path.status = NavMesh.SamplePosition(targetPosition, out hit, 2f, NavMesh.AllAreas) ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathPartial;
             return true;
         }
 

@@ -1,5 +1,5 @@
-// Engine stand-in: Unity's AudioSource and AudioClip, and ParticleSystem: they keep their state and
-// make no sound and no particles.
+// Engine stand-in: Unity's AudioSource and AudioClip, and ParticleSystem with its renderer: they keep
+// their state and make no sound and no particles.
 using System;
 using System.Collections.Generic;
 
@@ -32,6 +32,9 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
+        // A particle system comes with its renderer, as in Unity.
+        internal override void OnAdded() { if (GetComponent<ParticleSystemRenderer>() == null) gameObject.AddComponent<ParticleSystemRenderer>(); }
+
         bool m_Emitting = true;
         public bool isPlaying { get; private set; } = true;
         public bool isStopped { get { return !isPlaying; } }
@@ -49,4 +52,6 @@ namespace UnityEngine
             public bool enabled { get { return m_System.m_Emitting; } set { m_System.m_Emitting = value; } }
         }
     }
+
+    public class ParticleSystemRenderer : Renderer { }
 }

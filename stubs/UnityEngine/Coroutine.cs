@@ -23,7 +23,7 @@ namespace UnityEngine
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         object m_Waiting;
-        float m_ResumeTime;
+        double m_ResumeTime;
         int m_Frame;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -38,7 +38,7 @@ namespace UnityEngine
             if (m_Done) return false;
             if (m_Waiting is WaitForEndOfFrame) return phase == PlayerLoop.Phase.EndOfFrame;
             if (phase != PlayerLoop.Phase.Update) return false;
-            if (m_Waiting is WaitForSeconds) return Time.time >= m_ResumeTime;
+            if (m_Waiting is WaitForSeconds) return Time.now >= m_ResumeTime;
             if (m_Waiting is Coroutine) return ((Coroutine)m_Waiting).m_Done;
             if (m_Waiting is AsyncOperation) return ((AsyncOperation)m_Waiting).isDone;
             return Time.frameCount > m_Frame;
@@ -74,7 +74,7 @@ namespace UnityEngine
                 }
                 m_Waiting = y;
                 m_Frame = Time.frameCount;
-                if (y is WaitForSeconds) m_ResumeTime = Time.time + ((WaitForSeconds)y).m_Seconds;
+                if (y is WaitForSeconds) m_ResumeTime = Time.now + ((WaitForSeconds)y).m_Seconds;
                 return;
             }
         }

@@ -113,6 +113,7 @@ namespace UnityEngine
                 cc.m_GameObject = copy;
                 copy.m_Components.Add(cc);
                 map[c] = cc;
+                if (cc is MonoBehaviour) PlayerLoop.Register((MonoBehaviour)cc);
             }
             foreach (Transform child in m_Transform.Children())
             {

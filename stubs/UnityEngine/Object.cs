@@ -39,7 +39,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (IsNull(obj)) return;
-            PlayerLoop.ScheduleDestroy(obj, Time.time + t);
+            PlayerLoop.ScheduleDestroy(obj, Time.now + t);
         }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) obj.DestroyNow(); }
 
@@ -102,7 +102,8 @@ namespace UnityEngine
         }
 
         // Copies the fields Unity serializes (public or [SerializeField]; every field of the engine's own
-        // components), pointing references into the copied hierarchy at the copies.
+        // components, and every behaviour's enabled state), pointing references into the copied
+        // hierarchy at the copies; lists and dictionaries are copied, not shared.
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
             if (from is GameObject || from is Transform) return;
@@ -112,7 +113,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsNotSerialized) continue;
-                    if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!engine && type != typeof(Behaviour) && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }
@@ -128,6 +129,13 @@ namespace UnityEngine
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(array.GetValue(i), map), i);
+                return copy;
+            }
+            IDictionary dictionary = value as IDictionary;
+            if (dictionary != null)
+            {
+                IDictionary copy = (IDictionary)Activator.CreateInstance(value.GetType());
+                foreach (DictionaryEntry entry in dictionary) copy.Add(entry.Key, Remap(entry.Value, map));
                 return copy;
             }
             IList list = value as IList;

@@ -300,8 +300,8 @@ namespace UnityEngine
 
             internal void Clear() { m_Last.Clear(); }
 
-            // Sends Enter or Stay for each touching pair, and Exit for each pair that no longer touches
-            // while both colliders are still in play.
+            // Sends Exit for each pair that no longer touches while both colliders are still in play
+            // (as inPlay tells), then Enter or Stay for each touching pair.
             internal void Step(List<T> all, Func<T, T, bool> touching, Func<T, bool> inPlay, Action<T, T, string> touch)
             {
                 var now = new Dictionary<string, KeyValuePair<T, T>>();
@@ -312,11 +312,11 @@ namespace UnityEngine
                         if (touching(all[i], all[j])) now[Key(all[i], all[j])] = new KeyValuePair<T, T>(all[i], all[j]);
                     }
                 }
-                foreach (var pair in now) touch(pair.Value.Key, pair.Value.Value, m_Last.ContainsKey(pair.Key) ? "Stay" : "Enter");
                 foreach (var pair in m_Last)
                 {
                     if (!now.ContainsKey(pair.Key) && inPlay(pair.Value.Key) && inPlay(pair.Value.Value)) touch(pair.Value.Key, pair.Value.Value, "Exit");
                 }
+                foreach (var pair in now) touch(pair.Value.Key, pair.Value.Value, m_Last.ContainsKey(pair.Key) ? "Stay" : "Enter");
                 m_Last = now;
             }
         }

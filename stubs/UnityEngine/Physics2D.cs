@@ -1,6 +1,8 @@
 // Engine stand-in: Unity's 2D physics, kept apart from 3D and as plain: bodies move by their velocity
 // each fixed step (no gravity, no collision response), colliders have axis-aligned world bounds in x
-// and y, overlaps give the 2D messages, and the queries test those bounds.
+// and y, overlaps give the 2D messages (the Exit also when a touching collider is disabled or
+// destroyed), and the queries test those bounds (rays and casts meet a
+// polygon on its edges).
 using System;
 using System.Collections.Generic;
 
@@ -127,6 +129,37 @@ namespace UnityEngine
             }
             return inside;
         }
+
+        // A cast against the polygon's edges: a box (half size) or circle (radius >= 0) that starts on
+        // the polygon hits it at distance zero, facing back along the cast; else the ray of its centre
+        // meets the nearest edge, with that edge's normal (no script sweeps a box or circle over a
+        // distance, so their size counts at the start only).
+        internal bool Cast(Vector2 origin, Vector2 half, float radius, Vector2 dir, float distance, out float d, out Vector2 normal)
+        {
+            bool start = OverlapPoint(origin);
+            var box = new Bounds(origin, half * 2f);
+            d = float.PositiveInfinity;
+            normal = -dir;
+            for (int i = 0, j = points.Length - 1; i < points.Length && !start; j = i++)
+            {
+                Vector2 a = transform.TransformPoint(points[j] + offset), e = (Vector2)transform.TransformPoint(points[i] + offset) - a;
+                Vector2 near = a + e * Mathf.Clamp01(Vector3.Dot(origin - a, e) / e.sqrMagnitude), ao = a - origin;
+                float along, cross = dir.x * e.y - dir.y * e.x;
+                start = radius >= 0f ? (near - origin).magnitude <= radius : box.IntersectRay(new Ray(a, e), out along) && along <= e.magnitude;
+                if (start || Mathf.Abs(cross) < 1e-8f) continue;
+                float t = (ao.x * e.y - ao.y * e.x) / cross, s = (ao.x * dir.y - ao.y * dir.x) / cross;
+                if (t < 0f || t > distance || t >= d || s < 0f || s > 1f) continue;
+                d = t;
+                normal = new Vector2(e.y, -e.x).normalized;
+                if (Vector3.Dot(normal, dir) > 0f) normal = -normal;
+            }
+            if (start)
+            {
+                d = 0f;
+                normal = -dir;
+            }
+            return d <= distance;
+        }
     }
 
     public class Collision2D
@@ -207,7 +240,8 @@ namespace UnityEngine
                 Rigidbody2D rb = go.activeInHierarchy ? go.GetComponent<Rigidbody2D>() : null;
                 if (rb != null) rb.Step(Time.fixedDeltaTime);
             }
-            s_Contacts.Step(Colliders(), Touching, c => c.InPlay, Touch);
+            // Physics2D.callbacksOnDisable: a collider disabled or destroyed while touching sends the Exit.
+            s_Contacts.Step(Colliders(), Touching, c => true, Touch);
         }
 
         static bool Touching(Collider2D a, Collider2D b)
@@ -261,20 +295,30 @@ namespace UnityEngine
                 if (!Hits(c, layerMask)) continue;
                 Bounds b = c.bounds;
                 float d;
-                if (radius >= 0f ? ((Vector2)b.ClosestPoint(origin) - origin).magnitude <= radius : Overlap(b, new Bounds(origin, half * 2f)))
+                Vector2 point, normal;
+                PolygonCollider2D polygon = c as PolygonCollider2D;
+                if (polygon != null)
                 {
-                    d = 0f;
+                    if (!polygon.Cast(origin, half, radius, dir, distance, out d, out normal)) continue;
+                    point = origin + dir * d;
                 }
                 else
                 {
-                    var grown = new Bounds(new Vector3(b.center.x, b.center.y, 0f), new Vector3(b.size.x + half.x * 2f, b.size.y + half.y * 2f, 1f));
-                    if (dir == Vector2.zero || !grown.IntersectRay(new Ray(origin, dir), out d) || d > distance) continue;
+                    if (radius >= 0f ? ((Vector2)b.ClosestPoint(origin) - origin).magnitude <= radius : Overlap(b, new Bounds(origin, half * 2f)))
+                    {
+                        d = 0f;
+                    }
+                    else
+                    {
+                        var grown = new Bounds(new Vector3(b.center.x, b.center.y, 0f), new Vector3(b.size.x + half.x * 2f, b.size.y + half.y * 2f, 1f));
+                        if (dir == Vector2.zero || !grown.IntersectRay(new Ray(origin, dir), out d) || d > distance) continue;
+                    }
+                    point = b.ClosestPoint(origin + dir * d);
+                    normal = Contact.Normal(b, point);
                 }
                 if (found && d >= best.distance) continue;
                 found = true;
-                Vector2 centre = origin + dir * d;
-                Vector2 point = b.ClosestPoint(centre);
-                best = new RaycastHit2D { collider = c, distance = d, point = point, normal = (Vector2)Contact.Normal(b, point) };
+                best = new RaycastHit2D { collider = c, distance = d, point = point, normal = normal };
             }
             return best;
         }

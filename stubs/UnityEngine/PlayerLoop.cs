@@ -15,13 +15,13 @@ namespace UnityEngine
         {
             public MonoBehaviour target;
             public string method;
-            public float time;
+            public double time;
             public float repeat;
         }
 
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<InvokeCall> s_Invokes = new List<InvokeCall>();
-        static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> s_Destroys = new List<KeyValuePair<Object, double>>();
 
         // The length of one frame, in seconds, when the host gives none.
         public static float frameTime = 1f / 60f;
@@ -37,28 +37,30 @@ namespace UnityEngine
         // Advances the game by frames until the given number of seconds of game time have passed.
         public static void Run(float seconds)
         {
-            float end = Time.time + seconds - 1e-4f;
-            while (Time.time < end) Frame(frameTime);
+            double end = Time.s_Time + seconds - 1e-4;
+            while (Time.s_Time < end) Frame(frameTime);
         }
 
         public static void Frame(float deltaTime)
         {
             Time.frameCount++;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.timeSinceLevelLoad += Time.deltaTime;
+            Time.s_Time += Time.deltaTime;
+            Time.s_SinceLevelLoad += Time.deltaTime;
 
             Input.NextFrame();
             UnityEngine.SceneManagement.SceneManager.Tick();
             CallStarts();
             float frameDelta = Time.deltaTime;
-            while (Time.timeScale > 0f && Time.fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
+            while (Time.timeScale > 0f && Time.s_FixedTime + Time.fixedDeltaTime <= Time.s_Time)
             {
-                Time.fixedTime += Time.fixedDeltaTime;
+                Time.s_FixedTime += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
+                Time.s_InFixedStep = true;
                 Send("FixedUpdate");
                 Physics.Simulate();
                 Physics2D.Simulate();
+                Time.s_InFixedStep = false;
             }
             Time.deltaTime = frameDelta;
 
@@ -112,6 +114,7 @@ namespace UnityEngine
             Input.Clear();
             Resources.Clear();
             UnityEngine.SceneManagement.SceneManager.Clear();
+            Shader.Clear();
             s_AfterDestroys.Clear();
         }
 
@@ -181,7 +184,7 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
         {
-            s_Invokes.Add(new InvokeCall { target = target, method = method, time = Time.time + time, repeat = repeat });
+            s_Invokes.Add(new InvokeCall { target = target, method = method, time = Time.now + time, repeat = repeat });
         }
 
         internal static void CancelInvokes(MonoBehaviour target, string method)
@@ -192,7 +195,7 @@ namespace UnityEngine
         static void RunInvokes()
         {
             // Due calls run in the order of their times, as Unity's delayed calls do.
-            var due = s_Invokes.FindAll(c => c.time <= Time.time + 1e-5f);
+            var due = s_Invokes.FindAll(c => c.time <= Time.now);
             due.Sort((a, b) => a.time != b.time ? a.time.CompareTo(b.time) : s_Invokes.IndexOf(a).CompareTo(s_Invokes.IndexOf(b)));
             foreach (InvokeCall call in due)
             {
@@ -208,37 +211,46 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float time)
+        internal static void ScheduleDestroy(Object obj, double time)
         {
-            s_Destroys.Add(new KeyValuePair<Object, float>(obj, time));
+            s_Destroys.Add(new KeyValuePair<Object, double>(obj, time));
         }
 
         static void RunDestroys()
         {
             foreach (var pair in s_Destroys.ToArray())
             {
-                if (pair.Value > Time.time + 1e-5f) continue;
+                if (pair.Value > Time.now) continue;
                 s_Destroys.Remove(pair);
                 pair.Key.DestroyNow();
             }
         }
     }
 
+    // The clock is kept in double, so that it does not drift; inside the fixed step (FixedUpdate and the
+    // physics messages) Time.time is Time.fixedTime, as in Unity.
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double s_Time, s_FixedTime, s_SinceLevelLoad;
+        internal static bool s_InFixedStep;
+
+        internal static double now { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
+
+        public static float time { get { return (float)now; } }
         public static float deltaTime { get; internal set; }
-        public static float fixedTime { get; internal set; }
+        public static float fixedTime { get { return (float)s_FixedTime; } }
         public static float fixedDeltaTime { get; set; }
         public static float timeScale { get; set; }
-        public static float timeSinceLevelLoad { get; internal set; }
+        public static float timeSinceLevelLoad { get { return (float)s_SinceLevelLoad; } }
         public static int frameCount { get; internal set; }
 
         static Time() { Reset(); }
 
         internal static void Reset()
         {
-            time = deltaTime = fixedTime = timeSinceLevelLoad = 0f;
+            s_Time = s_FixedTime = s_SinceLevelLoad = 0;
+            s_InFixedStep = false;
+            deltaTime = 0f;
             fixedDeltaTime = 0.02f;
             timeScale = 1f;
             frameCount = 0;

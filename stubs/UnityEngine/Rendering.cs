@@ -1,6 +1,7 @@
 // Engine stand-in: Unity's rendering, kept and not drawn: renderers, materials (a real property store),
-// shaders, textures, sprites, mesh filters, cameras (main camera by the MainCamera tag; viewport,
-// screen and world conversions), lights, render and quality settings, Screen, Gizmos and GUI.
+// shaders (the ones the host registers), textures, sprites, mesh filters, cameras (main camera by the
+// MainCamera tag; viewport, screen and world conversions), lights, render and quality settings,
+// Screen, Gizmos and GUI.
 using System;
 using System.Collections.Generic;
 
@@ -9,8 +10,19 @@ namespace UnityEngine
     public class Shader : Object
     {
         static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
+        static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
 
-        public static Shader Find(string name) { return new Shader { name = name }; }
+        // Host side: the shaders the project has, by name.
+        public static void Register(string name) { s_Shaders[name] = new Shader { name = name }; }
+
+        internal static void Clear() { s_Shaders.Clear(); }
+
+        // The project's shader of that name, else null.
+        public static Shader Find(string name)
+        {
+            Shader shader;
+            return s_Shaders.TryGetValue(name, out shader) ? shader : null;
+        }
 
         public static int PropertyToID(string name)
         {
@@ -83,21 +95,21 @@ namespace UnityEngine
         public bool receiveShadows = true;
         public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
         public Material sharedMaterial;
-        bool m_OwnMaterial;
+        [NonSerialized] Material m_OwnMaterial;
 
-        // The renderer's own copy of its material, made on first use, as in Unity.
+        // The renderer's own copy of its material, made on the first read after a material is set, as
+        // in Unity; setting it sets the shared material.
         public Material material
         {
             get
             {
-                if (!m_OwnMaterial)
+                if (sharedMaterial == null || sharedMaterial != m_OwnMaterial)
                 {
-                    sharedMaterial = sharedMaterial == null ? new Material((Shader)null) : new Material(sharedMaterial);
-                    m_OwnMaterial = true;
+                    sharedMaterial = m_OwnMaterial = sharedMaterial == null ? new Material((Shader)null) : new Material(sharedMaterial);
                 }
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; m_OwnMaterial = true; }
+            set { sharedMaterial = value; }
         }
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, Collider.Abs(transform.lossyScale)); } }
@@ -132,10 +144,16 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh sharedMesh;
+        [NonSerialized] Mesh m_OwnMesh;
 
+        // The filter's own copy of its mesh, made on the first read after a mesh is set, as in Unity.
         public Mesh mesh
         {
-            get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; }
+            get
+            {
+                if (sharedMesh == null || sharedMesh != m_OwnMesh) sharedMesh = m_OwnMesh = sharedMesh == null ? new Mesh() : Instantiate(sharedMesh);
+                return sharedMesh;
+            }
             set { sharedMesh = value; }
         }
     }

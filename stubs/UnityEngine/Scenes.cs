@@ -59,7 +59,7 @@ namespace UnityEngine.SceneManagement
         static void Enter(int index)
         {
             s_Active = new Scene { name = s_Build[index], buildIndex = index };
-            Time.timeSinceLevelLoad = 0f;
+            Time.s_SinceLevelLoad = 0;
             if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
         }
 
