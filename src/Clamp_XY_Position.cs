@@ -49,6 +49,7 @@ public class Clamp_XY_Position : MonoBehaviour {
 		//Change transform to position
 		if(changeTrigger) {
 			transform.position = changedPosition;
+			changeTrigger = false;
 		}
 	}
 }

@@ -17,8 +17,8 @@ public class LadderRungScript : MonoBehaviour
 		if(rungCollider2D == null){
 			if(GetComponent<Collider>()) rungCollider = GetComponent<Collider>();
 			else if(GetComponent<Collider2D>()) rungCollider2D = GetComponent<Collider2D>();
-			Invoke("EnableFind", 2f);
 		}
+		Invoke("EnableFind", 2f);
 	}
 	void EnableFind ()
 	{

@@ -284,6 +284,7 @@ public class LanvaNex_Backup2 : MonoBehaviour
             }
             else
             {
+                InitializeButtonKeys();
                 ConvertORK_KeysToButtonKeys();
             }
         }

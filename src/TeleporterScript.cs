@@ -24,7 +24,7 @@ public class TeleporterScript : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        destinationCoordinates = teleportWaypoint.position;
+        if (teleportWaypoint != null) destinationCoordinates = teleportWaypoint.position;
 
 
 

@@ -194,6 +194,9 @@ public class EnemyScriptTests : GameTest
         go.transform.position = new Vector3(3, 20, 0);
         PlayerLoop.Frames(1);
         Assert.Equal(new Vector3(3, 10, 0), go.transform.position);
+        go.transform.position = new Vector3(1, 5, 0);
+        PlayerLoop.Frames(1);
+        Assert.Equal(new Vector3(1, 5, 0), go.transform.position);
     }
 
     [Fact]

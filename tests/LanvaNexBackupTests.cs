@@ -73,4 +73,18 @@ public class LanvaNexBackupTests : GameTest
         Tap("v");
         Assert.Equal("V", ORK.Game.Variables.GetString("ORK_Key_Slap"));
     }
+
+    // A new scene's copy finds the keys already in ORK and still rebinds (Default_* keys set up too).
+    [Fact]
+    public void Backup2RebindsOverKeysAlreadyInOrk()
+    {
+        Manager<LanvaNex_Backup2>();
+        PlayerLoop.Frames(2);
+        Manager<LanvaNex_Backup2>();
+        PlayerLoop.Frames(2);
+        ORK.Game.Variables.Set("ORK_KeyToRebind", "Dodge");
+        Tap("v");
+        Assert.Equal("Success", ORK.Game.Variables.GetString("ORK_KeybindingStatusVariable"));
+        Assert.Equal("V", ORK.Game.Variables.GetString("ORK_Key_Dodge"));
+    }
 }

@@ -278,6 +278,20 @@ public class PhysicsScriptTests : GameTest
     }
 
     [Fact]
+    public void LadderRungGivenIts2DColliderSwitchesItToo()
+    {
+        var rung = Make("rung", Vector3.zero);
+        var col = rung.AddComponent<BoxCollider2D>();
+        Add<LadderRungScript>(rung, r => r.rungCollider2D = col);
+        var player = Make("ChibiCaldavel_Prefab", new Vector3(0, -1, 0));
+        PlayerLoop.Run(2.1f);
+        Assert.False(col.enabled);
+        player.transform.position = new Vector3(0, 1, 0);
+        PlayerLoop.Frames(1);
+        Assert.True(col.enabled);
+    }
+
+    [Fact]
     public void MovementLerpSwingsTheBodyToAndFro()
     {
         var body = Body("swing", Vector3.zero, "Untagged");
@@ -426,6 +440,17 @@ public class PhysicsScriptTests : GameTest
         var player = Body("player", new Vector3(0.3f, 0, 0), "Player");
         PlayerLoop.Run(0.05f);
         Assert.Equal(new Vector3(0.3f, 0, 20), player.transform.position);
+    }
+
+    [Fact]
+    public void TeleporterWithoutAWaypointUsesItsCoordinates()
+    {
+        var pad = Make("pad", Vector3.zero);
+        Trigger<BoxCollider>(pad);
+        Add<TeleporterScript>(pad, t => t.destinationCoordinates = new Vector3(3, 1, 3));
+        var player = Body("player", Vector3.zero, "Player");
+        PlayerLoop.Run(0.05f);
+        Assert.Equal(new Vector3(3, 1, 3), player.transform.position);
     }
 
     [Fact]
