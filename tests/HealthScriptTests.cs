@@ -39,7 +39,7 @@ public class HealthScriptTests : GameTest
     }
 
     [Fact]
-    public void NavmeshFollowerRunsWhenFarAndWalksWhenNear()
+    public void NavmeshFollowerRunsWhenFarWalksWhenNearAndFliesWhenOutOfReach()
     {
         Ground(0f);
         var leader = Body("leader", new Vector3(6, 0, 0), "Player");
