@@ -5,19 +5,25 @@ using Xunit;
 // The LD40 flying carpet and the field player's sprite animator.
 public class CarpetAndCyclopsTests : GameTest
 {
-    [Fact]
-    public void CarpetFliesTheChibiReturnsHomeWhenItsTimeIsUpAndFliesAgain()
+    // The carpet prefab that the carpet spawner drops; its own respawn is a copy of itself.
+    static GameObject Carpet()
     {
-        Keys();
-        Mover_ChibiCaldavel.facingRight = true;
-        Check_If_Grounded_ChibiCaldavel.topSideHit2D_Chibi = false;
         var prefab = PlayerLoop.Prefab("LD40_Carpet");
         prefab.tag = "MovingPlatform";
         prefab.AddComponent<SpriteRenderer>();
         Trigger<BoxCollider2D>(prefab);
         var script = prefab.AddComponent<LD40_CarpetScript>();
         script.carpetPrefab = prefab; script.myLayerMask = 1;
-        var carpet = Object.Instantiate(prefab, new Vector3(0, 2, 0), Quaternion.identity);
+        return prefab;
+    }
+
+    [Fact]
+    public void CarpetFliesTheChibiReturnsHomeWhenItsTimeIsUpAndFliesAgain()
+    {
+        Keys();
+        Mover_ChibiCaldavel.facingRight = true;
+        Check_If_Grounded_ChibiCaldavel.topSideHit2D_Chibi = false;
+        var carpet = Object.Instantiate(Carpet(), new Vector3(0, 2, 0), Quaternion.identity);
         var rider = Body2D("rider", new Vector3(0, 2.5f, 0), "Player");
         rider.layer = LayerMask.NameToLayer("Player");
         rider.AddComponent<Moving_Platform_2D_Script>();
@@ -45,10 +51,7 @@ public class CarpetAndCyclopsTests : GameTest
         Moving_Platform_2D_Script.inside2D = true;
         Moving_Platform_2D_Script.onCarpet = true;
         Mover_ChibiCaldavel.facingRight = true;
-        var carpet = Make("LD40_Carpet", Vector3.zero);
-        carpet.AddComponent<SpriteRenderer>();
-        carpet.AddComponent<BoxCollider2D>();
-        Add<LD40_CarpetScript>(carpet, c => c.myLayerMask = 1);
+        var carpet = Object.Instantiate(Carpet(), Vector3.zero, Quaternion.identity);
         Make("rider", new Vector3(0, 0.5f, 0)).transform.SetParent(carpet.transform);
         Make("wall", new Vector3(1.5f, 0, 0)).AddComponent<BoxCollider2D>();
         PlayerLoop.Run(1f);

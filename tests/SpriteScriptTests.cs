@@ -12,16 +12,23 @@ public class SpriteScriptTests : GameTest
         return go;
     }
 
+    // The red drop that LD40_DropletSpawner_Script spawns.
+    static GameObject Droplet(GameObject splash)
+    {
+        var prefab = PlayerLoop.Prefab("drop");
+        prefab.AddComponent<SpriteRenderer>().color = Color.red;
+        Trigger<BoxCollider2D>(prefab);
+        prefab.AddComponent<Rigidbody2D>();
+        prefab.AddComponent<LD40_Droplet_Script>().Splash = splash;
+        return prefab;
+    }
+
     [Fact]
     public void DropletSplashesOnGroundInItsOwnColour()
     {
         var splash = PlayerLoop.Prefab("splash");
         splash.AddComponent<SpriteRenderer>();
-        var drop = Sprite("drop", new Vector3(0, 1, 0));
-        drop.GetComponent<SpriteRenderer>().color = Color.red;
-        Trigger<BoxCollider2D>(drop);
-        drop.AddComponent<Rigidbody2D>();
-        Add<LD40_Droplet_Script>(drop, d => d.Splash = splash);
+        var drop = Object.Instantiate(Droplet(splash), new Vector3(0, 1, 0), Quaternion.identity);
         var ground = Make("Ground_01", new Vector3(0, 1.5f, 0));
         ground.AddComponent<BoxCollider2D>();
         PlayerLoop.Run(0.05f);
@@ -34,13 +41,8 @@ public class SpriteScriptTests : GameTest
     [Fact]
     public void SpawnedDropletOnARockDriesUpAfterTwoSeconds()
     {
-        var prefab = PlayerLoop.Prefab("drop");
-        prefab.AddComponent<SpriteRenderer>();
-        Trigger<BoxCollider2D>(prefab);
-        prefab.AddComponent<Rigidbody2D>();
-        prefab.AddComponent<LD40_Droplet_Script>();
         Make("Rock", Vector3.zero).AddComponent<BoxCollider2D>();
-        var drop = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        var drop = Object.Instantiate(Droplet(PlayerLoop.Prefab("splash")), Vector3.zero, Quaternion.identity);
         PlayerLoop.Run(1.9f);
         Assert.True(drop != null);
         PlayerLoop.Run(0.15f);
