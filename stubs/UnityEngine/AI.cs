@@ -28,15 +28,15 @@ namespace UnityEngine.AI
         {
             hit = new NavMeshHit();
             bool found = false;
-            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            foreach (Collider c in Physics.Colliders())
             {
                 Bounds b = c.bounds;
-                float below = sourcePosition.y - b.max.y;
-                if (!c.enabled || c.isTrigger || c.attachedRigidbody != null || below < -1e-4f || below > maxDistance) continue;
-                if (sourcePosition.x < b.min.x || sourcePosition.x > b.max.x || sourcePosition.z < b.min.z || sourcePosition.z > b.max.z) continue;
-                if (found && b.max.y <= hit.position.y) continue;
+                var top = new Vector3(sourcePosition.x, b.max.y, sourcePosition.z);
+                float below = sourcePosition.y - top.y;
+                if (c.isTrigger || c.attachedRigidbody != null || below < -1e-4f || below > maxDistance || !b.Contains(top)) continue;
+                if (found && top.y <= hit.position.y) continue;
                 found = true;
-                hit = new NavMeshHit { position = new Vector3(sourcePosition.x, b.max.y, sourcePosition.z) };
+                hit = new NavMeshHit { position = top };
             }
             return found;
         }

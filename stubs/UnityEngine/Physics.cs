@@ -191,7 +191,7 @@ namespace UnityEngine
             queriesHitTriggers = true;
         }
 
-        static List<Collider> Colliders()
+        internal static List<Collider> Colliders()
         {
             var list = new List<Collider>();
             foreach (GameObject go in GameObject.SceneObjects())

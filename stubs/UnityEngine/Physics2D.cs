@@ -1,8 +1,7 @@
 // Engine stand-in: Unity's 2D physics, kept apart from 3D and as plain: bodies move by their velocity
 // each fixed step (no gravity, no collision response), colliders have axis-aligned world bounds in x
 // and y, overlaps give the 2D messages (the Exit also when a touching collider is disabled or
-// destroyed), and the queries test those bounds (rays and casts meet a
-// polygon on its edges).
+// destroyed), and the queries test those bounds (rays and casts meet a polygon on its edges).
 using System;
 using System.Collections.Generic;
 
@@ -136,29 +135,28 @@ namespace UnityEngine
         // distance, so their size counts at the start only).
         internal bool Cast(Vector2 origin, Vector2 half, float radius, Vector2 dir, float distance, out float d, out Vector2 normal)
         {
-            bool start = OverlapPoint(origin);
-            var box = new Bounds(origin, half * 2f);
-            d = float.PositiveInfinity;
+            d = 0f;
             normal = -dir;
-            for (int i = 0, j = points.Length - 1; i < points.Length && !start; j = i++)
+            if (OverlapPoint(origin)) return true;
+            var box = new Bounds(origin, half * 2f);
+            float nearest = float.PositiveInfinity;
+            Vector2 edgeNormal = normal;
+            for (int i = 0, j = points.Length - 1; i < points.Length; j = i++)
             {
                 Vector2 a = transform.TransformPoint(points[j] + offset), e = (Vector2)transform.TransformPoint(points[i] + offset) - a;
                 Vector2 near = a + e * Mathf.Clamp01(Vector3.Dot(origin - a, e) / e.sqrMagnitude), ao = a - origin;
                 float along, cross = dir.x * e.y - dir.y * e.x;
-                start = radius >= 0f ? (near - origin).magnitude <= radius : box.IntersectRay(new Ray(a, e), out along) && along <= e.magnitude;
-                if (start || Mathf.Abs(cross) < 1e-8f) continue;
+                if (radius >= 0f ? (near - origin).magnitude <= radius : box.IntersectRay(new Ray(a, e), out along) && along <= e.magnitude) return true;
+                if (Mathf.Abs(cross) < 1e-8f) continue;
                 float t = (ao.x * e.y - ao.y * e.x) / cross, s = (ao.x * dir.y - ao.y * dir.x) / cross;
-                if (t < 0f || t > distance || t >= d || s < 0f || s > 1f) continue;
-                d = t;
-                normal = new Vector2(e.y, -e.x).normalized;
-                if (Vector3.Dot(normal, dir) > 0f) normal = -normal;
+                if (t < 0f || t > distance || t >= nearest || s < 0f || s > 1f) continue;
+                nearest = t;
+                edgeNormal = new Vector2(e.y, -e.x).normalized;
+                if (Vector3.Dot(edgeNormal, dir) > 0f) edgeNormal = -edgeNormal;
             }
-            if (start)
-            {
-                d = 0f;
-                normal = -dir;
-            }
-            return d <= distance;
+            d = nearest;
+            normal = edgeNormal;
+            return nearest <= distance;
         }
     }
 
@@ -293,7 +291,6 @@ namespace UnityEngine
             foreach (Collider2D c in Colliders())
             {
                 if (!Hits(c, layerMask)) continue;
-                Bounds b = c.bounds;
                 float d;
                 Vector2 point, normal;
                 PolygonCollider2D polygon = c as PolygonCollider2D;
@@ -304,6 +301,7 @@ namespace UnityEngine
                 }
                 else
                 {
+                    Bounds b = c.bounds;
                     if (radius >= 0f ? ((Vector2)b.ClosestPoint(origin) - origin).magnitude <= radius : Overlap(b, new Bounds(origin, half * 2f)))
                     {
                         d = 0f;
