@@ -98,7 +98,7 @@ public class AirshipTests : GameTest
     [Fact]
     public void AirshipLandsAfterTheCheckApprovesAndStartsTheLandingEvent()
     {
-        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(50, 1, 50);
+        Ground(0f);
         Airship(new Vector3(0, 3, 0));
         Input.Press("return");
         PlayerLoop.Frames(1);

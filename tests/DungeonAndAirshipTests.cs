@@ -55,7 +55,7 @@ public class DungeonAndAirshipTests : GameTest
     public void LandingIsApprovedOnlyOverFlatGround()
     {
         Keys();
-        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+        Ground(0f);
         Make("rock", new Vector3(10, 0.5f, 0)).AddComponent<BoxCollider>();
         var prompt = new GameObject("prompt");
         var over = Ship(new Vector3(0, 3, 0), new Vector3(1, 3, 0), new Vector3(0, 3, 1), prompt);

@@ -18,7 +18,7 @@ public class FieldEffectTests : GameTest
         player.AddComponent<Rigidbody>();
         var mover = player.AddComponent<Mover>();
         Add<landingIndicator_Script>(player, l => { l.landingIndicatorObject = marker; l.indicatorSprites = sprites; l.myLayerMask = 1; l.myMover = mover; });
-        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(10, 1, 10);
+        Ground(0f);
         PlayerLoop.Run(0.2f);
         Assert.True(markerSprite.enabled);
         Assert.Equal(new Vector3(0, 0.5f, -0.35f), marker.transform.position);

@@ -24,7 +24,7 @@ public abstract class GameTest
         return go;
     }
 
-    // Static level geometry whose top, at the given height, is the ground navigation walks on.
+    // Static level geometry whose top, at the given height, is the ground (navigation walks on it too).
     protected static GameObject Ground(float top)
     {
         var ground = Make("ground", new Vector3(0, top - 0.5f, 0));

@@ -83,8 +83,7 @@ public class JoinedScriptTests : GameTest
         var pokedMan = PlayerLoop.Prefab("PokedMan");
         pokedMan.AddComponent<PokedManHealthScript>();
         int before = PokedManHealthScript.PokedManQuantity;
-        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
-        GameObject.Find("ground").tag = "LevelGeometry";
+        Ground(0f).tag = "LevelGeometry";
         var seed = Body("seed", Vector3.zero, "Untagged");
         Trigger<SphereCollider>(seed);
         Add<SummonerSeedScript>(seed, s => s.SpawnedObject = pokedMan);

@@ -21,7 +21,7 @@ public class JumperAndSlopeTests : GameTest
         shots.Projectile1 = ring;
         shots.enabled = false;
         jumper.SetActive(true);
-        Make("ground", new Vector3(0, -0.5f, 0)).AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        Ground(0f);
         PlayerLoop.Run(1.05f);
         Assert.Equal(10f, rb.velocity.y);
         Assert.True(jumper.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("JumperTest"));
