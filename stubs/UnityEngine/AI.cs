@@ -1,8 +1,8 @@
 // Engine stand-in: Unity's navigation. Walkable ground is the top of the static geometry (non-trigger
-// colliders without a rigidbody): SamplePosition finds it straight below the point (or at it) within
-// maxDistance, and CalculatePath is complete when the target has such ground within 2 units (an
-// agent's height) below it, partial otherwise. An agent that is enabled and not stopped moves straight
-// toward its destination at its speed each frame.
+// colliders without a rigidbody): SamplePosition finds the nearest such top straight above or below
+// the point within maxDistance, and CalculatePath is complete when the target has such ground within
+// 2 units (an agent's height) of it, partial otherwise. An agent that is enabled and not stopped moves
+// straight toward its destination at its speed each frame.
 using System;
 
 namespace UnityEngine.AI
@@ -32,9 +32,9 @@ namespace UnityEngine.AI
             {
                 Bounds b = c.bounds;
                 var top = new Vector3(sourcePosition.x, b.max.y, sourcePosition.z);
-                float below = sourcePosition.y - top.y;
-                if (c.isTrigger || c.attachedRigidbody != null || below < -1e-4f || below > maxDistance || !b.Contains(top)) continue;
-                if (found && top.y <= hit.position.y) continue;
+                float away = Mathf.Abs(sourcePosition.y - top.y);
+                if (c.isTrigger || c.attachedRigidbody != null || away > maxDistance || !b.Contains(top)) continue;
+                if (found && away >= Mathf.Abs(sourcePosition.y - hit.position.y)) continue;
                 found = true;
                 hit = new NavMeshHit { position = top };
             }
