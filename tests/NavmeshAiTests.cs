@@ -61,24 +61,40 @@ public class NavmeshAiTests : GameTest
         Assert.Equal(1, facing.mode);
     }
 
-    [Fact]
-    public void WanderingNpcHandsOverToPatrolOrIdle()
+    static GameObject Wanderer(Vector3 at)
     {
-        var npc = new GameObject("npc");
+        var npc = Make("npc", at);
         npc.SetActive(false);
-        var agent = npc.AddComponent<NavMeshAgent>();
-        var patrol = npc.AddComponent<NodePatrolScript_SelfToggling>();
-        patrol.points = Points(new Vector3(3, 0, 0));
-        patrol.enabled = false;
-        var idle = npc.AddComponent<SelfToggling_Idling_Script>();
-        idle.enabled = false;
+        npc.AddComponent<NavMeshAgent>();
         var wander = npc.AddComponent<Navmesh_Wander_Script>();
         wander.wanderRadius = 5f;
-        wander.wanderTimer = 100f;
-        npc.SetActive(true);
-        for (int i = 0; i < 370 && wander.enabled; i++) PlayerLoop.Frames(1);
-        Assert.False(wander.enabled);
-        Assert.True(patrol.enabled || idle.enabled);
+        wander.wanderTimer = 0.5f;
+        return npc;
+    }
+
+    [Fact]
+    public void WanderingNpcKeepsToItsGroundAndHandsOverToPatrolOrIdle()
+    {
+        // Static ground away from the world origin: a point drawn under its top finds it too.
+        Make("ground", new Vector3(100, -0.5f, 100)).AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+        var loner = Wanderer(new Vector3(100, 0, 100));
+        var idler = Wanderer(new Vector3(104, 0, 100));
+        var idle = idler.AddComponent<SelfToggling_Idling_Script>();
+        idle.enabled = false;
+        // Off the ground no path is complete: it wanders until its timed hand-over.
+        var patroller = Wanderer(Vector3.zero);
+        var patrol = patroller.AddComponent<NodePatrolScript_SelfToggling>();
+        patrol.points = Points(new Vector3(3, 0, 0));
+        patrol.enabled = false;
+        patroller.AddComponent<SelfToggling_Idling_Script>().enabled = false;
+        loner.SetActive(true);
+        idler.SetActive(true);
+        patroller.SetActive(true);
+        for (int i = 0; i < 370 && patroller.GetComponent<Navmesh_Wander_Script>().enabled; i++) PlayerLoop.Frames(1);
+        Assert.True(patrol.enabled || patroller.GetComponent<SelfToggling_Idling_Script>().enabled);
+        Assert.Equal(new Vector3(100, 0, 100), loner.transform.position);
+        Assert.True(idle.enabled);
+        Assert.False(idler.GetComponent<Navmesh_Wander_Script>().enabled);
     }
 
     [Fact]
