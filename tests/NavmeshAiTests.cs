@@ -100,17 +100,12 @@ public class NavmeshAiTests : GameTest
     [Fact]
     public void WanderStandsStillWhileStunned()
     {
-        var npc = new GameObject("npc");
-        npc.SetActive(false);
+        var npc = Wanderer(new Vector3(1, 0, 1));
         npc.AddComponent<SpriteRenderer>();
-        var stun = npc.AddComponent<EnemyStunScript>();
-        stun.stunBool = true;
-        var agent = npc.AddComponent<NavMeshAgent>();
-        npc.AddComponent<Navmesh_Wander_Script>().wanderRadius = 5f;
-        npc.transform.position = new Vector3(1, 0, 1);
+        npc.AddComponent<EnemyStunScript>().stunBool = true;
         npc.SetActive(true);
         PlayerLoop.Run(2f);
-        Assert.Equal(new Vector3(1, 0, 1), agent.destination);
+        Assert.Equal(new Vector3(1, 0, 1), npc.GetComponent<NavMeshAgent>().destination);
     }
 
     [Fact]
