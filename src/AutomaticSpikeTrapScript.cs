@@ -53,7 +53,7 @@ public class AutomaticSpikeTrapScript : MonoBehaviour {
         if (triggered == true) 
         {
 
-            float distCovered = (Time.time - startTime) * speed;
+            float distCovered = (adjustedTime - startTime) * speed;
             float fracJourney = distCovered / journeyLength;
             transform.position = Vector3.Lerp(initialPosition, targetPosition, fracJourney);
 
@@ -61,7 +61,7 @@ public class AutomaticSpikeTrapScript : MonoBehaviour {
         else if(initialPosition != transform.position)
         {
 
-            float distCovered = (Time.time - startTime) * speed;
+            float distCovered = (adjustedTime - startTime) * speed;
             float fracJourney = distCovered / journeyLength;
             // Lerps from the current position, not the start, so each frame closes a growing
             // fraction of the remaining gap; once fracJourney reaches 1 it lands exactly on

@@ -618,6 +618,7 @@ public class ConcertControl_Script : MonoBehaviour
             guitarSource2.clip = strum9_B;
         }
 
+        guitarSource1.Play();
         guitarSource2.Play();
     }
 

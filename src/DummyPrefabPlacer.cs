@@ -14,7 +14,7 @@ public class DummyPrefabPlacer : MonoBehaviour
 		inputGate = true;
 		if (Input.GetKeyDown(KeyCode.K))
 		{
-			repeatRate -= .1f;
+			repeatRate = Mathf.Max(repeatRate - .1f, .1f);
 			Debug.Log(repeatRate);
 		}
 		if (Input.GetKeyDown(KeyCode.L))

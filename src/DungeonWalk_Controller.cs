@@ -242,7 +242,7 @@ public class DungeonWalk_Controller : MonoBehaviour
                     }
                     else
                     {
-                        isBeginningFallSequence = true;
+                        isDescending = true;
                         distanceToMove = initialDistanceToMove;
                         direction = 1; //forward
                         isRotating = false;
@@ -414,6 +414,7 @@ public class DungeonWalk_Controller : MonoBehaviour
                             timeTakenDuringLerp = (initialTimeTakenDuringLerp) * (myFallDistance * 2);
                             _startPosition = this.transform.position;
                             _endPosition = new Vector3(transform.position.x, transform.position.y - (myFallDistance * 2), transform.position.z);
+                            _timeStartedLerping = Time.time;
                             teleportCompleted = true;
                             Debug.Log("Teleport Completed");
                         }
@@ -478,6 +479,7 @@ public class DungeonWalk_Controller : MonoBehaviour
                     timeTakenDuringLerp = initialTimeTakenDuringLerp * myFallDistance;
                     _startPosition = this.transform.position;
                     _endPosition = new Vector3(transform.position.x, transform.position.y - myFallDistance, transform.position.z);
+                    _timeStartedLerping = Time.time;
                 }
             }
         }

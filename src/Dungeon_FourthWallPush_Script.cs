@@ -123,7 +123,7 @@ public class Dungeon_FourthWallPush_Script : MonoBehaviour
 			
 			
 			if(Mathf.Approximately(currentPosition, 2f)){
-				_startPosition = position1.position;
+				_startPosition = position2.position;
 				_endPosition = position3.position;
 				_isLerping = true;
 				

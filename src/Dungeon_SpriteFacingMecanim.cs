@@ -58,8 +58,12 @@ public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 
 	}
 
+	void OnEnable() {
+		// Start runs only once, so enabling the object again resumes ChangeFacing here.
+		if (anim) InvokeRepeating ("ChangeFacing", 2f, 0.025f);
+	}
+
 	void OnDisable() {
-		// Start runs only once, so enabling the object again does not resume ChangeFacing.
 		CancelInvoke ();
 	}
 
@@ -106,28 +110,28 @@ public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 		// Each facing rotates the same four values, 6, 2, 4 and 8, one step. At 45° facing 1 gives
 		// 2 and facing 2 gives 6. Angles outside these windows leave AnimNumber unchanged.
 		if (spriteFacing == 1) {
-			if (slopeAngle >= 170 && slopeAngle < 190 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 6);}
+			if (slopeAngle >= 170 || slopeAngle < -170 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 6);}
 			if (slopeAngle >= 40 && slopeAngle < 50) {anim.SetFloat ("AnimNumber", 2);}
 			if (slopeAngle >= 85 && slopeAngle < 95) {anim.SetFloat ("AnimNumber", 4);}
 			if (slopeAngle >= 130 && slopeAngle <= 140) {anim.SetFloat ("AnimNumber", 8);}
 		}
 
 		if (spriteFacing == 2) {
-			if (slopeAngle >= 170 && slopeAngle < 190 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 8);}
+			if (slopeAngle >= 170 || slopeAngle < -170 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 8);}
 			if (slopeAngle >= 40 && slopeAngle < 50) {anim.SetFloat ("AnimNumber", 6);}
 			if (slopeAngle >= 85 && slopeAngle < 95) {anim.SetFloat ("AnimNumber", 2);}
 			if (slopeAngle >= 130 && slopeAngle <= 140) {anim.SetFloat ("AnimNumber", 4);}
 		}
 
 		if (spriteFacing == 3) {
-			if (slopeAngle >= 170 && slopeAngle < 190 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 4);}
+			if (slopeAngle >= 170 || slopeAngle < -170 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 4);}
 			if (slopeAngle >= 40 && slopeAngle < 50) {anim.SetFloat ("AnimNumber", 8);}
 			if (slopeAngle >= 85 && slopeAngle < 95) {anim.SetFloat ("AnimNumber", 6);}
 			if (slopeAngle >= 130 && slopeAngle <= 140) {anim.SetFloat ("AnimNumber", 2);}
 		}
 
 		if (spriteFacing == 4) {
-			if (slopeAngle >= 170 && slopeAngle < 190 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 2);}
+			if (slopeAngle >= 170 || slopeAngle < -170 || slopeAngle >= -10 && slopeAngle < 10) {anim.SetFloat ("AnimNumber", 2);}
 			if (slopeAngle >= 40 && slopeAngle < 50) {anim.SetFloat ("AnimNumber", 4);}
 			if (slopeAngle >= 85 && slopeAngle < 95) {anim.SetFloat ("AnimNumber", 8);}
 			if (slopeAngle >= 130 && slopeAngle <= 140) {anim.SetFloat ("AnimNumber", 6);}

@@ -67,7 +67,7 @@ private Transform myTransform;
 			rb.AddForce(movementForce, 0.0f, -movementForce, ForceMode.Impulse);
 		}
 		saveVelocityY = rb.velocity.y;
-		rb.velocity = Vector3.ClampMagnitude(rb.velocity, maxSpeed);
+		rb.velocity = Vector3.ClampMagnitude(new Vector3(rb.velocity.x, 0f, rb.velocity.z), maxSpeed);
 		rb.velocity = new Vector3(rb.velocity.x, saveVelocityY, rb.velocity.z);
 	}
 

@@ -47,9 +47,9 @@ public class LurkingJumper_SightCone_RayCast : MonoBehaviour
 			Debug.DrawRay (transform.parent.position + new Vector3 (0, rayHeight, 0), direction * 10f, Color.green);
 
 			RaycastHit hit;
-			// The ray stops at the first collider within 10 units, so a wall between the enemy and
-			// the player blocks the sighting.
-			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), direction, out hit, 10f)) {
+			// The ray stops at the first collider on raycastLayerMask within 10 units, so a wall on
+			// those layers between the enemy and the player blocks the sighting.
+			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), direction, out hit, 10f, raycastLayerMask)) {
 				if (hit.collider.gameObject.GetComponent<Check_If_Grounded> ()) {
 					if (anim) {
 						anim.speed = 1.5f;
@@ -85,7 +85,7 @@ public class LurkingJumper_SightCone_RayCast : MonoBehaviour
 			Debug.DrawRay (transform.parent.position + new Vector3 (0, rayHeight, 0), direction * 10f, Color.green);
 
 			RaycastHit hit;
-			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), direction, out hit, 10f)) {
+			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), direction, out hit, 10f, raycastLayerMask)) {
 				if (hit.collider.gameObject.GetComponent<Check_If_Grounded> ()) {
 					if (anim) {
 						anim.speed = 1.5f;

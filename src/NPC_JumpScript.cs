@@ -92,7 +92,7 @@ public class NPC_JumpScript : MonoBehaviour {
     private void ClampHorizontalVelovity()
     {
         saveVelocityY = rb.velocity.y;
-        rb.velocity = Vector3.ClampMagnitude(rb.velocity, maxHorizontalSpeed);
+        rb.velocity = Vector3.ClampMagnitude(new Vector3(rb.velocity.x, 0f, rb.velocity.z), maxHorizontalSpeed);
         rb.velocity = new Vector3(rb.velocity.x, saveVelocityY, rb.velocity.z);
     }
 

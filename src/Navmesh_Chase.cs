@@ -66,7 +66,7 @@ public class Navmesh_Chase : MonoBehaviour
             NavMeshPath path = new NavMeshPath();
             GetComponent<NavMeshAgent>().CalculatePath(hitColliders[0].transform.position, path);
 
-            if(path.status == NavMeshPathStatus.PathComplete)
+            if(path.status != NavMeshPathStatus.PathComplete)
             {
                 if (anim)
                 {

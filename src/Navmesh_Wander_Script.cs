@@ -68,7 +68,7 @@ public class Navmesh_Wander_Script : MonoBehaviour
                     agent.CalculatePath(newPos, path);
                 }
 
-                if (path.status == NavMeshPathStatus.PathComplete)
+                if (path.status != NavMeshPathStatus.PathComplete)
                 {
                     CancelInvoke();
                     if (GetComponent<SelfToggling_Idling_Script>())

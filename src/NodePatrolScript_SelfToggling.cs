@@ -84,7 +84,7 @@ public class NodePatrolScript_SelfToggling : MonoBehaviour
 
             changingDestination = true;
             // rotate to face next node
-            Vector3 direction = points[destPoint].position - transform.position;
+            Vector3 direction = points.Length > 0 ? points[destPoint].position - transform.position : transform.forward;
 
             if (!speedResetBool)
             {

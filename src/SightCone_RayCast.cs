@@ -47,9 +47,9 @@ public class SightCone_RayCast : MonoBehaviour
 
 			RaycastHit hit;
 			// The ray starts rayHeight above the parent's pivot and aims at the player's pivot.
-			// Only the first collider within 10 units counts, so anything in between blocks the
-			// sighting.
-			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), myVector, out hit, 10f)) {
+			// Only the first collider on raycastLayerMask within 10 units counts, so anything on
+			// those layers in between blocks the sighting.
+			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), myVector, out hit, 10f, raycastLayerMask)) {
 
 				// The sighting counts only when the first hit carries Check_If_Grounded.
 				if (hit.collider.gameObject.GetComponent<Check_If_Grounded> ()) {
@@ -95,7 +95,7 @@ public class SightCone_RayCast : MonoBehaviour
 			Debug.DrawRay (transform.parent.position + new Vector3 (0, rayHeight, 0), myVector * 10, Color.green);
 
 			RaycastHit hit;
-			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), myVector, out hit, 10f)) {
+			if (Physics.Raycast (transform.parent.position + new Vector3 (0, rayHeight, 0), myVector, out hit, 10f, raycastLayerMask)) {
 
 				if (hit.collider.gameObject.GetComponent<Check_If_Grounded> ()) {
 

@@ -19,6 +19,12 @@ public class SpriteFacingParametricScript : MonoBehaviour
 		
 	}
 	
+	void OnEnable()
+	{
+		// Start runs only once, so enabling the object again resumes ChangeFacing here.
+		if(anim) InvokeRepeating("ChangeFacing",6.0f,repeatRate);
+	}
+
 	void OnDisable()
 	{
 		CancelInvoke();

@@ -31,6 +31,7 @@ public class Unused_GrowingForm_Script : MonoBehaviour {
     {
         if (other.CompareTag("Player"))
         {
+    StopAllCoroutines();
     StartCoroutine(UnGrower());
         }
     }

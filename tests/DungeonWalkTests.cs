@@ -58,6 +58,10 @@ public class DungeonWalkTests : GameTest
         Node(new Vector3(2.5f, 1, 5), 0);
         Step("up");
         Assert.Equal(new Vector3(5, 1, 5), walker.transform.position);
+        // A ramp whose middle lies below the walker takes it down a level.
+        Node(new Vector3(7.5f, 1, 5), 4).GetComponent<DungeonNode_Data>().rampNodeMiddleHeight = -2f;
+        Step("up");
+        Assert.Equal(new Vector3(5, -5, 5), walker.transform.position);
     }
 
     [Fact]
@@ -79,8 +83,17 @@ public class DungeonWalkTests : GameTest
     {
         Dungeon();
         Node(new Vector3(0, 1, 2.5f), 7).GetComponent<DungeonNode_Data>().distanceToFall = 6f;
-        Step("up");
-        PlayerLoop.Run(1f);
+        // The fall starts from the edge: no frame drops the walker by more than a 0.6 s fall's share.
+        float y = 1f, drop = 0f;
+        Input.Press("up");
+        for (int i = 0; i < 90; i++)
+        {
+            PlayerLoop.Frames(1);
+            Input.Release("up");
+            drop = Mathf.Max(drop, y - walker.transform.position.y);
+            y = walker.transform.position.y;
+        }
+        Assert.InRange(drop, 0f, 0.5f);
         Assert.Equal(new Vector3(0, -5, 5), walker.transform.position);
     }
 

@@ -38,6 +38,10 @@ public class JumpAndFacingScriptTests : GameTest
         Assert.Equal(5f, npc.GetComponent<Rigidbody>().velocity.y);
         PlayerLoop.Frames(1);
         Assert.Equal(9f, anim.GetFloat("ModeNumber"));
+        // In the air only the horizontal speed is held to its limit.
+        npc.GetComponent<Rigidbody>().velocity = new Vector3(1f, 5f, 0f);
+        PlayerLoop.Frames(2);
+        Assert.Equal(new Vector3(1f, 5f, 0f), npc.GetComponent<Rigidbody>().velocity);
     }
 
     static GameObject Chibi(out LD40_Player_Health health, int maxHealth)

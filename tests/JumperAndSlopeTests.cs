@@ -29,6 +29,10 @@ public class JumperAndSlopeTests : GameTest
         Assert.Equal(4, orbs.Length);
         Assert.Equal(3f, orbs[0].GetComponent<Rigidbody>().velocity.magnitude, 3);
         Assert.False(shots.enabled);
+        // In the air only the horizontal speed is held to its limit.
+        rb.velocity = new Vector3(1.5f, 10f, 0f);
+        PlayerLoop.Frames(2);
+        Assert.Equal(new Vector3(1.5f, 10f, 0f), rb.velocity);
     }
 
     [Fact]

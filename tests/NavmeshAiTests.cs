@@ -78,11 +78,12 @@ public class NavmeshAiTests : GameTest
         // Static ground away from the world origin: a point drawn under its top finds it too.
         Make("ground", new Vector3(100, -0.5f, 100)).AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
         var loner = Wanderer(new Vector3(100, 0, 100));
-        var idler = Wanderer(new Vector3(104, 0, 100));
+        // Off the ground no point is reachable: it idles at once.
+        var idler = Wanderer(Vector3.zero);
         var idle = idler.AddComponent<SelfToggling_Idling_Script>();
         idle.enabled = false;
-        // Off the ground no path is complete: it wanders until its timed hand-over.
-        var patroller = Wanderer(Vector3.zero);
+        // On the ground every point is reachable: it wanders until its timed hand-over.
+        var patroller = Wanderer(new Vector3(104, 0, 100));
         var patrol = patroller.AddComponent<NodePatrolScript_SelfToggling>();
         patrol.points = Points(new Vector3(3, 0, 0));
         patrol.enabled = false;
@@ -92,7 +93,10 @@ public class NavmeshAiTests : GameTest
         patroller.SetActive(true);
         for (int i = 0; i < 370 && patroller.GetComponent<Navmesh_Wander_Script>().enabled; i++) PlayerLoop.Frames(1);
         Assert.True(patrol.enabled || patroller.GetComponent<SelfToggling_Idling_Script>().enabled);
-        Assert.Equal(new Vector3(100, 0, 100), loner.transform.position);
+        Vector3 to = loner.GetComponent<NavMeshAgent>().destination;
+        Assert.Equal(0f, to.y);
+        Assert.InRange(to.x, 90f, 110f);
+        Assert.InRange(to.z, 90f, 110f);
         Assert.True(idle.enabled);
         Assert.False(idler.GetComponent<Navmesh_Wander_Script>().enabled);
     }
@@ -148,12 +152,14 @@ public class NavmeshAiTests : GameTest
         Trigger<SphereCollider>(eye).radius = 5f;
         eye.transform.SetParent(enemy.transform);
         cone = eye.AddComponent<TCone>();
+        // The layers the sight ray meets: the level and the player.
+        typeof(TCone).GetField("raycastLayerMask").SetValue(cone, (LayerMask)(1 | 1 << LayerMask.NameToLayer("Player")));
         enemy.SetActive(true);
         return enemy;
     }
 
     [Fact]
-    public void SightConeTurnsAPatrolIntoAChaseThatEndsWhenThePathIsComplete()
+    public void SightConeTurnsAPatrolIntoAChaseThatEndsWhenThePlayerIsOutOfReach()
     {
         SightCone_RayCast cone;
         NodePatrolScript_SelfToggling patrol;
@@ -171,6 +177,10 @@ public class NavmeshAiTests : GameTest
         Assert.Equal(4f, enemy.GetComponent<NavMeshAgent>().speed);
         Assert.Equal(1.5f, enemy.GetComponentInChildren<Animator>().speed);
         player.transform.position = new Vector3(8, 0, 0);
+        PlayerLoop.Frames(2);
+        Assert.True(chase.enabled);
+        Assert.Equal(new Vector3(8, 0, 0), enemy.GetComponent<NavMeshAgent>().destination);
+        player.transform.position = new Vector3(8, 10, 0);
         PlayerLoop.Frames(2);
         Assert.False(chase.enabled);
         Assert.False(cone.enabled);

@@ -148,6 +148,13 @@ public class PushWallTests : GameTest
         Push("return");
         Assert.Equal(stops[1].position, wall.transform.position);
         Assert.Equal(2f, ORKFramework.ORK.Game.Variables.GetFloat("PushWall4_CurrentPosition_ORKVariable"));
+        // Pushed on from the first spot, it slides from where it stands to the far stop.
+        StandAt(spot1);
+        Tap("return");
+        float min, max;
+        Sweep(90, () => wall.transform.position.x, out min, out max);
+        Assert.Equal(stops[1].position.x, min);
+        Assert.Equal(stops[2].position, wall.transform.position);
     }
 
     [Fact]

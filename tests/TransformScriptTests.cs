@@ -9,8 +9,11 @@ public class TransformScriptTests : GameTest
     {
         var spike = Make("spike", new Vector3(0, 2, 0));
         spike.AddComponent<AutomaticSpikeTrapScript>().speed = 4f;
+        var offset = Make("offset spike", new Vector3(5, 2, 0));
+        Add<AutomaticSpikeTrapScript>(offset, t => { t.speed = 4f; t.timingOffset = 0.5f; });
         PlayerLoop.Run(0.5f);
         Assert.Equal(new Vector3(0, 3, 0), spike.transform.position);
+        Assert.Equal(new Vector3(5, 3, 0), offset.transform.position);
         PlayerLoop.Run(1f);
         Assert.Equal(new Vector3(0, 2, 0), spike.transform.position);
         PlayerLoop.Run(1f);
