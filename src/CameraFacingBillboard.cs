@@ -24,7 +24,7 @@ public class CameraFacingBillboard : MonoBehaviour
         {
             if (Airship_Controller_Script.inAirship == true)
             {
-                if (myAirship == null)
+                if (mainCamera == null)
                 {
                     myAirship = GameObject.Find("Airship_Root");
                     mainCamera = myAirship.transform.Find("Camera").GetComponent<Camera>();

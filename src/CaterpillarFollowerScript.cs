@@ -21,6 +21,7 @@ public class CaterpillarFollowerScript : MonoBehaviour {
 	{
 		transform.position = new Vector3 (transform.position.x + Random.Range(-.01f,.01f),transform.position.y,transform.position.z + Random.Range(-.02f,-.01f));
 		myAnimator = GetComponent<Animator>();
+		initialLeaderModeNumber = nameOfLeaderModeNumber;
 		Invoke ("CheckPartyPositionFunction",.5f);
 		Invoke ("CheckPartyPositionFunction",5f);
 	}
@@ -38,12 +39,15 @@ public class CaterpillarFollowerScript : MonoBehaviour {
 	public RuntimeAnimatorController DedusmulnAnimController;
 	public RuntimeAnimatorController SomsnosaAnimController;
 	public RuntimeAnimatorController InstarAnimController;
+	public RuntimeAnimatorController PongormaAnimController;
 	public string nameOfLeaderModeNumber;
+	string initialLeaderModeNumber;
 	float checkDelayTime;
 
 
 	void CheckPartyPositionFunction()
 	{
+		nameOfLeaderModeNumber = initialLeaderModeNumber;
 		if (gameObject.name == "Dedusmuln") 
 		{
 			heightOffset = -.3f;
@@ -103,7 +107,7 @@ public class CaterpillarFollowerScript : MonoBehaviour {
 					{
 						heightOffset = .4f;
 						foundGroundOffset = .1f;
-						GetComponent<Animator>().runtimeAnimatorController = InstarAnimController;
+						GetComponent<Animator>().runtimeAnimatorController = PongormaAnimController;
 
 						if(GameObject.Find ("Dedusmuln") )
 						{
@@ -153,6 +157,7 @@ public class CaterpillarFollowerScript : MonoBehaviour {
 			{
 				if (GameObject.Find (myLeaderName)) 
 				{
+					if (leader) leaderAnimator = null;
 					leader = GameObject.Find (myLeaderName);
 				} 
 

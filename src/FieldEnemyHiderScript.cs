@@ -13,6 +13,10 @@ public class FieldEnemyHiderScript : MonoBehaviour {
 		SceneManager.sceneLoaded += OnLoad;
 	}
 
+	void OnDisable() {
+		SceneManager.sceneLoaded -= OnLoad;
+	}
+
 	void OnLoad (Scene scene, LoadSceneMode sceneMode) {
 		string sceneName = SceneManager.GetActiveScene().name;
 

@@ -42,7 +42,7 @@ public class FollowerPositionsCreator : MonoBehaviour {
 
 	void SetPosition2(){
 		delayedPosition2_x = delayedPosition1_x;
-		delayedPosition2_y = delayedPosition1_y - height;
+		delayedPosition2_y = delayedPosition1_y;
 		delayedPosition2_z = delayedPosition1_z;
 
 		// update 1 for next go round

@@ -46,6 +46,7 @@ public class Follower_Chase_Flying : MonoBehaviour {
 		rb = GetComponentInChildren<Rigidbody> ();
 
 		myTransform = transform; //Cache the transform for quicker reference
+		rotation = transform.rotation;
 
 		agent = GetComponent<NavMeshAgent> ();
 

@@ -39,6 +39,7 @@ public class Follower_CheckIfGrounded : MonoBehaviour {
 	void OnEnable() {
 		capsule = GetComponent<CapsuleCollider>();
 		radius = GetComponent<CapsuleCollider>().radius * 1.5f;
+		bottom = capsule.height / 2f;
 
 		pos = new Vector3 (capsule.transform.position.x, capsule.transform.position.y - bottom, capsule.transform.position.z);
 	}

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class FrameRateLimiter : MonoBehaviour {
-	public int targetFPS;
+	public int targetFPS = 60;
 
 	// Use this for initialization
 	void Start () {
-        Application.targetFrameRate = 60;
+        Application.targetFrameRate = targetFPS;
     }
 
 }

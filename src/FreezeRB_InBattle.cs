@@ -19,6 +19,6 @@ public class FreezeRB_InBattle : MonoBehaviour {
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
 		}
 
-		GetComponent<Rigidbody>().useGravity = true;
+		GetComponent<Rigidbody>().useGravity = !sceneName.Contains("Battle");
 	}
 }

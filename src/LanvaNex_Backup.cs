@@ -53,8 +53,8 @@ public class LanvaNex_Backup : MonoBehaviour {
 			if (this.gameObject != objs [i])
 				Destroy (objs [i]);
 		}
-		DontDestroyOnLoad(this.gameObject);
 		this.gameObject.transform.SetParent (null);
+		DontDestroyOnLoad(this.gameObject);
 
 
 
@@ -189,6 +189,14 @@ public class LanvaNex_Backup : MonoBehaviour {
 		}
 		else{
 			buttonsVerticalAxisInt = 0;
+		}
+
+		//a battle cursor press waits for its timer again once every call of this frame has seen it:
+		if(ORKFramework.ORK.Battle.InBattle){
+			if(buttonsVerticalAxisInt == 1) cursorTimer_Up = 0;
+			if(buttonsVerticalAxisInt == -1) cursorTimer_Down = 0;
+			if(buttonsHorizontalAxisInt == -1) cursorTimer_Left = 0;
+			if(buttonsHorizontalAxisInt == 1) cursorTimer_Right = 0;
 		}
 
 
@@ -611,8 +619,6 @@ public class LanvaNex_Backup : MonoBehaviour {
 
 				if(cursorTimer_Up >= cursorTimeLimit_Up){
 
-					cursorTimer_Up = 0;
-
 					if(joystickVerticalAxisInt == 1){
 						return true;
 					}else{
@@ -630,8 +636,6 @@ public class LanvaNex_Backup : MonoBehaviour {
 
 				if(cursorTimer_Down >= cursorTimeLimit_Down){
 
-					cursorTimer_Down = 0;
-
 					if(joystickVerticalAxisInt == -1){
 						return true;
 					}else{
@@ -647,8 +651,6 @@ public class LanvaNex_Backup : MonoBehaviour {
 			else if(buttonName == "Left"){
 
 				if(cursorTimer_Left >= cursorTimeLimit_Left){
-
-					cursorTimer_Left = 0;
 
 					if(joystickHorizontalAxisInt == -1){
 						return true;
@@ -666,8 +668,6 @@ public class LanvaNex_Backup : MonoBehaviour {
 			else if(buttonName == "Right"){
 
 				if(cursorTimer_Right >= cursorTimeLimit_Right){
-
-					cursorTimer_Right = 0;
 
 					if(joystickHorizontalAxisInt == 1){
 						return true;

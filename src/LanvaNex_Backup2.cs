@@ -258,6 +258,15 @@ public class LanvaNex_Backup2 : MonoBehaviour
                 buttonsVerticalAxisInt = 0;
             }
 
+            // A battle cursor press waits for its timer again once every call of this frame has seen it.
+            if (ORK.Battle.InBattle == true)
+            {
+                if (buttonsVerticalAxisInt == 1) cursorTimer_Up = 0;
+                if (buttonsVerticalAxisInt == -1) cursorTimer_Down = 0;
+                if (buttonsHorizontalAxisInt == -1) cursorTimer_Left = 0;
+                if (buttonsHorizontalAxisInt == 1) cursorTimer_Right = 0;
+            }
+
             ConvertJoystickInput();
 
             if (joystickVerticalAxisInt != 0 || joystickHorizontalAxisInt != 0)
@@ -749,8 +758,6 @@ public class LanvaNex_Backup2 : MonoBehaviour
                 {
                     if (cursorTimer_Up >= cursorTimeLimit_Up)
                     {
-                        cursorTimer_Up = 0;
-
                         if (joystickVerticalAxisInt == 1)
                         {
                             return true;
@@ -767,8 +774,6 @@ public class LanvaNex_Backup2 : MonoBehaviour
                 {
                     if (cursorTimer_Down >= cursorTimeLimit_Down)
                     {
-                        cursorTimer_Down = 0;
-
                         if (joystickVerticalAxisInt == -1)
                         {
                             return true;
@@ -785,8 +790,6 @@ public class LanvaNex_Backup2 : MonoBehaviour
                 {
                     if (cursorTimer_Left >= cursorTimeLimit_Left)
                     {
-                        cursorTimer_Left = 0;
-
                         if (joystickHorizontalAxisInt == -1)
                         {
                             return true;
@@ -803,8 +806,6 @@ public class LanvaNex_Backup2 : MonoBehaviour
                 {
                     if (cursorTimer_Right >= cursorTimeLimit_Right)
                     {
-                        cursorTimer_Right = 0;
-
                         if (joystickHorizontalAxisInt == 1)
                         {
                             return true;

@@ -11,19 +11,19 @@ public static class LoadWrapper {
     public static void LoadScene(string sceneName, LoadSceneMode mode){
 
         if(sceneName == "Battle Scene"){ //scenes that need to be loaded with SceneManager because the ORK loader saves the game for some reason
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
             
         }else if(sceneName == "MazeScene1"){
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
             
         } else if(sceneName.Contains("LD44")){
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
 
         } else if (sceneName == "Airship_Scene"){
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
             
         } else if (sceneName == "Afterlife"){
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
         
         }else if (GameObject.Find("BrirotraLoader")){ //if loader object exists then use it to load scene
 
@@ -32,7 +32,7 @@ public static class LoadWrapper {
 
         } else { //if not, just use regular scene loader
                 
-            SceneManager.LoadScene(sceneName);
+            SceneManager.LoadScene(sceneName, mode);
 
         }
 

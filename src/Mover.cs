@@ -499,7 +499,7 @@ public class Mover : MonoBehaviour
 
         //Speed Clamping
         saveVelocityY = rb.velocity.y;
-        rb.velocity = Vector3.ClampMagnitude(rb.velocity, maxSpeed); //DON"T USE THIS WITH EXTERNAL FORCES!
+        rb.velocity = Vector3.ClampMagnitude(new Vector3(rb.velocity.x, 0f, rb.velocity.z), maxSpeed); //DON"T USE THIS WITH EXTERNAL FORCES!
         if (moverDelayedGroundedBool)
         {
             rb.velocity = new Vector3(rb.velocity.x, saveVelocityY + yVelocityUpwardsNudge, rb.velocity.z);

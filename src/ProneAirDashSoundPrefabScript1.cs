@@ -41,7 +41,7 @@ public class ProneAirDashSoundPrefabScript1 : MonoBehaviour
 			myVolume -= (peakVolume / 10);
 		}
 
-		if(Mover.isAirDashingProne == false)
+		if(Mover.isAirDashingProne == false && volumeBool == false)
 		{
 			FadeAndDestroy();
 		}

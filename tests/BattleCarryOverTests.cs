@@ -35,6 +35,12 @@ public class BattleCarryOverTests : GameTest
         Assert.False(agent.enabled);
         Assert.False(jumper.enabled);
         Assert.False(patrol.enabled);
+        // Once the hider is gone, a later battle leaves the enemy where it stands.
+        Object.Destroy(hider);
+        enemy.transform.position = new Vector3(5, 1, 5);
+        SceneManager.LoadScene("Battle Scene");
+        PlayerLoop.Frames(1);
+        Assert.Equal(new Vector3(5, 1, 5), enemy.transform.position);
     }
 
     [Fact]

@@ -134,7 +134,8 @@ public class EnemyScriptTests : GameTest
     [Fact]
     public void FollowerGroundCheckSeesGroundBelowOnly()
     {
-        var follower = Make("follower", new Vector3(0, 0.5f, 0));
+        // A capsule two units tall whose bottom stands on the ground's top.
+        var follower = Make("follower", new Vector3(0, 1f, 0));
         follower.layer = LayerMask.NameToLayer("Follower");
         follower.AddComponent<CapsuleCollider>().radius = 0.5f;
         var check = Add<Follower_CheckIfGrounded>(follower, f => f.myLayerMask = 1);

@@ -108,6 +108,10 @@ public class FieldPlayerTests : GameTest
         Input.Press("left");
         PlayerLoop.Run(0.3f);
         Assert.True(body.velocity.x < -1f);
+        // Falling fast, it still steers at its full walking speed.
+        body.velocity = new Vector3(body.velocity.x, -10f, 0f);
+        PlayerLoop.Frames(2);
+        Assert.InRange(body.velocity.x, -3.01f, -2.5f);
     }
 
     [Fact]

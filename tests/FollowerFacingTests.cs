@@ -82,4 +82,26 @@ public class FollowerFacingTests : GameTest
         PlayerLoop.Run(3f);
         Assert.Equal(-1.4f, somsnosa.transform.position.y, 1);
     }
+
+    // The second check, at five seconds, hands Pongorma from Caldavel to Somsnosa, who joined since.
+    [Fact]
+    public void CaterpillarCopiesItsNewLeaderAfterThePartyChanges()
+    {
+        var caldavel = new GameObject("Caldavel").AddComponent<Animator>();
+        caldavel.SetFloat("AnimNumber", 6f);
+        caldavel.SetFloat("ArrowDown", 1f);
+        var pongorma = new GameObject("Pongorma");
+        var anim = pongorma.AddComponent<Animator>();
+        var own = new RuntimeAnimatorController();
+        Add<CaterpillarFollowerScript>(pongorma, c => { c.PongormaAnimController = own; c.InstarAnimController = new RuntimeAnimatorController(); c.nameOfLeaderModeNumber = "ModeNumber"; });
+        PlayerLoop.Run(0.6f);
+        Assert.Same(own, anim.runtimeAnimatorController);
+        Assert.Equal(1f, anim.GetFloat("ModeNumber"));
+        var somsnosa = new GameObject("Somsnosa").AddComponent<Animator>();
+        somsnosa.SetFloat("AnimNumber", 4f);
+        somsnosa.SetFloat("ModeNumber", 3f);
+        PlayerLoop.Run(4.6f);
+        Assert.Equal(4f, anim.GetFloat("AnimNumber"));
+        Assert.Equal(3f, anim.GetFloat("ModeNumber"));
+    }
 }

@@ -216,5 +216,10 @@ public class JoinedScriptTests : GameTest
         PlayerLoop.Frames(1);
         Assert.Equal(Vector3.right, board.transform.forward);
         Airship_Controller_Script.inAirship = false;
+        PlayerLoop.Frames(1);
+        Airship_Controller_Script.inAirship = true;
+        PlayerLoop.Frames(1);
+        Assert.Equal(Vector3.right, board.transform.forward);
+        Airship_Controller_Script.inAirship = false;
     }
 }

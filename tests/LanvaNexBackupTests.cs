@@ -1,5 +1,6 @@
 using ORKFramework;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The older keyboard and Unity-joystick input managers, which mirror their keys in ORK.
@@ -34,6 +35,36 @@ public class LanvaNexBackupTests : GameTest
         PlayerLoop.Frames(1);
         Assert.Equal(1, manager.VerticalAxisInt);
         Assert.True(manager.joystickRunBool);
+    }
+
+    // In battle a cursor press, once its timer has run, reaches both the ORK key and the axis of that frame.
+    [Fact]
+    public void BackupPassesABattleCursorPressToEveryReaderOfItsFrame()
+    {
+        SceneManager.Register("Battle Scene");
+        var lanva = Manager<LanvaNex_Backup>();
+        ORK.Battle.InBattle = true;
+        PlayerLoop.Run(0.2f);
+        Input.Press("s");
+        PlayerLoop.Frames(1);
+        Assert.Equal(1f, ORK.InputKeys.Get(9).Axis);
+        Assert.Equal(-1, lanva.GetComponent<LanvaNex_Backup>().VerticalAxisInt);
+    }
+
+    [Fact]
+    public void BackupPlacedUnderAnotherObjectOutlivesASceneLoad()
+    {
+        SceneManager.Register("Title", "Field");
+        var holder = new GameObject("holder");
+        var lanva = new GameObject("LanvaNex");
+        lanva.SetActive(false);
+        lanva.transform.SetParent(holder.transform);
+        lanva.AddComponent<LanvaNex_Backup>();
+        lanva.SetActive(true);
+        SceneManager.LoadScene("Field");
+        PlayerLoop.Frames(1);
+        Assert.True(lanva != null);
+        Assert.True(holder == null);
     }
 
     [Fact]

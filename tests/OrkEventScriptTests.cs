@@ -91,6 +91,11 @@ public class OrkEventScriptTests : GameTest
         LoadWrapper.LoadScene("Title", LoadSceneMode.Single);
         PlayerLoop.Frames(1);
         Assert.Equal("Title", SceneManager.GetActiveScene().name);
+        var kept = new GameObject("kept");
+        LoadWrapper.LoadScene("Battle Scene", LoadSceneMode.Additive);
+        PlayerLoop.Frames(1);
+        Assert.True(kept != null);
+        Assert.Equal("Title", SceneManager.GetActiveScene().name);
     }
 
     [Fact]

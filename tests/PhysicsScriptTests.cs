@@ -577,6 +577,6 @@ public class PhysicsScriptTests : GameTest
         leader.transform.position = new Vector3(5, 0, 0);
         PlayerLoop.Run(0.5f);
         Assert.InRange(trail.followerPosition1.x, 0.3f, 0.5f);
-        Assert.Equal(-2f, trail.followerPosition1.y);
+        Assert.Equal(-1f, trail.followerPosition1.y);
     }
 }

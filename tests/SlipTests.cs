@@ -30,7 +30,7 @@ public class SlipTests : GameTest
         leader.transform.position = new Vector3(5, 0, 0);
         PlayerLoop.Run(0.5f);
         Assert.InRange(trail.followerPosition1.x, 9.5f, 9.7f);
-        Assert.Equal(-2f, trail.followerPosition1.y);
+        Assert.Equal(-1f, trail.followerPosition1.y);
     }
 
     [Fact]

@@ -149,6 +149,8 @@ namespace NordeNex
             if (loadSceneOperation == null)
             {
                 Debug.LogError(string.Format("BrirotraLoader: {0} does not exist in the build. Please verify it has been added in the File->BuildSettings menu.", sceneLoadMessage));
+                HideLoadingScreen();
+                inUse = false;
             }
             else
             {

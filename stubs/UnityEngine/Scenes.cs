@@ -1,6 +1,6 @@
 // Engine stand-in: Unity's SceneManager over the scenes the host registers (index and name): a load
-// starts an empty scene of that name, destroying every object not kept by DontDestroyOnLoad; an async
-// load completes over frames. Also Application and Resources (what the host registered, else null).
+// starts an empty scene of that name, destroying every object not kept by DontDestroyOnLoad (an
+// additive load destroys nothing and leaves the active scene); an async load completes over frames. Also Application and Resources (what the host registered, else null).
 using System;
 using System.Collections.Generic;
 
@@ -41,8 +41,10 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadScene(s_Build.IndexOf(sceneName), sceneName); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, "#" + sceneBuildIndex); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(s_Build.IndexOf(sceneName), sceneName, mode); }
 
-        static void LoadScene(int index, string asked)
+        // An additive load keeps every object and the active scene; it only raises sceneLoaded.
+        static void LoadScene(int index, string asked, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (index < 0 || index >= s_Build.Count)
             {
@@ -51,16 +53,20 @@ namespace UnityEngine.SceneManagement
             }
             foreach (GameObject go in GameObject.SceneObjects())
             {
-                if (go.transform.parent == null && !go.m_DontDestroy) Object.Destroy(go);
+                if (mode == LoadSceneMode.Single && go.transform.parent == null && !go.m_DontDestroy) Object.Destroy(go);
             }
-            PlayerLoop.AfterDestroys(() => Enter(index));
+            PlayerLoop.AfterDestroys(() => Enter(index, mode));
         }
 
-        static void Enter(int index)
+        static void Enter(int index, LoadSceneMode mode)
         {
-            s_Active = new Scene { name = s_Build[index], buildIndex = index };
-            Time.s_SinceLevelLoad = 0;
-            if (sceneLoaded != null) sceneLoaded(s_Active, LoadSceneMode.Single);
+            var scene = new Scene { name = s_Build[index], buildIndex = index };
+            if (mode == LoadSceneMode.Single)
+            {
+                s_Active = scene;
+                Time.s_SinceLevelLoad = 0;
+            }
+            if (sceneLoaded != null) sceneLoaded(scene, mode);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(s_Build.IndexOf(sceneName)); }
