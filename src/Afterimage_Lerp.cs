@@ -23,4 +23,9 @@ public class Afterimage_Lerp : MonoBehaviour
         lerpDuration += Time.deltaTime * speed;
         rend.material.color = Color.Lerp(InitialColor, TargetColor, lerpDuration);
     }
+    void OnDestroy()
+    {
+        // The copy that rend.material made goes with the trail.
+        if (rend) Destroy(rend.material);
+    }
 }  

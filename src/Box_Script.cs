@@ -19,7 +19,7 @@ public class Box_Script : MonoBehaviour {
     // ################################################################################
     private void OnTriggerStay2D(Collider2D col)
     {
-         if(col.gameObject.CompareTag("PlayerProjectileTag")) {
+         if(col.gameObject.CompareTag("PlayerProjectileTag") && !triggeredBool) {
              triggeredBool = true;
              anim.enabled = true;
              anim.Play(myClip, -1, 0f ); 

@@ -65,8 +65,8 @@ public class Check_If_Grounded_Sidescroller : MonoBehaviour
         wallPos = new Vector2(capsule.transform.position.x, capsule.transform.position.y + wallYOffset);
         wallSize = new Vector2(capsule.bounds.extents.x * wallSizeMultiplier, capsule.bounds.extents.y * wallHeight);
 
-        GroundCheck();
         WallCheck();
+        GroundCheck();
     }
 
     void OnEnable ()

@@ -32,7 +32,7 @@ public class ChibiCoutureBehaviorScript : MonoBehaviour {
 
 		anim = GetComponent<Animator> ();
 
-		initialPosition = transform.position;
+		initialPosition = transform.localPosition;
 
 		xMin = -xLength;
 		xMax = xLength;

@@ -21,7 +21,7 @@ public class Clamp_XY_Position : MonoBehaviour {
 
 		//Check y clamp
 		if(transform.position.y > yClamp) {
-			changedPosition = new Vector3 (transform.position.x, yClamp, transform.position.z);
+			changedPosition = new Vector3 (Mathf.Max (transform.position.x, xClamp), yClamp, transform.position.z);
 			changeTrigger = true;
 		}
 
@@ -42,7 +42,7 @@ public class Clamp_XY_Position : MonoBehaviour {
 
 		//Check y clamp
 		if(transform.position.y > yClamp) {
-			changedPosition = new Vector3 (transform.position.x, yClamp, transform.position.z);
+			changedPosition = new Vector3 (Mathf.Max (transform.position.x, xClamp), yClamp, transform.position.z);
 			changeTrigger = true;
 		}
 

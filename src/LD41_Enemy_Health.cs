@@ -131,7 +131,7 @@ public bool useSetScale= false;
 	void SpawnTrail() {
 	GameObject trail = new GameObject();
 	SpriteRenderer newSprite = trail.AddComponent<SpriteRenderer>();
-	newSprite.sprite = GetComponentInChildren<SpriteRenderer>().sprite;
+	newSprite.sprite = spRend.sprite;
 	trail.transform.position = transform.position;
 	trail.transform.localScale = gameObject.transform.localScale;
 	trail.transform.rotation = gameObject.transform.rotation;

@@ -47,12 +47,12 @@ public class MaggotScript : MonoBehaviour
 		if (directionNumber == 1 || directionNumber == 2) {
 			anim.SetFloat ("FacingNumber", 1f);
 			anim.SetFloat ("Idle", 0f);
-			rb.AddForce (1f * speedNumber, 0f, 0f, ForceMode.VelocityChange);
+			rb.velocity = new Vector3 (1f * speedNumber, rb.velocity.y, rb.velocity.z);
 		}
 		if (directionNumber == 3 || directionNumber == 4) {
 			anim.SetFloat ("FacingNumber", 2f);
 			anim.SetFloat ("Idle", 0f);
-			rb.AddForce (-1f * speedNumber, 0f, 0f, ForceMode.VelocityChange);
+			rb.velocity = new Vector3 (-1f * speedNumber, rb.velocity.y, rb.velocity.z);
 		}
 
 		if (directionNumber == 5) {

@@ -289,7 +289,7 @@ public class Mover_2D_Jetman : MonoBehaviour
             rb.velocity = new Vector2(Mathf.Clamp(rb.velocity.x, -maxSpeed, maxSpeed), Mathf.Clamp(rb.velocity.y, -maxSpeed, maxSpeed * 2f));
         }
 
-        if (offGroundTimer < 20)
+        if (offGroundTimer <= 20)
         {
             rb.velocity = new Vector2(Mathf.Clamp(rb.velocity.x, -maxSpeed, maxSpeed), savedVelocityY);
         }

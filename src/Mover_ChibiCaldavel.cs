@@ -329,7 +329,7 @@ public class Mover_ChibiCaldavel : MonoBehaviour{
 		anim.Play("New State",-1,0f);
 
 		if(facingRight==true){
-			GameObject clone2 = Instantiate(swordPrefab,myTransform.TransformPoint(swordSpawnHeight,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject clone2 = Instantiate(swordPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
 
 			clone2.GetComponent<Rigidbody2D>().AddForce (new Vector2 (swordForce, 0),ForceMode2D.Impulse);
 
@@ -358,7 +358,7 @@ public class Mover_ChibiCaldavel : MonoBehaviour{
 		anim.Play("New State",-1,0f);
 
 		if(facingRight==true){
-			GameObject clone2 = Instantiate(bigShotPrefab,myTransform.TransformPoint(swordSpawnHeight,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject clone2 = Instantiate(bigShotPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
 
 			clone2.GetComponent<Rigidbody2D>().AddForce (new Vector2 (bigShotForce, 0),ForceMode2D.Impulse);
 
@@ -482,7 +482,7 @@ public class Mover_ChibiCaldavel : MonoBehaviour{
 
 	}
 	void resetDoubleJumpBool(){
-		isDoubleJumping=false;
+		if(Check_If_Grounded_ChibiCaldavel.isGrounded_ChibiCaldavel) isDoubleJumping=false;
 	}
 	void resetFiringBool(){
 		isFiring=false;

@@ -20,7 +20,7 @@ public class Moving_Platform_2D_BombVersion_Script : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D other)
     {
-        if (other.gameObject.tag == "MovingPlatform")
+        if (other.gameObject.tag == "MovingPlatform" && transform.parent == other.transform)
         {
             gameObject.transform.SetParent(null);
             bombInside2D = false;

@@ -43,7 +43,7 @@ public class Moving_Platform_2D_Script : MonoBehaviour
                 onCarpet = false;
             }
 
-            if (onCarpet == false)
+            if (onCarpet == false && transform.parent == other.transform)
             {
                 gameObject.transform.SetParent(null);
                 inside2D = false;

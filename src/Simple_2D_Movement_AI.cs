@@ -93,9 +93,8 @@ public class Simple_2D_Movement_AI : MonoBehaviour {
 
 		}
 
-		// This is a separate if from the "x" block, so for "x" the else branch also runs and adds
-		// the horizontal force a second time. Any other axis string gets only the else branch.
-		if (axis == "y") {
+		// Any other axis string gets only the else branch.
+		else if (axis == "y") {
 
 			rb.AddForce (new Vector2 (0, speed * facing), ForceMode2D.Force);
 

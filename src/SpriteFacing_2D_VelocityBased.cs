@@ -25,6 +25,8 @@ public class SpriteFacing_2D_VelocityBased : MonoBehaviour {
 	void Start ()
 	{
 		anim = GetComponentInChildren <Animator> ();
+		posX_2 = transform.position.x;
+		posY_2 = transform.position.y;
 
 		
 	InvokeRepeating ("GetCoordinate", 1, repeatRate);//every frame is a little extreme, of course.
@@ -41,7 +43,7 @@ public class SpriteFacing_2D_VelocityBased : MonoBehaviour {
 		posY_2 = transform.position.y;
 
 		// This is displacement per interval, not speed, so the thresholds scale with repeatRate.
-		// The first sample compares against zero because posX_2 and posY_2 start at 0.
+		// The first sample compares against the position at Start.
 		myVelocity = new Vector2 (posX_2 - posX_1, posY_2 - posY_1);
 
 		SetSprite ();

@@ -42,6 +42,8 @@ public class VibrateWhenSlapped : MonoBehaviour
     void OnDisable()
     {
         CancelInvoke();
+        // The cancelled reset is done now, so the object rests before OnEnable takes its place again.
+        if (isVibrating) ResetBool();
     }
 
     void ResetBool()

@@ -19,6 +19,8 @@ public class VibratorX : MonoBehaviour
 	{
 		myTransform = transform.position;
 		initialTransform = transform.position;
+		// Back at its start, the next step is the push, whatever was left when it was disabled.
+		facing = 1;
 	}
 
 	void FixedUpdate()

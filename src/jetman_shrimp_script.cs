@@ -42,6 +42,14 @@ Simple_2D_Movement_AI simpleAI;
 	rb.gravityScale = 1.0f;
 	}
 
+	void OnEnable() {
+	// Start runs only once: enabled again, the shrimp ends a jump whose reset was cancelled and looks for the player anew.
+	if(rb){
+	if(triggered){ResetJump();}
+	InvokeRepeating("CheckForPlayer", 1.0f, 1.0f);
+	}
+	}
+
 	void OnDisable() {
 	CancelInvoke();
 	}

@@ -58,7 +58,7 @@ public class Chibi2DScriptTests : GameTest
         var sr = fish.AddComponent<SpriteRenderer>();
         Add<Simple_2D_Movement_AI>(fish, m => { m.maxSpeed = 1f; m.directionChangeRate = 1f; m.speed = 5f; });
         PlayerLoop.Run(0.5f);
-        Assert.True(fish.GetComponent<Rigidbody2D>().velocity.x < 0);
+        Assert.Equal(-1f, fish.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.True(sr.flipX);
         PlayerLoop.Run(1f);
         Assert.True(fish.GetComponent<Rigidbody2D>().velocity.x > 0);

@@ -63,6 +63,11 @@ public class ChibiPlayerTests : GameTest
         Tap("space", 1);
         Assert.Equal(4f, anim.GetFloat("ModeNumber"));
         Assert.Equal(5f / 1.5f, rb.velocity.y, 3);
+        // Still in the air a second later, it has no third jump.
+        PlayerLoop.Run(1f);
+        rb.velocity = Vector2.zero;
+        Tap("space", 1);
+        Assert.Equal(0f, rb.velocity.y);
     }
 
     [Fact]
@@ -72,7 +77,7 @@ public class ChibiPlayerTests : GameTest
         Tap("x", 1);
         var sword = GameObject.Find("sword(Clone)");
         Assert.Equal(2f, sword.GetComponent<Rigidbody2D>().velocity.x);
-        Assert.InRange(sword.transform.position.x, 0.35f, 0.45f);
+        Assert.InRange(sword.transform.position.x, 0.5f, 0.6f);
         Tap("x", 80);
         Assert.NotNull(GameObject.Find("bigShot(Clone)"));
         Assert.Equal(4f, GameObject.Find("bigShot(Clone)").GetComponent<Rigidbody2D>().velocity.x);

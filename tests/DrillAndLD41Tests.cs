@@ -68,16 +68,20 @@ public class DrillAndLD41Tests : GameTest
         var coin = new GameObject("coin");
         coin.SetActive(false);
         var enemy = Make("enemy", new Vector3(3, 0, 0));
-        var sr = enemy.AddComponent<SpriteRenderer>();
+        // Its sprite sits on a child, which is let go of at death.
+        var sprite = new GameObject("sprite");
+        sprite.transform.SetParent(enemy.transform, false);
+        var sr = sprite.AddComponent<SpriteRenderer>();
         Trigger<BoxCollider2D>(enemy);
         coin.transform.SetParent(enemy.transform);
-        var health = Add<LD41_Enemy_Health>(enemy, h => { h.health = 5; h.myCoin = coin; h.swordExplosion = PlayerLoop.Prefab("spark"); h.blood = PlayerLoop.Prefab("blood"); });
+        var health = Add<LD41_Enemy_Health>(enemy, h => { h.health = 5; h.myCoin = coin; h.detachChildrenUponDeath = true; h.swordExplosion = PlayerLoop.Prefab("spark"); h.blood = PlayerLoop.Prefab("blood"); });
         Body2D("BigShot", new Vector3(3, 0, 0), "PlayerProjectileTag");
         PlayerLoop.Run(0.05f);
         Assert.Equal(1, health.health);
         Assert.Equal(Color.white, sr.color);
         PlayerLoop.Run(0.3f);
         Assert.True(enemy == null);
+        Assert.Null(sprite.transform.parent);
         Assert.True(coin.activeSelf);
         Assert.Null(coin.transform.parent);
         Assert.NotNull(GameObject.Find("blood(Clone)"));

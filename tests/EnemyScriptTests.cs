@@ -214,6 +214,8 @@ public class EnemyScriptTests : GameTest
         Assert.False(ai.enabled);
         Assert.Equal(0f, shrimp.GetComponent<Rigidbody2D>().gravityScale);
         Assert.True(shrimp.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Jetman_Shrimp_Jump"));
+        // The stand-in has no gravity: the host takes away the drift boostY gave it, as gravity would.
+        shrimp.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         float before = Vector3.Distance(shrimp.transform.position, new Vector3(2, 1, 0));
         PlayerLoop.Run(0.5f);
         Assert.Equal(before - 1f, Vector3.Distance(shrimp.transform.position, new Vector3(2, 1, 0)), 1);
@@ -222,6 +224,15 @@ public class EnemyScriptTests : GameTest
         Assert.Equal(1f, shrimp.GetComponent<Rigidbody2D>().gravityScale);
         Assert.True(shrimp.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Jetman_Shrimp_Walk_Left"));
         PlayerLoop.Run(1f);
+        Assert.False(ai.enabled);
+        // Switched off mid-jump and on again, it lands and keeps looking for the player.
+        shrimp.SetActive(false);
+        PlayerLoop.Run(1.5f);
+        shrimp.SetActive(true);
+        PlayerLoop.Frames(1);
+        Assert.True(ai.enabled);
+        Assert.Equal(1f, shrimp.GetComponent<Rigidbody2D>().gravityScale);
+        PlayerLoop.Run(1.05f);
         Assert.False(ai.enabled);
     }
 

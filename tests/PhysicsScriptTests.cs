@@ -328,6 +328,20 @@ public class PhysicsScriptTests : GameTest
         Assert.Null(walker.transform.parent);
         Assert.Null(chibi.transform.parent);
         Assert.Null(bomb.transform.parent);
+        // A second platform passing over them and on does not take them off the one they stand on.
+        var lift = Make("lift", new Vector3(20, 0, 0));
+        lift.tag = "MovingPlatform";
+        Trigger<BoxCollider2D>(lift);
+        chibi.transform.position = bomb.transform.position = new Vector3(19.8f, 0, 0);
+        PlayerLoop.Run(0.1f);
+        var passing = Make("passing", new Vector3(19.5f, 0, 0));
+        passing.tag = "MovingPlatform";
+        Trigger<BoxCollider2D>(passing);
+        PlayerLoop.Run(0.1f);
+        passing.transform.position = new Vector3(30, 0, 0);
+        PlayerLoop.Run(0.1f);
+        Assert.Equal(lift.transform, chibi.transform.parent);
+        Assert.Equal(lift.transform, bomb.transform.parent);
     }
 
     [Fact]
@@ -500,6 +514,18 @@ public class PhysicsScriptTests : GameTest
         Object.Destroy(slap);
         PlayerLoop.Run(0.5f);
         Assert.Equal(new Vector3(1, 0, 0), bush.transform.position);
+        // Switched off mid-shake and on again, it rests where it rested.
+        var again = Body("slap", new Vector3(1, 0, 0), "PlayerProjectileTag");
+        PlayerLoop.Frames(3);
+        var shake = bush.GetComponent<VibrateWhenSlapped>();
+        shake.enabled = false;
+        Object.Destroy(again);
+        PlayerLoop.Frames(1);
+        shake.enabled = true;
+        float min, max;
+        Sweep(60, () => bush.transform.position.x, out min, out max);
+        Assert.Equal(1f, min);
+        Assert.Equal(1f, max);
     }
 
     [Fact]

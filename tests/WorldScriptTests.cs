@@ -186,6 +186,7 @@ public class WorldScriptTests : GameTest
         {
             PlayerLoop.Frames(1);
             Assert.InRange(maggot.transform.position.x, -1.1f, 1.1f);
+            Assert.InRange(maggot.GetComponent<Rigidbody>().velocity.x, -0.01f, 0.01f);
         }
         maggot.GetComponent<MaggotScript>().awakeMode = false;
         maggot.transform.position = Vector3.zero;
