@@ -1,6 +1,7 @@
 // Engine stand-in: Unity's SceneManager over the scenes the host registers (index and name): a load
 // starts an empty scene of that name, destroying every object not kept by DontDestroyOnLoad (an
-// additive load destroys nothing and leaves the active scene); an async load completes over frames. Also Application and Resources (what the host registered, else null).
+// additive load destroys nothing and leaves the active scene); an async load completes over frames.
+// Also Application and Resources (what the host registered, else null).
 using System;
 using System.Collections.Generic;
 
@@ -43,7 +44,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, "#" + sceneBuildIndex); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(s_Build.IndexOf(sceneName), sceneName, mode); }
 
-        // An additive load keeps every object and the active scene; it only raises sceneLoaded.
         static void LoadScene(int index, string asked, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (index < 0 || index >= s_Build.Count)
