@@ -10,8 +10,8 @@ using UnityEngine;
 
 public class VibratorVariableSpeed : MonoBehaviour
 {
-	Vector3 myTransform;
-	Vector3 initialTransform;
+	Vector3 myPosition;
+	Vector3 initialPosition;
 
 	public float timer;
 	int facing = 1;
@@ -38,17 +38,17 @@ public class VibratorVariableSpeed : MonoBehaviour
 		// The timer drops by timerMax on every enable, so the swing starts below the band: a timer
 		// of 0 with timerMax 1 gives -1.
 		timer -= timerMax;
-		if(shakeCam && (bool)GameObject.Find("FollowingCamera"))
+		if(shakeCam && GameObject.Find("FollowingCamera"))
 		{
 			myCam = GameObject.Find("FollowingCamera");
 		}
-		else if(shakeCam && (bool)GameObject.Find("Battle Camera"))
+		else if(shakeCam && GameObject.Find("Battle Camera"))
 		{
 			myCam = GameObject.Find("Battle Camera");
 		}
-		myTransform = transform.position;
-		initialTransform = transform.position;
-		if((bool)GetComponent<DrillScript>())
+		myPosition = transform.position;
+		initialPosition = transform.position;
+		if(GetComponent<DrillScript>())
 		{
 			GetComponent<DrillScript>().enabled = false;
 			Invoke("DisableThis", vibeDuration);
@@ -70,7 +70,7 @@ public class VibratorVariableSpeed : MonoBehaviour
 		if(timer > timerMax)
 		{
 			facing = -1;
-			myTransform = new Vector3(myTransform.x + moveAmountX, myTransform.y + moveAmountY, myTransform.z);
+			myPosition = new Vector3(myPosition.x + moveAmountX, myPosition.y + moveAmountY, myPosition.z);
 			randomCheck = Random.Range(0,5);
 			// Rerolls happen only at the upper turn, with a one-in-five chance. With randomizing
 			// on, the move amounts stay zero until the first reroll.
@@ -83,14 +83,14 @@ public class VibratorVariableSpeed : MonoBehaviour
 		else if(timer < -timerMax)
 		{
 			facing = 1;
-			myTransform = new Vector3(myTransform.x - moveAmountX, myTransform.y - moveAmountY, myTransform.z);
+			myPosition = new Vector3(myPosition.x - moveAmountX, myPosition.y - moveAmountY, myPosition.z);
 		}
 		else
 		{
-			myTransform = initialTransform;
+			myPosition = initialPosition;
 		}
-		transform.position = myTransform;
-		if((bool)myCam)
+		transform.position = myPosition;
+		if(myCam)
 		{
 			// This offset adds up over every step and is set back to zero in OnDisable.
 			myCam.transform.localPosition = new Vector3(myCam.transform.localPosition.x + moveAmountX * facing / 2f, myCam.transform.localPosition.y, myCam.transform.localPosition.z);
@@ -100,12 +100,12 @@ public class VibratorVariableSpeed : MonoBehaviour
 
 	void OnDisable()
 	{
-		transform.position = initialTransform;
-		if((bool)myCam)
+		transform.position = initialPosition;
+		if(myCam)
 		{
 			myCam.transform.localPosition = new Vector3(0, myCam.transform.localPosition.y, myCam.transform.localPosition.z);
 		}
-		if((bool)GetComponent<DrillScript>())
+		if(GetComponent<DrillScript>())
 		{
 			GetComponent<DrillScript>().enabled = true;
 		}

@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class VibratorX : MonoBehaviour
 {
-	Vector3 myTransform;
-	Vector3 initialTransform;
+	Vector3 myPosition;
+	Vector3 initialPosition;
 
 	float timer = 0.5f;
 	int facing = 1;
@@ -17,8 +17,8 @@ public class VibratorX : MonoBehaviour
 
     void OnEnable()
 	{
-		myTransform = transform.position;
-		initialTransform = transform.position;
+		myPosition = transform.position;
+		initialPosition = transform.position;
 		// Back at its start, the next step is the push, whatever was left when it was disabled.
 		facing = 1;
 	}
@@ -31,20 +31,20 @@ public class VibratorX : MonoBehaviour
 		if(timer >= 1f)
 		{
 			facing = -1;
-			myTransform = new Vector3(myTransform.x + moveAmountX, myTransform.y, myTransform.z);
+			myPosition = new Vector3(myPosition.x + moveAmountX, myPosition.y, myPosition.z);
 		}
 		if(timer <= -1f) 
 		{
 			facing = 1;
-			myTransform = new Vector3(myTransform.x - moveAmountX, myTransform.y, myTransform.z);
+			myPosition = new Vector3(myPosition.x - moveAmountX, myPosition.y, myPosition.z);
 		}
-		transform.position = myTransform;
+		transform.position = myPosition;
 		timer += (facing * speed);
 	}
 
 	void OnDisable()
 	{
-		transform.position = initialTransform;
+		transform.position = initialPosition;
 	}
 
 }

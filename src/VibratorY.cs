@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class VibratorY : MonoBehaviour
 {
-	Vector3 myTransform;
-	Vector3 initialTransform;
+	Vector3 myPosition;
+	Vector3 initialPosition;
 
 	public float timer = 0.5f;
 	int facing = 1;
@@ -16,8 +16,8 @@ public class VibratorY : MonoBehaviour
 
     void OnEnable()
 	{
-		myTransform = transform.position;
-		initialTransform = transform.position;
+		myPosition = transform.position;
+		initialPosition = transform.position;
 		// Back at its start, the next step is the push, whatever was left when it was disabled.
 		facing = 1;
 	}
@@ -30,19 +30,19 @@ public class VibratorY : MonoBehaviour
 		if(timer >= 1f)
 		{
 			facing = -1;
-			myTransform = new Vector3(myTransform.x, myTransform.y + moveAmountY, myTransform.z);
+			myPosition = new Vector3(myPosition.x, myPosition.y + moveAmountY, myPosition.z);
 		}
 		if(timer <= -1f)
 		{
 			facing = 1;
-			myTransform = new Vector3(myTransform.x, myTransform.y - moveAmountY, myTransform.z);
+			myPosition = new Vector3(myPosition.x, myPosition.y - moveAmountY, myPosition.z);
 		}
-		transform.position = myTransform;
+		transform.position = myPosition;
 		timer += (facing * speed);
 	}
 
 	void OnDisable()
 	{
-		transform.position = initialTransform;
+		transform.position = initialPosition;
 	}
 }
