@@ -19,20 +19,18 @@ public class ViewSkeleton : MonoBehaviour {
 				// hierarchy are picked up only by calling PopulateChildren again.
 				PopulateChildren();
 			}
-			Transform[] array = childNodes;
-			for (int i = 0; i < array.Length; i++)
+			foreach (Transform node in childNodes)
 			{
-				Transform transform = array[i];
-				if (transform == rootNode)
+				if (node == rootNode)
 				{
 					Gizmos.color = Color.green;
-					Gizmos.DrawCube(transform.position, new Vector3(0.5f, 0.5f, 0.5f));
+					Gizmos.DrawCube(node.position, new Vector3(0.5f, 0.5f, 0.5f));
 				}
 				else
 				{
 					Gizmos.color = Color.blue;
-					Gizmos.DrawLine(transform.position, transform.parent.position);
-					Gizmos.DrawCube(transform.position, new Vector3(0.5f, 0.5f, 0.5f));
+					Gizmos.DrawLine(node.position, node.parent.position);
+					Gizmos.DrawCube(node.position, new Vector3(0.5f, 0.5f, 0.5f));
 				}
 			}
 		}
