@@ -161,7 +161,7 @@ public class BleedScript : MonoBehaviour {
         // droplet copies its rotation.
         dropletPosition = new Vector3(xRandom, yRandom, zRandom);
 
-        var droplet = (GameObject)Instantiate(Droplet, myTransform.position + dropletPosition, myTransform.rotation);
+        var droplet = Instantiate(Droplet, myTransform.position + dropletPosition, myTransform.rotation);
 
         if(destroyDropletsBool == true)
         {

@@ -12,21 +12,21 @@ public class Demonstration_MeshProcessing : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		foreach(GameObject go in g){
-			Mesh m = go.GetComponent<MeshFilter> ().mesh;
-			Mesh m2 = MeshProcessor.processForOutlineMesh (m); 
+			Mesh mesh = go.GetComponent<MeshFilter> ().mesh;
+			Mesh outlineMesh = MeshProcessor.processForOutlineMesh (mesh); 
 			GameObject newGo = new GameObject ();
 			newGo.transform.position = go.transform.position;
 			newGo.transform.rotation = go.transform.rotation;
 			newGo.transform.localScale = go.transform.localScale;
 			newGo.name = go.name + " processed outline";
-			MeshFilter mf = newGo.AddComponent<MeshFilter> ();
-			mf.mesh = m2;
-			MeshRenderer mr = newGo.AddComponent<MeshRenderer> ();
-			mr.material = mat;
+			MeshFilter meshFilter = newGo.AddComponent<MeshFilter> ();
+			meshFilter.mesh = outlineMesh;
+			MeshRenderer meshRenderer = newGo.AddComponent<MeshRenderer> ();
+			meshRenderer.material = mat;
 			// Dividing by the x scale keeps the outline width steady in world units: at scale 2
 			// the shader gets 0.025. Each renderer's material is its own instance, so widths do
 			// not clash.
-			newGo.GetComponent<MeshRenderer> ().material.SetFloat ("_Width", 0.05f / go.transform.localScale.x);
+			meshRenderer.material.SetFloat ("_Width", 0.05f / go.transform.localScale.x);
 		}
 	}
 }

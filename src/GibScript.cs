@@ -85,7 +85,7 @@ public class GibScript : MonoBehaviour {
     }
 
     void SpawnSplash() {
-        GameObject clone = Instantiate(splashPrefab, myTransform.position, Quaternion.identity);
+        Instantiate(splashPrefab, myTransform.position, Quaternion.identity);
     }
 
     void Drip() {

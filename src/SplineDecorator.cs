@@ -27,22 +27,22 @@ public class SplineDecorator : MonoBehaviour {
 		else {
 			step = 1f / (step - 1f);
 		}
-        int b = 0;
+        int copyIndex = 0;
         for (int i = 0; i < frequency; i++)
         {
             for (int j = 0; j < items.Length; j++)
             {
-                // b runs across all copies, so with two items the parameter goes item0, item1,
-                // item0, item1 at 0, step, 2*step and so on.
+                // copyIndex runs across all copies, so with two items the parameter goes item0,
+                // item1, item0, item1 at 0, step, 2*step and so on.
                 Transform item = Instantiate(items[j]);
-                Vector3 position = spline.GetPoint(b * step);
+                Vector3 position = spline.GetPoint(copyIndex * step);
                 item.transform.localPosition = position;
                 if (lookForward)
                 {
-                    item.transform.LookAt(position + spline.GetDirection(b * step));
+                    item.transform.LookAt(position + spline.GetDirection(copyIndex * step));
                 }
                 item.transform.parent = transform;
-                b++;
+                copyIndex++;
             }
         }
 	}
