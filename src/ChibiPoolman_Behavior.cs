@@ -100,7 +100,7 @@ public class ChibiPoolman_Behavior : MonoBehaviour {
 
 	void RespawnAndDie() {
 		if(respawnPoint) {
-			GameObject respawn = Instantiate(poolmanPrefab, respawnPoint.transform.position, Quaternion.identity) as GameObject;
+			GameObject respawn = Instantiate(poolmanPrefab, respawnPoint.transform.position, Quaternion.identity);
 			respawn.GetComponent<ChibiPoolman_Behavior>().facing = respawnPoint.GetComponent<ChibiPoolman_SpawnPoint_Behavior>().facing;
 			respawn.GetComponent<ChibiPoolman_Behavior>().respawnPoint = respawnPoint;
 		}

@@ -65,7 +65,7 @@ public class Chibi_Turret_Script : MonoBehaviour {
 		if(!isPaused && playerInRange) {
 			anim.Play("ChibiTurret_Fire_Clip", -1, 0f);
 
-			GameObject projectile = Instantiate(enemyProjectile, new Vector3(projectileOrigin.position.x, projectileOrigin.position.y, 0), Quaternion.identity) as GameObject;
+			GameObject projectile = Instantiate(enemyProjectile, new Vector3(projectileOrigin.position.x, projectileOrigin.position.y, 0), Quaternion.identity);
 			projectile.transform.right = transform.up;
 
 			if(directionRandomizationRange > .01f) {

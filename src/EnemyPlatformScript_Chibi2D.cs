@@ -71,7 +71,7 @@ public class EnemyPlatformScript_Chibi2D : MonoBehaviour {
 	}
 
 	void respawnHost(){
-		GameObject theEnemyHost = (GameObject)Instantiate (prefabToSpawn,
+		GameObject theEnemyHost = Instantiate (prefabToSpawn,
 			                         lastPositionOfHost, Quaternion.identity);
 		
 		platformHost = theEnemyHost;

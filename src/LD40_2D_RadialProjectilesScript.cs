@@ -18,7 +18,7 @@ private Transform myTransform;
 
 	void SpawnProjectile(){
     for(int i = 0; i < circleDivisions; i++){
-    GameObject Projectile = Instantiate(Projectile1,new Vector3(myTransform.position.x,myTransform.position.y + height,myTransform.position.z), myTransform.rotation * Quaternion.Euler(0.0f, derivedAngle * i, 0.0f)) as GameObject;
+    GameObject Projectile = Instantiate(Projectile1,new Vector3(myTransform.position.x,myTransform.position.y + height,myTransform.position.z), myTransform.rotation * Quaternion.Euler(0.0f, derivedAngle * i, 0.0f));
     Projectile.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(0.0f, 0.0f, projectileForce), ForceMode.Impulse);
     Destroy(Projectile, destroyTimer);
 	}

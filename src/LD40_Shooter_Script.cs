@@ -43,7 +43,7 @@ public class LD40_Shooter_Script : MonoBehaviour {
     }
 
     void Retarget() {
-        playerInRange = (bool) Physics2D.CircleCast(new Vector2(transform.position.x, transform.position.y), checkRange, Vector2.zero, 0, myLayerMask);
+        playerInRange = Physics2D.CircleCast(new Vector2(transform.position.x, transform.position.y), checkRange, Vector2.zero, 0, myLayerMask);
         if (playerInRange) {
             savedTarget = target.transform.position;
         }
@@ -52,17 +52,17 @@ public class LD40_Shooter_Script : MonoBehaviour {
     void Fire() {
         if (!isPaused) {
             if (playerInRange) {
-                GameObject temporaryIndividualPotProjectilePrefab = (GameObject)Instantiate(enemyProjectile, new Vector3(transform.position.x, transform.position.y, 0f), Quaternion.identity);
-                temporaryIndividualPotProjectilePrefab.transform.right = savedTarget - transform.position;
+                GameObject projectile = Instantiate(enemyProjectile, new Vector3(transform.position.x, transform.position.y, 0f), Quaternion.identity);
+                projectile.transform.right = savedTarget - transform.position;
 
                 if (directionRandomizationRange > .01f) {
                     directionRandomization = Random.Range(-directionRandomizationRange, directionRandomizationRange);
-                    temporaryIndividualPotProjectilePrefab.transform.localEulerAngles = new Vector3(0, 0, temporaryIndividualPotProjectilePrefab.transform.localEulerAngles.z + directionRandomization);
+                    projectile.transform.localEulerAngles = new Vector3(0, 0, projectile.transform.localEulerAngles.z + directionRandomization);
                 }
 
-                temporaryIndividualPotProjectilePrefab.GetComponent<Rigidbody2D>().AddRelativeForce(new Vector2(projectileForce, 0f), ForceMode2D.Impulse);
+                projectile.GetComponent<Rigidbody2D>().AddRelativeForce(new Vector2(projectileForce, 0f), ForceMode2D.Impulse);
 
-                Destroy(temporaryIndividualPotProjectilePrefab, projectileLifetime);
+                Destroy(projectile, projectileLifetime);
             }
         }
     }
