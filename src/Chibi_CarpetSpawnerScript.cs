@@ -33,7 +33,7 @@ public class Chibi_CarpetSpawnerScript : MonoBehaviour {
 
 				lastCarpet.transform.DetachChildren();
 
-				GameObject fadingCarpet = Instantiate (myFadingCarpet, lastCarpet.transform.position, Quaternion.identity) as GameObject;
+				GameObject fadingCarpet = Instantiate (myFadingCarpet, lastCarpet.transform.position, Quaternion.identity);
 
 				Destroy (fadingCarpet, 1f);
 				Destroy (lastCarpet);
@@ -42,10 +42,9 @@ public class Chibi_CarpetSpawnerScript : MonoBehaviour {
 			}
 
 
-			GameObject newCarpet = Instantiate (carpetPrefab,new Vector3 (col.gameObject.transform.position.x, col.gameObject.transform.position.y - .2f, 0), Quaternion.identity) as GameObject;
+			lastCarpet = Instantiate (carpetPrefab,new Vector3 (col.gameObject.transform.position.x, col.gameObject.transform.position.y - .2f, 0), Quaternion.identity);
 
 
-			lastCarpet = newCarpet.gameObject;
 			nextFire = Time.time + fireRate;
 		}
 	}

@@ -11,7 +11,7 @@ Simple_2D_Movement_AI simpleAI;
 	// Use this for initialization
 	void Start () {
 	simpleAI = GetComponent<Simple_2D_Movement_AI>();
-	target = (GameObject.Find ("Jetman").transform.GetChild(1)).transform;
+	target = GameObject.Find ("Jetman").transform.GetChild(1);
 	anim = GetComponentInChildren<Animator>();
 	rb = GetComponent<Rigidbody2D>();
 	InvokeRepeating("CheckForPlayer", 1.0f, 1.0f);

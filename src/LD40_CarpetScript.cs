@@ -115,7 +115,7 @@ public class LD40_CarpetScript : MonoBehaviour
 	{
 		Debug.Log("carpetIsOver");
 		gameObject.transform.DetachChildren();
-		GameObject carpetObject = Instantiate(carpetPrefab, initialPosition, Quaternion.identity);
+		Instantiate(carpetPrefab, initialPosition, Quaternion.identity);
 		Destroy(gameObject);
 	}
 

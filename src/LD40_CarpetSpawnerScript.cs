@@ -26,8 +26,8 @@ public class LD40_CarpetSpawnerScript : MonoBehaviour {
             if (lastCarpet) {
                 lastCarpet.transform.DetachChildren();
 
-                GameObject temp = (GameObject)Instantiate(myFadingCarpet, lastCarpet.transform.position, Quaternion.identity);
-                Destroy(temp, 1f);
+                GameObject fadingCarpet = Instantiate(myFadingCarpet, lastCarpet.transform.position, Quaternion.identity);
+                Destroy(fadingCarpet, 1f);
 
                 Destroy(lastCarpet);
                 Moving_Platform_2D_Script.inside2D = false;
@@ -37,8 +37,7 @@ public class LD40_CarpetSpawnerScript : MonoBehaviour {
             else
                 xOffset = -initialXOffset;
             nextFire = Time.time + fireRate;
-			GameObject temporaryCarpetHandler = (GameObject)Instantiate (carpetPrefab, new Vector3(transform.position.x + xOffset, transform.position.y + .5f, 0.0f), Quaternion.identity);
-            lastCarpet = temporaryCarpetHandler.gameObject;
+			lastCarpet = Instantiate (carpetPrefab, new Vector3(transform.position.x + xOffset, transform.position.y + .5f, 0.0f), Quaternion.identity);
 		}
 	}
 }

@@ -68,10 +68,10 @@ public bool useSetScale= false;
     if(invincible == true  && ORK.Game.Variables.GetBool("ORK_SidescrollerDifficulty_VeryEasy") == false){
        if(deflectionGameObject != null){
        		if(spawnDeflectionAtEnemyCenter == true){
-			  GameObject Duplicate = Instantiate(deflectionGameObject, this.transform.position, Quaternion.identity) as GameObject;
+			  Instantiate(deflectionGameObject, this.transform.position, Quaternion.identity);
        		}
        		else{
-			  GameObject Duplicate = Instantiate(deflectionGameObject, other.transform.position, Quaternion.identity) as GameObject;
+			  Instantiate(deflectionGameObject, other.transform.position, Quaternion.identity);
        		}
 
        }
@@ -107,7 +107,7 @@ public bool useSetScale= false;
 			if (overrideDeath == false) {
 			LD40_AudioManagerScript.enemyHurt_SEBool = true;
 			bloodHeight = new Vector3(transform.position.x, transform.position.y + bloodYOffset, 0.0f);
-			GameObject DuplicateBlood = Instantiate(blood, bloodHeight, Quaternion.identity) as GameObject;
+			GameObject DuplicateBlood = Instantiate(blood, bloodHeight, Quaternion.identity);
 			Destroy(DuplicateBlood, bloodLifetime);
 			Destroy(gameObject);	
 		}

@@ -8,11 +8,8 @@ public class StardustParentScript : MonoBehaviour
     {
         sprends = GetComponentsInChildren(typeof(SpriteRenderer), true);
 
-        SpriteRenderer sprend;
-
-        foreach (SpriteRenderer sprend1 in sprends)
+        foreach (SpriteRenderer sprend in sprends)
         {
-            sprend = sprend1;
             sprend.enabled = false;
         }
 	}
@@ -21,11 +18,8 @@ public class StardustParentScript : MonoBehaviour
     {
         if(other.CompareTag("Player")==true)
         {
-            SpriteRenderer sprend;
-
-            foreach (SpriteRenderer sprend1 in sprends)
+            foreach (SpriteRenderer sprend in sprends)
             {
-                sprend = sprend1;
                 sprend.enabled = true;
             } 
         }
@@ -35,11 +29,8 @@ public class StardustParentScript : MonoBehaviour
     {
         if(other.CompareTag("Player")==true)
         {
-            SpriteRenderer sprend;
-
-            foreach (SpriteRenderer sprend1 in sprends)
+            foreach (SpriteRenderer sprend in sprends)
             {
-                sprend = sprend1;
                 sprend.enabled = false;
             }
         }
