@@ -3,13 +3,13 @@ using UnityEngine.SceneManagement;
 
 public class LD40_ChangeSceneOnKeyPress : MonoBehaviour {
 
-	private bool myBool = false;
+	private bool sceneLoadStarted = false;
 
     void Update () {
 
         if (Input.GetButtonDown ("Fly") || Input.GetButtonDown ("Fire")) {
-            if (!myBool) {
-                myBool = true;
+            if (!sceneLoadStarted) {
+                sceneLoadStarted = true;
                 SceneManager.LoadScene(1);
             }
         }

@@ -329,24 +329,24 @@ public class Mover_ChibiCaldavel : MonoBehaviour{
 		anim.Play("New State",-1,0f);
 
 		if(facingRight==true){
-			GameObject clone2 = Instantiate(swordPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject rightSword = Instantiate(swordPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation);
 
-			clone2.GetComponent<Rigidbody2D>().AddForce (new Vector2 (swordForce, 0),ForceMode2D.Impulse);
+			rightSword.GetComponent<Rigidbody2D>().AddForce (new Vector2 (swordForce, 0),ForceMode2D.Impulse);
 
-			clone2.transform.localScale = new Vector3(swordScale,swordScale,swordScale);
+			rightSword.transform.localScale = new Vector3(swordScale,swordScale,swordScale);
 
 			// Destroy the instance after lifeSpan
-			Destroy(clone2, swordLifeTime);
+			Destroy(rightSword, swordLifeTime);
 
 		}else{
-			GameObject clone3 = Instantiate(swordPrefab,myTransform.TransformPoint(-swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject leftSword = Instantiate(swordPrefab,myTransform.TransformPoint(-swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation);
 
 
-			clone3.GetComponent<Rigidbody2D>().AddForce (new Vector2 (-swordForce, 0),ForceMode2D.Impulse);
-			clone3.transform.localScale = new Vector3(-swordScale,swordScale,swordScale);
+			leftSword.GetComponent<Rigidbody2D>().AddForce (new Vector2 (-swordForce, 0),ForceMode2D.Impulse);
+			leftSword.transform.localScale = new Vector3(-swordScale,swordScale,swordScale);
 
 			// Destroy the instance after lifeSpan
-			Destroy(clone3, swordLifeTime);
+			Destroy(leftSword, swordLifeTime);
 
 
 		}
@@ -358,24 +358,24 @@ public class Mover_ChibiCaldavel : MonoBehaviour{
 		anim.Play("New State",-1,0f);
 
 		if(facingRight==true){
-			GameObject clone2 = Instantiate(bigShotPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject rightBigShot = Instantiate(bigShotPrefab,myTransform.TransformPoint(swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation);
 
-			clone2.GetComponent<Rigidbody2D>().AddForce (new Vector2 (bigShotForce, 0),ForceMode2D.Impulse);
+			rightBigShot.GetComponent<Rigidbody2D>().AddForce (new Vector2 (bigShotForce, 0),ForceMode2D.Impulse);
 
-			clone2.transform.localScale = new Vector3(swordScale,swordScale,swordScale);
+			rightBigShot.transform.localScale = new Vector3(swordScale,swordScale,swordScale);
 
 			// Destroy the instance after lifeSpan
-			Destroy(clone2, bigShotLifeTime);
+			Destroy(rightBigShot, bigShotLifeTime);
 
 		}else{
-			GameObject clone3 = Instantiate(bigShotPrefab,myTransform.TransformPoint(-swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation) as GameObject;
+			GameObject leftBigShot = Instantiate(bigShotPrefab,myTransform.TransformPoint(-swordSpawnOffset,swordSpawnHeight,0),myTransform.rotation);
 
 
-			clone3.GetComponent<Rigidbody2D>().AddForce (new Vector2 (-bigShotForce, 0),ForceMode2D.Impulse);
-			clone3.transform.localScale = new Vector3(-swordScale,swordScale,swordScale);
+			leftBigShot.GetComponent<Rigidbody2D>().AddForce (new Vector2 (-bigShotForce, 0),ForceMode2D.Impulse);
+			leftBigShot.transform.localScale = new Vector3(-swordScale,swordScale,swordScale);
 
 			// Destroy the instance after lifeSpan
-			Destroy(clone3, bigShotLifeTime);
+			Destroy(leftBigShot, bigShotLifeTime);
 
 
 		}
