@@ -63,7 +63,7 @@ public class ClusterBombScript : MonoBehaviour
 
     void SpawnCluster (Vector3 clusterDirection)
     {
-        GameObject clusterClone = Instantiate(ClusterPart, myTransform.position, Quaternion.identity) as GameObject;
+        GameObject clusterClone = Instantiate(ClusterPart, myTransform.position, Quaternion.identity);
         clusterClone.GetComponent<Rigidbody>().AddForce(clusterDirection, ForceMode.Impulse);
         Destroy(clusterClone, DestroyTimer);
     }

@@ -79,42 +79,42 @@ private Transform myTransform;
 	void FireBullet() {
 	myTransform = this.transform;
 		if (randomDirectionNumber == 1) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(-0.2f, height, -0.8f), Quaternion.Euler(0.0f, 180.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(-0.2f, height, -0.8f), Quaternion.Euler(0.0f, 180.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(0.0f, 0.0f, -bulletForce, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 2) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(-1.0f, height, -0.4f), Quaternion.Euler(0.0f, 225.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(-1.0f, height, -0.4f), Quaternion.Euler(0.0f, 225.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(-bulletForce, 0.0f, -bulletForce, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 3) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(-1.0f, height, 0.4f), Quaternion.Euler(0.0f, 270.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(-1.0f, height, 0.4f), Quaternion.Euler(0.0f, 270.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(-bulletForce, 0.0f, 0.0f, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 4) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(-0.7f, height, 1.2f), Quaternion.Euler(0.0f, 315.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(-0.7f, height, 1.2f), Quaternion.Euler(0.0f, 315.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(-bulletForce, 0.0f, bulletForce, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 5) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(0.2f, height, 1.4f), Quaternion.identity);
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(0.2f, height, 1.4f), Quaternion.identity);
       Projectile.GetComponent<Rigidbody>().AddForce(0.0f, 0.0f, bulletForce, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 6) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(0.9f, height, 0.9f), Quaternion.Euler(0.0f, 45.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(0.9f, height, 0.9f), Quaternion.Euler(0.0f, 45.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(bulletForce, 0.0f, bulletForce, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 7) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(1.1f, height, 0.0f), Quaternion.Euler(0.0f, 90.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(1.1f, height, 0.0f), Quaternion.Euler(0.0f, 90.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(bulletForce, 0.0f, 0.0f, ForceMode.Impulse);
 		}
 
 		if (randomDirectionNumber == 8) {
-      GameObject Projectile = (GameObject)Instantiate(bullet, myTransform.TransformPoint(0.6f, height, -0.6f), Quaternion.Euler(0.0f, 135.0f, 0.0f));
+      GameObject Projectile = Instantiate(bullet, myTransform.TransformPoint(0.6f, height, -0.6f), Quaternion.Euler(0.0f, 135.0f, 0.0f));
       Projectile.GetComponent<Rigidbody>().AddForce(bulletForce, 0.0f, -bulletForce, ForceMode.Impulse);
 		}
 

@@ -22,7 +22,7 @@ public class StaffManScript : MonoBehaviour
     void FireProjectile()
     {
         directionRandomization = Random.Range(-directionRandomizationRange, directionRandomizationRange);
-        GameObject Projectile = Instantiate(StaffProjectile, transform.TransformPoint(0, height, 0), transform.rotation) as GameObject;
+        GameObject Projectile = Instantiate(StaffProjectile, transform.TransformPoint(0, height, 0), transform.rotation);
         Projectile.GetComponent<Rigidbody>().AddRelativeForce(directionRandomization, 0, projectileForce, ForceMode.Impulse);
         Destroy(Projectile, projectileLifetime);
     }

@@ -24,7 +24,7 @@ public class SummonerScript : MonoBehaviour {
     void CreateSeed(Vector3 seedVelocity)
     {
 
-        GameObject exGameObject = Instantiate(Seed, myTransform.TransformPoint(0, height, 0), myTransform.rotation) as GameObject;
+        GameObject exGameObject = Instantiate(Seed, myTransform.TransformPoint(0, height, 0), myTransform.rotation);
         exGameObject.GetComponent<Rigidbody>().AddForce(seedVelocity, ForceMode.Impulse);
         Destroy(exGameObject, 4);
 

@@ -136,7 +136,7 @@ public class TurretScript : MonoBehaviour
 
     void SpawnProjectile()
     {
-        GameObject exGameObject = Instantiate(TurretProjectile, firingPoint.position, firingPoint.rotation) as GameObject;
+        GameObject exGameObject = Instantiate(TurretProjectile, firingPoint.position, firingPoint.rotation);
         exGameObject.GetComponent<Rigidbody>().AddForce(firingPoint.forward * propulsionForce, ForceMode.Impulse);
         Destroy(exGameObject, destroyTimer);
 

@@ -115,7 +115,7 @@ public class WaveAttackScript : MonoBehaviour
 
     void CreateProjectile()
     {
-        GameObject exGameObject = Instantiate(myProjectile, new Vector3(myTransform.position.x + Random.Range(-4f, 4f), myTransform.position.y + height, myTransform.position.z), Quaternion.identity) as GameObject;
+        GameObject exGameObject = Instantiate(myProjectile, new Vector3(myTransform.position.x + Random.Range(-4f, 4f), myTransform.position.y + height, myTransform.position.z), Quaternion.identity);
         exGameObject.GetComponent<Rigidbody>().AddRelativeForce(new Vector3(0, 0, 1 + (Random.Range(.2f, forceRandomizationAmount))), ForceMode.Impulse);
         exGameObject.layer = LayerMask.NameToLayer("NoShadow");
         Destroy(exGameObject, destroyTimer);
