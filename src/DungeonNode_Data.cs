@@ -60,8 +60,8 @@ public class DungeonNode_Data : MonoBehaviour
         //spawns ceiling and floor models
         if ((nodeMode == 0 || nodeMode == 2 || nodeMode == 5) && (transform.position.y < 6f || overrideYCoordinateCheck))
         {
-            GameObject wallPrefabClone = Instantiate(floorToSpawn, transform.position + new Vector3(0, 0, 0), Quaternion.Euler(new Vector3(90, 0, 0)), this.transform);
-            wallPrefabClone.transform.SetParent(null);
+            GameObject floorPrefabClone = Instantiate(floorToSpawn, transform.position, Quaternion.Euler(new Vector3(90, 0, 0)), this.transform);
+            floorPrefabClone.transform.SetParent(null);
         }
 
 

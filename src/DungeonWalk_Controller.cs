@@ -499,8 +499,6 @@ public class DungeonWalk_Controller : MonoBehaviour
                 ORK.Game.Variables.Set("Dungeon_PlayerPosition_GameVariable", transform.position);
             }
         }
-
-        Vector3 fwd = transform.TransformDirection(Vector3.forward);
     }
 
     void SetDelayBool()

@@ -26,7 +26,7 @@ public class SummonerSeedScript : MonoBehaviour
 
             if (PokedManHealthScript.PokedManQuantity < 33)
             {
-                GameObject newPickUp = Instantiate(SpawnedObject, myTransform.TransformPoint(0, 6.5f, 0), myTransform.rotation) as GameObject;
+                Instantiate(SpawnedObject, myTransform.TransformPoint(0, 6.5f, 0), myTransform.rotation);
             }
             Destroy(gameObject);
 
