@@ -30,45 +30,45 @@ public class Spore_Gas_Script : MonoBehaviour {
 	{
 		myTransform = transform;
 		
-		GameObject newGld1 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
+		GameObject newGas1 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
 		// Gas must carry a Rigidbody, or GetComponent returns null and this line throws.
-		newGld1.GetComponent <Rigidbody>().AddForce (0, 0, -gasForce, ForceMode.Impulse);
+		newGas1.GetComponent <Rigidbody>().AddForce (0, 0, -gasForce, ForceMode.Impulse);
 		// Each copy lasts 2 seconds, so clouds from consecutive bursts exist at the same time.
-		Destroy (newGld1, gasLifetime);
+		Destroy (newGas1, gasLifetime);
 		
-		GameObject newGld2 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
+		GameObject newGas2 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
 		// Diagonal pushes put gasForce on both axes, so the impulse is about 1.41 times as strong.
 		// For example, gasForce 2 gives about 2.83.
-		newGld2.GetComponent <Rigidbody>().AddForce (-gasForce, 0, -gasForce, ForceMode.Impulse);
-		Destroy (newGld2, gasLifetime);
+		newGas2.GetComponent <Rigidbody>().AddForce (-gasForce, 0, -gasForce, ForceMode.Impulse);
+		Destroy (newGas2, gasLifetime);
 		
-		GameObject newGld3 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld3.GetComponent <Rigidbody>().AddForce (-gasForce, 0, 0, ForceMode.Impulse);
-		Destroy (newGld3, gasLifetime);
-		
-		
-		GameObject newGld4 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld4.GetComponent <Rigidbody>().AddForce (-gasForce, 0, gasForce, ForceMode.Impulse);
-		Destroy (newGld4, gasLifetime);
+		GameObject newGas3 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas3.GetComponent <Rigidbody>().AddForce (-gasForce, 0, 0, ForceMode.Impulse);
+		Destroy (newGas3, gasLifetime);
 		
 		
-		GameObject newGld5 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld5.GetComponent <Rigidbody>().AddForce (0, 0, gasForce, ForceMode.Impulse);
-		Destroy (newGld5, gasLifetime);
+		GameObject newGas4 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas4.GetComponent <Rigidbody>().AddForce (-gasForce, 0, gasForce, ForceMode.Impulse);
+		Destroy (newGas4, gasLifetime);
 		
 		
-		GameObject newGld6 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld6.GetComponent <Rigidbody>().AddForce (gasForce, 0, gasForce, ForceMode.Impulse);
-		Destroy (newGld6, gasLifetime);
+		GameObject newGas5 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas5.GetComponent <Rigidbody>().AddForce (0, 0, gasForce, ForceMode.Impulse);
+		Destroy (newGas5, gasLifetime);
 		
 		
-		GameObject newGld7 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld7.GetComponent <Rigidbody>().AddForce (gasForce, 0, 0, ForceMode.Impulse);
-		Destroy (newGld7, gasLifetime);
+		GameObject newGas6 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas6.GetComponent <Rigidbody>().AddForce (gasForce, 0, gasForce, ForceMode.Impulse);
+		Destroy (newGas6, gasLifetime);
 		
 		
-		GameObject newGld8 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity) as GameObject;
-		newGld8.GetComponent <Rigidbody>().AddForce (gasForce, 0, -gasForce, ForceMode.Impulse);
-		Destroy (newGld8, gasLifetime);
+		GameObject newGas7 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas7.GetComponent <Rigidbody>().AddForce (gasForce, 0, 0, ForceMode.Impulse);
+		Destroy (newGas7, gasLifetime);
+		
+		
+		GameObject newGas8 = Instantiate (Gas, myTransform.TransformPoint (0, gasHeight, 0), Quaternion.identity);
+		newGas8.GetComponent <Rigidbody>().AddForce (gasForce, 0, -gasForce, ForceMode.Impulse);
+		Destroy (newGas8, gasLifetime);
 	}
 }
