@@ -10,7 +10,7 @@ using UnityEngine;
 public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 
 	private float deltaX;
-	private float deltaY;
+	private float deltaZ;
 
 	private GameObject myMainCamera;
 	private bool cameraFound;
@@ -25,8 +25,8 @@ public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 	private float oldX;
 	private float oldZ;
 
-	private float mediaX;
-	private float mediaZ;
+	private float displacementX;
+	private float displacementZ;
 	private float newX;
 	private float newZ;
 
@@ -100,9 +100,9 @@ public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 			
 		if (cameraFinderBool && spritePosition != null && cameraPosition != null) {
 			deltaX = spritePosition.forward.x - cameraPosition.forward.x;
-			deltaY = spritePosition.forward.z - cameraPosition.forward.z;
+			deltaZ = spritePosition.forward.z - cameraPosition.forward.z;
 			// Atan2 returns degrees in the range −180 to 180.
-			slopeAngle = Mathf.Atan2(deltaY, deltaX)*Mathf.Rad2Deg;
+			slopeAngle = Mathf.Atan2(deltaZ, deltaX)*Mathf.Rad2Deg;
 			
 		}
 
@@ -166,13 +166,13 @@ public class Dungeon_SpriteFacingMecanim : MonoBehaviour {
 		newX = transform.position.x;
 		newZ = transform.position.z;
 
-		mediaX = newX - oldX;
-		mediaZ = newZ - oldZ;
+		displacementX = newX - oldX;
+		displacementZ = newZ - oldZ;
 
 		// Velocity is displacement since the last frame divided by frame time; oldX/oldZ start
 		// from the Start position.
-		velocityX = mediaX / Time.deltaTime;
-		velocityZ = mediaZ / Time.deltaTime;
+		velocityX = displacementX / Time.deltaTime;
+		velocityZ = displacementZ / Time.deltaTime;
 
 		oldX = newX;
 		oldZ = newZ;
