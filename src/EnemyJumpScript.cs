@@ -59,12 +59,12 @@ public class EnemyJumpScript : MonoBehaviour {
 		if (randomBumpOn && randomOnOff == 1) {
 			rb.AddForce(randomX, 0f, randomZ, ForceMode.Acceleration);
 		}
-		ClampHorizontalVelovity();
+		ClampHorizontalVelocity();
 	}
 
 	 float saveVelocityY;
 
-	void ClampHorizontalVelovity() {
+	void ClampHorizontalVelocity() {
 		saveVelocityY = rb.velocity.y;
 		rb.velocity = Vector3.ClampMagnitude(new Vector3(rb.velocity.x, 0f, rb.velocity.z), maxHorizontalSpeed);
 		rb.velocity = new Vector3(rb.velocity.x, saveVelocityY, rb.velocity.z);

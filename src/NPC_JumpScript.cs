@@ -86,10 +86,10 @@ public class NPC_JumpScript : MonoBehaviour {
             rb.AddForce(randomX, 0, randomZ, ForceMode.VelocityChange);
         }
 
-        ClampHorizontalVelovity();
+        ClampHorizontalVelocity();
     }
 
-    private void ClampHorizontalVelovity()
+    private void ClampHorizontalVelocity()
     {
         saveVelocityY = rb.velocity.y;
         rb.velocity = Vector3.ClampMagnitude(new Vector3(rb.velocity.x, 0f, rb.velocity.z), maxHorizontalSpeed);
