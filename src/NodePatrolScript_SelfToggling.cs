@@ -88,9 +88,7 @@ public class NodePatrolScript_SelfToggling : MonoBehaviour
 
             if (!speedResetBool)
             {
-                Quaternion forwardRotation = Quaternion.LookRotation(direction);
-
-                transform.rotation = forwardRotation;
+                transform.rotation = Quaternion.LookRotation(direction);
             }
             // end rotation
 

@@ -28,7 +28,7 @@ public class TurretScript : MonoBehaviour
     void Start()
     {
 
-        firingPoint = transform.gameObject.transform.GetChild(0);
+        firingPoint = transform.GetChild(0);
 
         initialTransformPosition = transform.position;
 

@@ -8,7 +8,7 @@ public class Unused_GrowingForm_Script : MonoBehaviour {
     public string downClipName;
     int growStage;
     Animator anim;
-    float transitionTime = 2;	// Use this for initialization
+    float transitionTime = 2;
 
     void Awake ()
     {
