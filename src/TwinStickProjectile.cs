@@ -116,21 +116,21 @@ public class TwinStickProjectile : MonoBehaviour
         myAudioSource.PlayOneShot(mySoundClip, .3f);
         if (xFacing == 1 && zFacing == -1 || xFacing == -1 && zFacing == -1)
         {
-            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .5f * offsetMultiplier, height, zFacing * .5f * offsetMultiplier), myTransform.rotation) as GameObject;
+            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .5f * offsetMultiplier, height, zFacing * .5f * offsetMultiplier), myTransform.rotation);
             exGameObject.GetComponent<Rigidbody>().AddForce(xFacing * diagonalPropulsionForce, verticalForce, zFacing * diagonalPropulsionForce, ForceMode.Impulse);
             Destroy(exGameObject, destroyTimer);
 
         }
         else if (xFacing == -1 && zFacing == 1 || xFacing == 1 && zFacing == 1)
         {
-            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .5f * offsetMultiplier, height, zFacing * .35f * offsetMultiplier), myTransform.rotation) as GameObject;
+            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .5f * offsetMultiplier, height, zFacing * .35f * offsetMultiplier), myTransform.rotation);
             exGameObject.GetComponent<Rigidbody>().AddForce(xFacing * diagonalPropulsionForce, verticalForce, zFacing * diagonalPropulsionForce, ForceMode.Impulse);
             Destroy(exGameObject, destroyTimer);
 
         }
         else
         {
-            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .8f * offsetMultiplier, height, zFacing * .8f * offsetMultiplier), myTransform.rotation) as GameObject;
+            GameObject exGameObject = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * .8f * offsetMultiplier, height, zFacing * .8f * offsetMultiplier), myTransform.rotation);
             exGameObject.GetComponent<Rigidbody>().AddForce(xFacing * propulsionForce, verticalForce, zFacing * propulsionForce, ForceMode.Impulse);
             Destroy(exGameObject, destroyTimer);
 

@@ -55,11 +55,11 @@ private int vRaw;
 	void SpawnProjectile(){
 		velocityRandomness = 0.0f;
 		if((xFacing == -1 && zFacing == -1) || (xFacing == -1 && zFacing == 1) || (xFacing == 1 && zFacing == 1) || (xFacing == 1 && zFacing == -1)){
-     GameObject Projectile = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * 0.5f, 0.4f, zFacing * 0.5f), myTransform.rotation) as GameObject;
+     GameObject Projectile = Instantiate(Projectile1, myTransform.TransformPoint(xFacing * 0.5f, 0.4f, zFacing * 0.5f), myTransform.rotation);
      Projectile.GetComponent<Rigidbody>().AddForce((xFacing + velocityRandomness) * propulsionForce, verticalForce, zFacing * propulsionForce, ForceMode.Impulse);
       Destroy(Projectile, destroyTimer);
 		} else {
-     GameObject Projectile = Instantiate(Projectile1,myTransform.TransformPoint(xFacing * 0.8f, 0.4f, zFacing * 0.8f), myTransform.rotation) as GameObject;
+     GameObject Projectile = Instantiate(Projectile1,myTransform.TransformPoint(xFacing * 0.8f, 0.4f, zFacing * 0.8f), myTransform.rotation);
      Projectile.GetComponent<Rigidbody>().AddForce(xFacing * propulsionForce, verticalForce, zFacing * propulsionForce, ForceMode.Impulse);
       Destroy(Projectile, destroyTimer);
 		}
