@@ -133,31 +133,31 @@ public class FieldEnemyHiderScript : MonoBehaviour {
 				}
 			}
 
-			foreach (GameObject fieldEnemy in fieldAllies){
-				if (fieldEnemy.GetComponentInChildren<Mover>()){
-					fieldEnemy.GetComponentInChildren<Mover>().enabled = false;
+			foreach (GameObject fieldAlly in fieldAllies){
+				if (fieldAlly.GetComponentInChildren<Mover>()){
+					fieldAlly.GetComponentInChildren<Mover>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponentInChildren<DungeonWalk_Controller>()){
-					fieldEnemy.GetComponentInChildren<DungeonWalk_Controller>().enabled = false;
+				if (fieldAlly.GetComponentInChildren<DungeonWalk_Controller>()){
+					fieldAlly.GetComponentInChildren<DungeonWalk_Controller>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponentInChildren<SpriteRenderer>()){
-					fieldEnemy.GetComponentInChildren<SpriteRenderer>().enabled = false;
+				if (fieldAlly.GetComponentInChildren<SpriteRenderer>()){
+					fieldAlly.GetComponentInChildren<SpriteRenderer>().enabled = false;
 				}
 	
 				//Collider
 	
-				if (fieldEnemy.GetComponentInChildren<SphereCollider>()){
-					fieldEnemy.GetComponentInChildren<SphereCollider>().enabled = false;
+				if (fieldAlly.GetComponentInChildren<SphereCollider>()){
+					fieldAlly.GetComponentInChildren<SphereCollider>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<CapsuleCollider>()){
-					fieldEnemy.GetComponent<CapsuleCollider>().enabled = false;
+				if (fieldAlly.GetComponent<CapsuleCollider>()){
+					fieldAlly.GetComponent<CapsuleCollider>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<Rigidbody>()){
-					fieldEnemy.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX |
+				if (fieldAlly.GetComponent<Rigidbody>()){
+					fieldAlly.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX |
 						RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ |
 						RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY |
 						RigidbodyConstraints.FreezeRotationZ;
@@ -165,42 +165,42 @@ public class FieldEnemyHiderScript : MonoBehaviour {
 
 
 				// scripts
-				if (fieldEnemy.GetComponent<Follower_Chase_Flying>()){
-					fieldEnemy.GetComponent<Follower_Chase_Flying>().enabled = false;
+				if (fieldAlly.GetComponent<Follower_Chase_Flying>()){
+					fieldAlly.GetComponent<Follower_Chase_Flying>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<UnityEngine.AI.NavMeshAgent>()){
-					fieldEnemy.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+				if (fieldAlly.GetComponent<UnityEngine.AI.NavMeshAgent>()){
+					fieldAlly.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<Navmesh_Chase_Follower>()){
-					fieldEnemy.GetComponent<Navmesh_Chase_Follower>().enabled = false;
+				if (fieldAlly.GetComponent<Navmesh_Chase_Follower>()){
+					fieldAlly.GetComponent<Navmesh_Chase_Follower>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<Follower_CheckIfGrounded>()){
-					fieldEnemy.GetComponent<Follower_CheckIfGrounded>().enabled = false;
+				if (fieldAlly.GetComponent<Follower_CheckIfGrounded>()){
+					fieldAlly.GetComponent<Follower_CheckIfGrounded>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<CaterpillarFollowerScript>()){
-					fieldEnemy.GetComponent<CaterpillarFollowerScript>().enabled = false;
+				if (fieldAlly.GetComponent<CaterpillarFollowerScript>()){
+					fieldAlly.GetComponent<CaterpillarFollowerScript>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponent<TwinStickProjectile>()){
-					fieldEnemy.GetComponent<TwinStickProjectile>().enabled = false;
+				if (fieldAlly.GetComponent<TwinStickProjectile>()){
+					fieldAlly.GetComponent<TwinStickProjectile>().enabled = false;
 				}
 
-				if (fieldEnemy.GetComponentInChildren<landingIndicator_Script>()){
-					fieldEnemy.GetComponentInChildren<landingIndicator_Script>().enabled = false;
+				if (fieldAlly.GetComponentInChildren<landingIndicator_Script>()){
+					fieldAlly.GetComponentInChildren<landingIndicator_Script>().enabled = false;
 				}
 
-				if (fieldEnemy.name.Contains("Fleam")){
-					fieldEnemy.transform.position = new Vector3(-1.91f, -0.4f, 0f);
+				if (fieldAlly.name.Contains("Fleam")){
+					fieldAlly.transform.position = new Vector3(-1.91f, -0.4f, 0f);
 				}
-				if (fieldEnemy.name.Contains("Instar")){
-					fieldEnemy.transform.position = new Vector3(0f, -0.4f, 0f);
+				if (fieldAlly.name.Contains("Instar")){
+					fieldAlly.transform.position = new Vector3(0f, -0.4f, 0f);
 				}
 
-				fieldEnemy.transform.rotation = Quaternion.identity;
+				fieldAlly.transform.rotation = Quaternion.identity;
 			}
 		}
 		else {
