@@ -62,7 +62,7 @@ public class Follower_Chase_Flying : MonoBehaviour {
 			CheckIfPlayerInRange ();
 
 			if (Time.time > nextCheck) {
-				if (NavMesh.SamplePosition (new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), out hit, 0.5f, NavMesh.AllAreas)) {
+				if (NavMesh.SamplePosition (transform.position, out hit, 0.5f, NavMesh.AllAreas)) {
 
 					ncf.enabled = true;
 					this.enabled = false;

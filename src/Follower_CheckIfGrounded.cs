@@ -30,9 +30,9 @@ public class Follower_CheckIfGrounded : MonoBehaviour {
 		radius = GetComponent<CapsuleCollider>().radius * 1.5f;
 
 		//Pos
-		pos = new Vector3 (capsule.transform.position.x, (capsule.transform.position.y - bottom), capsule.transform.position.z);
+		pos = new Vector3 (capsule.transform.position.x, capsule.transform.position.y - bottom, capsule.transform.position.z);
 
-		Gizmos.color = (Color.red);
+		Gizmos.color = Color.red;
 		Gizmos.DrawWireSphere(pos, radius);
 	}
 

@@ -5,6 +5,6 @@ public class Freeze_Rotation_ParticleEmitter : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		transform.eulerAngles = new Vector3(0f, transform.root.transform.eulerAngles.y, 0f);
+		transform.eulerAngles = new Vector3(0f, transform.root.eulerAngles.y, 0f);
 	}
 }

@@ -16,7 +16,7 @@ public class GloveSlapScript : MonoBehaviour
 			Destroy(gameObject);
 		}
 		if(col.gameObject.CompareTag ("Insect")){
-			GameObject bloodObject = Instantiate(insectBloodPrefab, col.gameObject.transform.position, Quaternion.identity);
+			Instantiate(insectBloodPrefab, col.gameObject.transform.position, Quaternion.identity);
 			Destroy(col.gameObject);
 			ORK.GlobalEvents.CallGlobalEvent(6, transform.root.gameObject);
 		}
