@@ -38,11 +38,11 @@ public class ChibiCaldavel_Health : MonoBehaviour
 	/// </summary>
 	void healthHUDHandler ()
 	{
-		for (int health = 0; health < maxHealth; health++) {
-			if (currentHealth > health) {
-				healthPointObjects [health].GetComponent<SpriteRenderer> ().enabled = true;
+		for (int healthPoint = 0; healthPoint < maxHealth; healthPoint++) {
+			if (currentHealth > healthPoint) {
+				healthPointObjects [healthPoint].GetComponent<SpriteRenderer> ().enabled = true;
 			} else {
-				healthPointObjects [health].GetComponent<SpriteRenderer> ().enabled = false;	
+				healthPointObjects [healthPoint].GetComponent<SpriteRenderer> ().enabled = false;	
 			}
 		}
 	}
