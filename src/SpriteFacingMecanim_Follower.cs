@@ -135,9 +135,7 @@ public class SpriteFacingMecanim_Follower : MonoBehaviour {
 			}
 			
 			
-			Vector3 delta;
-			
-			delta = transform.position - previousPosition;
+			Vector3 delta = transform.position - previousPosition;
 			
 			// previousPosition starts at the origin, so the first frame measures distance from
 			// there.
