@@ -71,10 +71,8 @@ public class EnemyPlatformScript_Chibi2D : MonoBehaviour {
 	}
 
 	void respawnHost(){
-		GameObject theEnemyHost = Instantiate (prefabToSpawn,
+		platformHost = Instantiate (prefabToSpawn,
 			                         lastPositionOfHost, Quaternion.identity);
-		
-		platformHost = theEnemyHost;
 
 		sMAI = platformHost.GetComponent<Simple_2D_Movement_AI> ();
 		spRend = platformHost.GetComponent<SpriteRenderer> ();

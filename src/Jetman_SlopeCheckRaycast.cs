@@ -56,7 +56,7 @@ public class Jetman_SlopeCheckRaycast : MonoBehaviour
 		}
 
 		boxPosition = new Vector2(transform.position.x, transform.position.y + boxYOffset);
-		RaycastHit2D hit2 = Physics2D.BoxCast(boxPosition, new Vector2(boxSize, boxSize), 0f, transform.up, 0f, myLayerMask);
+		RaycastHit2D boxHit = Physics2D.BoxCast(boxPosition, new Vector2(boxSize, boxSize), 0f, transform.up, 0f, myLayerMask);
 		Debug.DrawRay(new Vector2(transform.position.x + rayCastXOffset, transform.position.y + rayCastYOffset),
 			-transform.up,
 			Color.green,
@@ -81,7 +81,7 @@ public class Jetman_SlopeCheckRaycast : MonoBehaviour
 			else slopeAngle = -1f * (Mathf.Rad2Deg * Mathf.Atan2(deltaY,deltaX));
 			Debug.Log(slopeAngle);
 
-			if(slopeAngle < maxAngle && slopeAngle > minAngle && !hit2){
+			if(slopeAngle < maxAngle && slopeAngle > minAngle && !boxHit){
 				if(Input.GetKey("left") || Input.GetKey("right")){
 					if(slopeAngle < 30f) transform.position = Vector2.MoveTowards(transform.position, new Vector2 (transform.position.x,transform.position.y-deltaY), Time.deltaTime*2.5f);
 					else transform.position = Vector2.MoveTowards(transform.position, new Vector2 (transform.position.x,transform.position.y-deltaY), Time.deltaTime*5f);
