@@ -37,7 +37,7 @@ public class AutomaticSpikeTrapScript : MonoBehaviour {
 	void Update () {
 
         // Both nextSpike and startTime are taken from this shifted clock.
-        adjustedTime = Time.time + timingOffset;
+        adjustedTime = Time.time - timingOffset;
 
         if (triggered == false && transform.position == initialPosition && adjustedTime > nextSpike) 
         {

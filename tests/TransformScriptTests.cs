@@ -13,10 +13,11 @@ public class TransformScriptTests : GameTest
         Add<AutomaticSpikeTrapScript>(offset, t => { t.speed = 4f; t.timingOffset = 0.5f; });
         PlayerLoop.Run(0.5f);
         Assert.Equal(new Vector3(0, 3, 0), spike.transform.position);
-        Assert.Equal(new Vector3(5, 3, 0), offset.transform.position);
-        PlayerLoop.Run(1f);
+        Assert.Equal(new Vector3(5, 2, 0), offset.transform.position);
+        PlayerLoop.Run(0.9f);
         Assert.Equal(new Vector3(0, 2, 0), spike.transform.position);
-        PlayerLoop.Run(1f);
+        Assert.Equal(new Vector3(5, 3, 0), offset.transform.position);
+        PlayerLoop.Run(1.1f);
         Assert.Equal(new Vector3(0, 3, 0), spike.transform.position);
     }
 
