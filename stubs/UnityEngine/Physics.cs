@@ -1,5 +1,5 @@
 // Engine stand-in: Unity's 3D physics, kept plain: rigidbodies move by their velocity each fixed step
-// (no gravity, no collision response), colliders have axis-aligned world bounds (rotation ignored),
+// (no gravity, no collision response), colliders have axis-aligned world bounds that enclose them as turned,
 // overlapping bounds give trigger and collision messages, and the queries test those bounds.
 using System;
 using System.Collections.Generic;
@@ -115,7 +115,14 @@ namespace UnityEngine
 
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 
-        public Bounds bounds { get { return new Bounds(transform.TransformPoint(LocalCenter()), Abs(Vector3.Scale(transform.lossyScale, LocalSize()))); } }
+        // The axis-aligned box that encloses the collider as its transform turns it.
+        public Bounds bounds { get { return new Bounds(transform.TransformPoint(LocalCenter()), Enclosing(Vector3.Scale(transform.lossyScale, LocalSize()))); } }
+
+        internal virtual Vector3 Enclosing(Vector3 size)
+        {
+            Quaternion r = transform.rotation;
+            return Abs(r * new Vector3(size.x, 0f, 0f)) + Abs(r * new Vector3(0f, size.y, 0f)) + Abs(r * new Vector3(0f, 0f, size.z));
+        }
 
         internal virtual Vector3 LocalCenter() { return Vector3.zero; }
         internal virtual Vector3 LocalSize() { return Vector3.one; }
@@ -139,6 +146,8 @@ namespace UnityEngine
         public float radius = 0.5f;
         internal override Vector3 LocalCenter() { return center; }
         internal override Vector3 LocalSize() { return Vector3.one * radius * 2f; }
+        // A sphere's box is the same however it turns.
+        internal override Vector3 Enclosing(Vector3 size) { return Abs(size); }
     }
 
     public class CapsuleCollider : Collider
