@@ -208,20 +208,17 @@ public class NavmeshAiTests : GameTest
     [Fact]
     public void TurnedBoxSightConeLetsItsEnemySeeAhead()
     {
-        var enemy = new GameObject("enemy");
-        enemy.SetActive(false);
-        enemy.AddComponent<NavMeshAgent>();
-        var chase = enemy.AddComponent<Navmesh_Chase>();
-        chase.detectionLayer = 1 << LayerMask.NameToLayer("Player");
-        chase.enabled = false;
-        var eye = new GameObject("SightCone");
-        var box = Trigger<BoxCollider>(eye);
+        SightCone_RayCast cone;
+        NodePatrolScript_SelfToggling patrol;
+        Navmesh_Chase chase;
+        var enemy = Enemy(out cone, out patrol, out chase);
+        // It stands turned, not facing its patrol's node, and a box in front of it takes the sphere's place.
+        patrol.enabled = false;
+        cone.GetComponent<SphereCollider>().enabled = false;
+        var box = Trigger<BoxCollider>(cone.gameObject);
         box.center = new Vector3(0, 1, 3);
         box.size = new Vector3(4, 3, 8);
-        eye.transform.SetParent(enemy.transform);
-        eye.AddComponent<SightCone_RayCast>().raycastLayerMask = 1 | 1 << LayerMask.NameToLayer("Player");
         enemy.transform.rotation = Quaternion.Euler(0, 100, 0);
-        enemy.SetActive(true);
         // The ray starts inside the enemy's own turned cone, so the cone does not block it.
         Player(enemy.transform.forward * 4);
         PlayerLoop.Frames(2);
